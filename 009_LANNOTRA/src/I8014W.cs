@@ -1,0 +1,30 @@
+using System;
+using LANNOTRA.I8000W;
+
+namespace LANNOTRA
+{
+    public class I8014W : IPlugin
+    {
+        public void Execute(CIO io, bool ifOffline)
+        {
+            try
+            {
+                frmI8014W d = new frmI8014W(io);
+
+                if (d.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    d.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
+                }
+                // A form shown with ShowDialog is not disposed on close, so it must be released
+                // here.
+                d.Dispose();
+            }
+            catch (Exception ex)
+            {
+                // Failures from building or showing the dialog become an event instead of reaching
+                // the caller.
+                EventCenter.Raise(io.module.ID + " Load Form Failed", ex.Message);
+            }
+        }
+    }
+}
