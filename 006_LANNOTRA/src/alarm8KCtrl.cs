@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LANNOTRA;
-using Utility;
 
 namespace LANNOTRA {
     public class alarm8KCtrl : UserControl {

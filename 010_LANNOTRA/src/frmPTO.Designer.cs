@@ -43,7 +43,7 @@ namespace LANNOTRA
         private System.Windows.Forms.ComboBox cboL2;
         private System.Windows.Forms.ComboBox cboL1;
         private System.Windows.Forms.ComboBox cboL0;
-        private ConfigCtrl.ConfigCtrl ioConfig;
+        private ConfigCtrl ioConfig;
 
         private System.ComponentModel.IContainer components = null;
 

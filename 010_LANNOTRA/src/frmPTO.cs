@@ -3,10 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
 
-using IOModule;
-using ConfigCtrl;
-using Utility;
-using Protocol;
 
 using System.Threading;
 
@@ -81,7 +77,7 @@ namespace LANNOTRA
                 // ioConfig is created here rather than in InitializeComponent; LoadVer reads it,
                 // so if this step fails the version listing throws and is reported from
                 // frmPTO_Load.
-                ioConfig = new ConfigCtrl.ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, false, false);
+                ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, false, false);
                 this.tab84.TabPages[0].Controls.Add(ioConfig);
 
                 // GetConfig fills useTT and useFF through ref.
@@ -224,9 +220,9 @@ namespace LANNOTRA
         {
                        
             lstAbout.Items.Add(assemName + ".dll Version :" + assemVer);
-            lstAbout.Items.Add(IOModule.IOModule.assemName + ".dll Version :" + IOModule.IOModule.assemVer);
-            lstAbout.Items.Add(Utility.Utility.assemName + ".dll Version :" + Utility.Utility.assemVer);
-            lstAbout.Items.Add(Protocol.Protocol.assemName + ".dll Version :" + Protocol.Protocol.assemVer);
+            lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
+            lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
+            lstAbout.Items.Add(Protocol.assemName + ".dll Version :" + Protocol.assemVer);
             lstAbout.Items.Add(ioConfig.assemName + ".dll Version :" + ioConfig.assemVer);
             
         }
@@ -274,7 +270,7 @@ namespace LANNOTRA
         {
             runFlag = false;
             activated = false; frmActivated = false;
-            if (Utility.Utility.LogProtocol == true)
+            if (Utility.LogProtocol == true)
             {
                 // The file name is the ID, an underscore, then the same hex firmware, for example
                 // "<ID>_0102.csv".
@@ -292,7 +288,7 @@ namespace LANNOTRA
         {
             get
             {
-                return Utility.Utility.ToFirmware(gIO.module.Firmware);
+                return Utility.ToFirmware(gIO.module.Firmware);
             }
         }
 

@@ -1,5 +1,4 @@
 namespace LANNOTRA {
-    using Protocol;
     using System;
     using System.Windows.Forms;
 

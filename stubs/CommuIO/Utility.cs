@@ -1,0 +1,238 @@
+// Stand-in for the host's utility library (Utility.dll): platform values, number formats,
+// searching the ports, loading a module's plug-in, and the host's files and tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace AdvIO.Utility
+{
+    /// <summary>Which port and formats a search covers.</summary>
+    public class SearchComportOption
+    {
+        public short portNumber = 1;
+        public bool useN81 = true;
+        public bool useN82 = false;
+        public bool useEven = false;
+        public bool useOdd = false;
+    }
+
+    public static class Utility
+    {
+        /// <summary>1: Windows CE, the parts' own platform (backplane port 0, slots from 0).</summary>
+        public static int OSPlatform = 1;
+        public static bool Debug = false;
+        public static bool LogProtocol = false;
+        public static SearchComportOption sOption = new SearchComportOption();
+        public static string assemName = typeof(Utility).Assembly.GetName().Name;
+        public static string assemVer = typeof(Utility).Assembly.GetName().Version.ToString();
+
+        public static Version GetVersion()
+        {
+            return typeof(Utility).Assembly.GetName().Version;
+        }
+
+        public static float Str2Float(string text)
+        {
+            throw new NotImplementedException("006 013: Utility.Str2Float");
+        }
+
+        public static string Float2Str(float value, int intDigits, int fracDigits)
+        {
+            throw new NotImplementedException("013: Utility.Float2Str");
+        }
+
+        public static int ToFirmware(int firmware)
+        {
+            throw new NotImplementedException("Utility.ToFirmware");
+        }
+
+        public static short OpenCom(int port)
+        {
+            throw new NotImplementedException("003 Logger: Utility.OpenCom");
+        }
+
+        public static short CloseCom(int port)
+        {
+            throw new NotImplementedException("003 Logger: Utility.CloseCom");
+        }
+
+        public static void SearchComport()
+        {
+            throw new NotImplementedException("003 Logger: Utility.SearchComport");
+        }
+
+        public static void SearchBackPlane()
+        {
+            throw new NotImplementedException("003 Logger: Utility.SearchBackPlane");
+        }
+
+        public static bool SearchINITIO(CIO io, ref string name, ref int retry)
+        {
+            throw new NotImplementedException("011 RemoteConfig: Utility.SearchINITIO");
+        }
+
+        public static void LoadIO(string dllPath, CIO io, bool ifOffline)
+        {
+            throw new NotImplementedException("Host: Utility.LoadIO");
+        }
+    }
+
+    /// <summary>The host's settings and files.</summary>
+    public static class Document
+    {
+        public static string logPath = string.Empty;
+        public static string autoConfigPath = string.Empty;
+        public static string remoteConfigPath = string.Empty;
+
+        public static bool LoadModuleINI(string id, ref CIO io)
+        {
+            throw new NotImplementedException("Host: Document.LoadModuleINI");
+        }
+
+        public static void TLog(string name, string line)
+        {
+            throw new NotImplementedException("002 003 012: Document.TLog");
+        }
+
+        public static void SetAutoConfigPath(string path)
+        {
+            throw new NotImplementedException("002 AutoConfig: Document.SetAutoConfigPath");
+        }
+
+        public static void SaveSearchOption()
+        {
+            throw new NotImplementedException("003 Logger: Document.SaveSearchOption");
+        }
+
+        public static List<string> LoadConfigComments(string file)
+        {
+            throw new NotImplementedException("002 AutoConfig: Document.LoadConfigComments");
+        }
+
+        public static bool LoadAutoConfigCmd(string file)
+        {
+            throw new NotImplementedException("002 AutoConfig: Document.LoadAutoConfigCmd");
+        }
+
+        public static bool SaveSlotAutoConfigCmd(string file)
+        {
+            throw new NotImplementedException("002 AutoConfig: Document.SaveSlotAutoConfigCmd");
+        }
+    }
+
+    public static class FileUtil
+    {
+        /// <summary>The host program's folder, with a trailing backslash.</summary>
+        public static string GetAppPath()
+        {
+            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "\\";
+        }
+
+        public static void MKDir(string path)
+        {
+            Directory.CreateDirectory(path);
+        }
+    }
+
+    /// <summary>A CSV file of the host: written whole, or read back line by line.</summary>
+    public class Log
+    {
+        private string path;
+
+        public Log(string dir, string file)
+        {
+            path = Path.Combine(dir, file);
+        }
+
+        public void OpenOverwrite(string header)
+        {
+            throw new NotImplementedException("Log.OpenOverwrite");
+        }
+
+        public void Overwrite(List<string> lines)
+        {
+            throw new NotImplementedException("Log.Overwrite");
+        }
+
+        public List<string> ReadAll(int count, char separator, int column, bool withHeader)
+        {
+            throw new NotImplementedException("Log.ReadAll");
+        }
+    }
+
+    /// <summary>The host's text tables.</summary>
+    public static class Var
+    {
+        public static string communicationConfigInfo = "Communication configuration changed.";
+        public static string communicationConfigError = "Communication configuration failed.";
+        public static string possibleInitConfigInfo = "The module may need INIT mode to change this setting.";
+        public static string ZTConfigInfo = "The ZigBee module keeps its own settings.";
+        public static string[] ErrorCodeStr = { "OK" };
+        public static string[] parityS = { "N81", "N82", "E81", "O81" };
+        public static string[] parityString = { "None,8,1", "None,8,2", "Even,8,1", "Odd,8,1" };
+        public static int[] BaudRateSelection = { 0, 0, 0, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
+        public static string[] checksumStr = { "Disable", "Enable" };
+        public static string[] protocolStr = { "DCON", "Modbus RTU", "Modbus ASCII" };
+    }
+
+    /// <summary>The module lists of the host, one name a line.</summary>
+    public static class IOList
+    {
+        public static List<string> Load7KList()
+        {
+            throw new NotImplementedException("011 RemoteConfig: IOList.Load7KList");
+        }
+
+        public static List<string> Load87KList()
+        {
+            throw new NotImplementedException("011 RemoteConfig: IOList.Load87KList");
+        }
+
+        public static List<string> LoadtMList()
+        {
+            throw new NotImplementedException("011 RemoteConfig: IOList.LoadtMList");
+        }
+
+        public static List<string> LoadOthers()
+        {
+            throw new NotImplementedException("011 RemoteConfig: IOList.LoadOthers");
+        }
+    }
+
+    public static class ModTable
+    {
+        public static void UpdateModbusRegisterSupportModuleList()
+        {
+            throw new NotImplementedException("010 IPTO: ModTable.UpdateModbusRegisterSupportModuleList");
+        }
+    }
+
+    /// <summary>Configuration files of modules: applied to a slot, or loaded into a CIO.</summary>
+    public static class OffLineIO
+    {
+        public static List<string>[] AutoConfigCmd = { new List<string>() };
+        public static List<string> INIComment = new List<string>();
+        public static string oldFile = string.Empty;
+        public static string oldPath = string.Empty;
+
+        public static short Config(short port, string scanID, string dir, string file, byte slot, ref short size, ref short[] status)
+        {
+            throw new NotImplementedException("002 AutoConfig: OffLineIO.Config");
+        }
+
+        public static void GetOffLineIO(CIO io)
+        {
+            throw new NotImplementedException("011 RemoteConfig: OffLineIO.GetOffLineIO");
+        }
+
+        public static CIO GetOfflineIOFromFile(CIO io, string dir, string file, ref string name)
+        {
+            throw new NotImplementedException("011 RemoteConfig: OffLineIO.GetOfflineIOFromFile");
+        }
+
+        public static List<string> LoadRemoteComment(string dir, string file)
+        {
+            throw new NotImplementedException("011 RemoteConfig: OffLineIO.LoadRemoteComment");
+        }
+    }
+}
