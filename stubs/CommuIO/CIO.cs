@@ -18,7 +18,7 @@ namespace CommuIO
     public class IOModuleInfo
     {
         public string ID = string.Empty;
-        public int Firmware = 0;
+        public string Firmware = string.Empty;
         public string configFirmware = string.Empty;
         public string Aliases = string.Empty;
         public short aiCh = 0;

@@ -2,7 +2,9 @@
 // searching the ports, loading a module's plug-in, and the host's files and tables.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 
 namespace AdvIO.Utility
 {
@@ -31,19 +33,27 @@ namespace AdvIO.Utility
             return typeof(Utility).Assembly.GetName().Version;
         }
 
+        /// <summary>The number typed by a user, with '.' or ',' as the decimal mark; 0 when none.</summary>
         public static float Str2Float(string text)
         {
-            throw new NotImplementedException("006 013: Utility.Str2Float");
+            float value;
+            if (float.TryParse(text.Trim().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out value)) return value;
+            return 0f;
         }
 
-        public static string Float2Str(float value, int intDigits, int fracDigits)
+        /// <summary>The value with at least minDecimals and at most maxDecimals decimals.</summary>
+        public static string Float2Str(float value, int minDecimals, int maxDecimals)
         {
-            throw new NotImplementedException("013: Utility.Float2Str");
+            string format = "0." + new string('0', minDecimals) + new string('#', Math.Max(0, maxDecimals - minDecimals));
+            return value.ToString(format, CultureInfo.InvariantCulture);
         }
 
-        public static int ToFirmware(int firmware)
+        /// <summary>The firmware text of a module ($AAF, 4 hex digits) as a number.</summary>
+        public static int ToFirmware(string firmware)
         {
-            throw new NotImplementedException("Utility.ToFirmware");
+            int value;
+            if (int.TryParse(firmware, NumberStyles.HexNumber, null, out value)) return value;
+            return 0;
         }
 
         public static short OpenCom(int port)
@@ -71,9 +81,26 @@ namespace AdvIO.Utility
             throw new NotImplementedException("011 RemoteConfig: Utility.SearchINITIO");
         }
 
+        /// <summary>Loads a module's plug-in DLL and opens it for io: its IPlugin's Execute.</summary>
         public static void LoadIO(string dllPath, CIO io, bool ifOffline)
         {
-            throw new NotImplementedException("Host: Utility.LoadIO");
+            try
+            {
+                Assembly plugin = Assembly.LoadFrom(dllPath);
+                foreach (Type t in plugin.GetTypes())
+                {
+                    if (typeof(IPlugin).IsAssignableFrom(t) && !t.IsAbstract)
+                    {
+                        ((IPlugin)Activator.CreateInstance(t)).Execute(io, ifOffline);
+                        return;
+                    }
+                }
+                EventCenter.Raise(io.module.ID + " Load IO Failed", dllPath + " has no plug-in");
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(io.module.ID + " Load IO Failed", ex.Message);
+            }
         }
     }
 
@@ -84,14 +111,29 @@ namespace AdvIO.Utility
         public static string autoConfigPath = string.Empty;
         public static string remoteConfigPath = string.Empty;
 
+        /// <summary>Fills io.module with what the host knows of that module ID; false when unknown.</summary>
         public static bool LoadModuleINI(string id, ref CIO io)
         {
-            throw new NotImplementedException("Host: Document.LoadModuleINI");
+            SimModule m = SimBus.FindByID(id);
+            if (m == null) return false;
+            io.module.ID = m.ID;
+            io.module.Aliases = m.ID;
+            io.module.Firmware = m.Firmware.ToString("X4");
+            io.module.aiCh = m.AICh;
+            io.module.aoCh = m.AOCh;
+            io.module.diCh = m.DICh;
+            io.module.doCh = m.DOCh;
+            io.module.moduleDLL = m.Dll;
+            io.module.ru87K = m.ID.StartsWith("87");
+            return true;
         }
 
+        /// <summary>Appends a line to the log of that name under the host's log_report folder.</summary>
         public static void TLog(string name, string line)
         {
-            throw new NotImplementedException("002 003 012: Document.TLog");
+            string dir = FileUtil.GetAppPath() + "log_report\\";
+            FileUtil.MKDir(dir);
+            File.AppendAllText(dir + name + ".log", line + Environment.NewLine);
         }
 
         public static void SetAutoConfigPath(string path)
@@ -144,14 +186,16 @@ namespace AdvIO.Utility
             path = Path.Combine(dir, file);
         }
 
+        /// <summary>Starts the file anew with its header line.</summary>
         public void OpenOverwrite(string header)
         {
-            throw new NotImplementedException("Log.OpenOverwrite");
+            File.WriteAllText(path, header + Environment.NewLine);
         }
 
+        /// <summary>Adds the lines after the header.</summary>
         public void Overwrite(List<string> lines)
         {
-            throw new NotImplementedException("Log.Overwrite");
+            File.AppendAllLines(path, lines);
         }
 
         public List<string> ReadAll(int count, char separator, int column, bool withHeader)
@@ -167,7 +211,7 @@ namespace AdvIO.Utility
         public static string communicationConfigError = "Communication configuration failed.";
         public static string possibleInitConfigInfo = "The module may need INIT mode to change this setting.";
         public static string ZTConfigInfo = "The ZigBee module keeps its own settings.";
-        public static string[] ErrorCodeStr = { "OK" };
+        public static string[] ErrorCodeStr = { "OK", "Port Error", "Invalid Reply", "Checksum Error", "Send Error", "Receive Error", "Parameter Error", "Open Error", "Close Error", "Format Error", "Baud Rate Error", "Address Error", "Length Error", "Modbus Exception", "Buffer Error", "Timeout" };
         public static string[] parityS = { "N81", "N82", "E81", "O81" };
         public static string[] parityString = { "None,8,1", "None,8,2", "Even,8,1", "Odd,8,1" };
         public static int[] BaudRateSelection = { 0, 0, 0, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 };

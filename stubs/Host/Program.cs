@@ -1,0 +1,114 @@
+// Host stand-in: starts each part as the host utility does, over the simulated modules of
+// modules.csv.
+//   Host.exe <plug-in> [<module ID>] [offline]      Logger, AI_Thermometer, I8014W, IPTO, RemoteConfig, TSL
+//   Host.exe AutoConfig                             the backplane auto configuration dialog
+//   Host.exe WDTCtrl|DOAlarmCtrl|alarm8KCtrl <module ID>   that control, polled by a timer
+using System;
+using System.Windows.Forms;
+
+namespace LANNOTRA
+{
+    public static class Program
+    {
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            EventCenter.ExceptionEvent += (source, msg) => Console.Error.WriteLine(source + ": " + msg);
+            EventCenter.doConfigEvent += (grade, title, msg) => Console.WriteLine("[" + grade + "] " + title + ": " + msg);
+            if (args.Length == 0)
+            {
+                Console.Error.WriteLine("Host.exe <plug-in> [<module ID>] [offline] | AutoConfig | WDTCtrl|DOAlarmCtrl|alarm8KCtrl <module ID>");
+                return 2;
+            }
+            if (args[0] == "AutoConfig")
+            {
+                Application.Run(new frm_AutoConfig());
+                return 0;
+            }
+            bool offline = Array.IndexOf(args, "offline") > 0;
+            CIO io = BuildIO(args.Length > 1 && args[1] != "offline" ? args[1] : null, args[0]);
+            if (io == null)
+            {
+                Console.Error.WriteLine("No such module in modules.csv");
+                return 1;
+            }
+            io.isOffline = offline;
+            switch (args[0])
+            {
+                case "WDTCtrl":
+                    {
+                        WDTCtrl ctrl = new WDTCtrl(io, offline);
+                        return Show(ctrl, io, delegate { ctrl.UpdateWDT(); });
+                    }
+                case "DOAlarmCtrl":
+                    {
+                        // Modules with one alarm for all channels (7016) drive one alarm pair.
+                        short alarms = (short)(io.module.ID.IndexOf("7016") >= 0 ? 1 : Math.Min(io.module.aiCh, io.module.doCh));
+                        short[] modes = new short[io.module.doCh];
+                        DOAlarmCtrl ctrl = new DOAlarmCtrl(io, offline, alarms);
+                        return Show(ctrl, io, delegate { ctrl.UpdateAlarmDO(modes); });
+                    }
+                case "alarm8KCtrl":
+                    {
+                        alarm8KCtrl ctrl = new alarm8KCtrl(io);
+                        return Show(ctrl, io, delegate { PollAI(ctrl, io); });
+                    }
+            }
+            Utility.LoadIO(FileUtil.GetAppPath() + "system\\ioLib\\" + args[0] + ".dll", io, offline);
+            return 0;
+        }
+
+        /// <summary>The CIO of a module of modules.csv: that ID, else the first module of the plug-in, else the first.</summary>
+        public static CIO BuildIO(string id, string plugin)
+        {
+            SimModule m = id != null ? SimBus.FindByID(id) : null;
+            if (id == null)
+            {
+                foreach (SimModule s in SimBus.Modules)
+                {
+                    if (m == null && s.Dll == plugin) m = s;
+                }
+                if (m == null && SimBus.Modules.Count > 0) m = SimBus.Modules[0];
+            }
+            if (m == null) return null;
+            CIO io = new CIO();
+            Document.LoadModuleINI(m.ID, ref io);
+            SimBus.Place(io, m);
+            return io;
+        }
+
+        /// <summary>Reads the module's AI values and hands them to the 8K alarm control, as the host polls.</summary>
+        private static void PollAI(alarm8KCtrl ctrl, CIO io)
+        {
+            int n = io.module.aiCh;
+            float[] values = new float[n];
+            short[] hex = new short[n];
+            byte[] types = new byte[n];
+            byte[] enabled = new byte[n];
+            for (short ch = 0; ch < n; ch++)
+            {
+                CmdDebug dbg = new CmdDebug("ReadAI");
+                short code = 0;
+                AIProtocol.ReadAI(io, ref dbg, ch, 0, 0, ref values[ch], ref code);
+                hex[ch] = code;
+                enabled[ch] = 1;
+            }
+            ctrl.UpdateAlarmStatus(values, hex, types, enabled);
+        }
+
+        private static int Show(Control ctrl, CIO io, EventHandler poll)
+        {
+            Form frm = new Form();
+            frm.Text = io.module.ID + " " + ctrl.GetType().Name;
+            frm.ClientSize = ctrl.Size;
+            frm.Controls.Add(ctrl);
+            Timer timer = new Timer();
+            timer.Interval = 1000;
+            timer.Tick += poll;
+            timer.Start();
+            Application.Run(frm);
+            return 0;
+        }
+    }
+}
