@@ -33,7 +33,7 @@ namespace CommuIO
     }
 
     /// <summary>One module as the host reaches it: port, format, address or slot and protocol.</summary>
-    public class CIO
+    public partial class CIO
     {
         public short usePort = 1;
         public short useInterface = 0;
@@ -57,11 +57,6 @@ namespace CommuIO
         public IOModuleInfo module = new IOModuleInfo();
         /// <summary>The commands sent for this module, as "name,command,reply" lines.</summary>
         public List<string> serviceCmd = new List<string>();
-
-        public void SaveServiceCmd(string folder, string file, string id)
-        {
-            throw new NotImplementedException("010 IPTO: CIO.SaveServiceCmd");
-        }
     }
 
     /// <summary>One command as it is sent, and the reply it got.</summary>

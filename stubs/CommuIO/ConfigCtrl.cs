@@ -97,20 +97,4 @@ namespace CommuIO
             return 0;
         }
     }
-
-    /// <summary>The comment block of a remote or slot module's configuration file.</summary>
-    public class iniComment : UserControl
-    {
-        private CIO gIO;
-
-        public iniComment(CIO io)
-        {
-            gIO = io;
-        }
-
-        public void ToRemote()
-        {
-            throw new NotImplementedException("005 AI_Thermometer: iniComment.ToRemote");
-        }
-    }
 }

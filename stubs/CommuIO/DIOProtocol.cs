@@ -4,7 +4,7 @@ using System;
 
 namespace DIO
 {
-    public static class DIOProtocol
+    public static partial class DIOProtocol
     {
         /// <summary>The bytes that hold n bits.</summary>
         public static short toByte(short bits)
@@ -35,16 +35,6 @@ namespace DIO
         public static short GetWDTStatus(CIO io, ref CmdDebug dbg, ref bool timeout)
         {
             throw new NotImplementedException("013 WDTCtrl: DIOProtocol.GetWDTStatus");
-        }
-
-        public static short ReadDO(CIO io, ref CmdDebug dbg, ref uint value, byte[] bits)
-        {
-            throw new NotImplementedException("012 TSL: DIOProtocol.ReadDO");
-        }
-
-        public static short WriteDOBit(CIO io, ref CmdDebug dbg, short ch, short value)
-        {
-            throw new NotImplementedException("012 TSL: DIOProtocol.WriteDOBit");
         }
     }
 }

@@ -7,7 +7,7 @@
 //   $AAF          !AA<firmware>           firmware, 4 hex digits
 //   $AA2          !AATTCCFF               type code, baud code, format (bit 6 checksum)
 //   %AANNTTCCFF   !NN                     set address, type code, baud code and format
-//   #AAN          >+dd.ddd                AI of channel N
+//   #AAN          >+dd.ddd                AI of channel N (>HHHH in hex format)
 //   #AA           >+dd.ddd+dd.ddd...      AI of all channels
 //   $AA6          !DDII00                 DO and DI, 2 hex digits each
 //   #AA1cDD       >                       DO bit c on (DD 01) or off (00)
@@ -174,8 +174,10 @@ namespace CommuIO
             return reply ?? "?" + aa;
         }
 
-        public static string AIText(float value)
+        /// <summary>One AI value as the module sends it: engineering units, or 4 hex digits when format bits 0-1 are 2.</summary>
+        public string AIText(float value)
         {
+            if ((Format & 0x03) == 0x02) return ((ushort)(short)Math.Round(value)).ToString("X4");
             return (value < 0 ? "-" : "+") + Math.Abs(value).ToString("00.000", CultureInfo.InvariantCulture);
         }
 

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using AdvIO.Utility;
 
 namespace CommuIO
 {
@@ -196,7 +197,9 @@ namespace CommuIO
             short count = 0;
             if (dbg == null) dbg = new CmdDebug(string.Empty);
             dbg.originalCmd = cmd;
-            return doDCONCmd(io, dbg, ref size, cmd, ref reply, ref count);
+            short ret = doDCONCmd(io, dbg, ref size, cmd, ref reply, ref count);
+            if (Utility.LogProtocol) io.serviceCmd.Add(dbg.cmdName + "," + dbg.cmd + "," + dbg.rec);
+            return ret;
         }
 
         /// <summary>The command of io's address: lead char, 2 hex digits, body.</summary>

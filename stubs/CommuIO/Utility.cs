@@ -18,7 +18,7 @@ namespace AdvIO.Utility
         public bool useOdd = false;
     }
 
-    public static class Utility
+    public static partial class Utility
     {
         /// <summary>1: Windows CE, the parts' own platform (backplane port 0, slots from 0).</summary>
         public static int OSPlatform = 1;
@@ -56,30 +56,10 @@ namespace AdvIO.Utility
             return 0;
         }
 
-        public static short OpenCom(int port)
-        {
-            throw new NotImplementedException("003 Logger: Utility.OpenCom");
-        }
 
-        public static short CloseCom(int port)
-        {
-            throw new NotImplementedException("003 Logger: Utility.CloseCom");
-        }
 
-        public static void SearchComport()
-        {
-            throw new NotImplementedException("003 Logger: Utility.SearchComport");
-        }
 
-        public static void SearchBackPlane()
-        {
-            throw new NotImplementedException("003 Logger: Utility.SearchBackPlane");
-        }
 
-        public static bool SearchINITIO(CIO io, ref string name, ref int retry)
-        {
-            throw new NotImplementedException("011 RemoteConfig: Utility.SearchINITIO");
-        }
 
         /// <summary>Loads a module's plug-in DLL and opens it for io: its IPlugin's Execute.</summary>
         public static void LoadIO(string dllPath, CIO io, bool ifOffline)
@@ -105,7 +85,7 @@ namespace AdvIO.Utility
     }
 
     /// <summary>The host's settings and files.</summary>
-    public static class Document
+    public static partial class Document
     {
         public static string logPath = string.Empty;
         public static string autoConfigPath = string.Empty;
@@ -136,30 +116,9 @@ namespace AdvIO.Utility
             File.AppendAllText(dir + name + ".log", line + Environment.NewLine);
         }
 
-        public static void SetAutoConfigPath(string path)
-        {
-            throw new NotImplementedException("002 AutoConfig: Document.SetAutoConfigPath");
-        }
 
-        public static void SaveSearchOption()
-        {
-            throw new NotImplementedException("003 Logger: Document.SaveSearchOption");
-        }
 
-        public static List<string> LoadConfigComments(string file)
-        {
-            throw new NotImplementedException("002 AutoConfig: Document.LoadConfigComments");
-        }
 
-        public static bool LoadAutoConfigCmd(string file)
-        {
-            throw new NotImplementedException("002 AutoConfig: Document.LoadAutoConfigCmd");
-        }
-
-        public static bool SaveSlotAutoConfigCmd(string file)
-        {
-            throw new NotImplementedException("002 AutoConfig: Document.SaveSlotAutoConfigCmd");
-        }
     }
 
     public static class FileUtil
@@ -177,7 +136,7 @@ namespace AdvIO.Utility
     }
 
     /// <summary>A CSV file of the host: written whole, or read back line by line.</summary>
-    public class Log
+    public partial class Log
     {
         private string path;
 
@@ -197,11 +156,6 @@ namespace AdvIO.Utility
         {
             File.AppendAllLines(path, lines);
         }
-
-        public List<string> ReadAll(int count, char separator, int column, bool withHeader)
-        {
-            throw new NotImplementedException("Log.ReadAll");
-        }
     }
 
     /// <summary>The host's text tables.</summary>
@@ -219,64 +173,12 @@ namespace AdvIO.Utility
         public static string[] protocolStr = { "DCON", "Modbus RTU", "Modbus ASCII" };
     }
 
-    /// <summary>The module lists of the host, one name a line.</summary>
-    public static class IOList
-    {
-        public static List<string> Load7KList()
-        {
-            throw new NotImplementedException("011 RemoteConfig: IOList.Load7KList");
-        }
-
-        public static List<string> Load87KList()
-        {
-            throw new NotImplementedException("011 RemoteConfig: IOList.Load87KList");
-        }
-
-        public static List<string> LoadtMList()
-        {
-            throw new NotImplementedException("011 RemoteConfig: IOList.LoadtMList");
-        }
-
-        public static List<string> LoadOthers()
-        {
-            throw new NotImplementedException("011 RemoteConfig: IOList.LoadOthers");
-        }
-    }
-
-    public static class ModTable
-    {
-        public static void UpdateModbusRegisterSupportModuleList()
-        {
-            throw new NotImplementedException("010 IPTO: ModTable.UpdateModbusRegisterSupportModuleList");
-        }
-    }
-
     /// <summary>Configuration files of modules: applied to a slot, or loaded into a CIO.</summary>
-    public static class OffLineIO
+    public static partial class OffLineIO
     {
         public static List<string>[] AutoConfigCmd = { new List<string>() };
         public static List<string> INIComment = new List<string>();
         public static string oldFile = string.Empty;
         public static string oldPath = string.Empty;
-
-        public static short Config(short port, string scanID, string dir, string file, byte slot, ref short size, ref short[] status)
-        {
-            throw new NotImplementedException("002 AutoConfig: OffLineIO.Config");
-        }
-
-        public static void GetOffLineIO(CIO io)
-        {
-            throw new NotImplementedException("011 RemoteConfig: OffLineIO.GetOffLineIO");
-        }
-
-        public static CIO GetOfflineIOFromFile(CIO io, string dir, string file, ref string name)
-        {
-            throw new NotImplementedException("011 RemoteConfig: OffLineIO.GetOfflineIOFromFile");
-        }
-
-        public static List<string> LoadRemoteComment(string dir, string file)
-        {
-            throw new NotImplementedException("011 RemoteConfig: OffLineIO.LoadRemoteComment");
-        }
     }
 }
