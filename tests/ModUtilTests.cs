@@ -54,6 +54,8 @@ namespace LANNOTRA.Tests
             CmdDebug p = new CmdDebug("WriteAO");
             ModUtil.toModWriteInts(io, ref p, 0, 3, new short[] { 1, -1, 0x1234 });
             Assert.Equal("01 10 00 00 00 03 06 00 01 FF FF 12 34", p.cmd);
+            ModUtil.toModWriteLong(io, ref p, 0, 0x12345678);
+            Assert.Equal("01 10 00 00 00 02 04 78 56 34 12", p.cmd);
         }
     }
 }

@@ -164,7 +164,7 @@ namespace LANNOTRA
             {
                 // Two registers hold the 32-bit value, so the byte-count field is regCount * 2 =
                 // 4.
-                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7}", io.netAddress, fnCode, refAddr / 256, refAddr % 256, regCount / 256, regCount % 256, regCount * 2, hexVal);
+                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2}{7}", io.netAddress, fnCode, refAddr / 256, refAddr % 256, regCount / 256, regCount % 256, regCount * 2, hexVal);
             }
             else
             {
