@@ -86,12 +86,17 @@ namespace LANNOTRA
             short[] hex = new short[n];
             byte[] types = new byte[n];
             byte[] enabled = new byte[n];
+            // The type code of the module ($AA2) for every channel; the control sends it with a limit.
+            string config = string.Empty;
+            CmdDebug cfg = new CmdDebug("ReadConfig");
+            byte type = IOAPI.SendDCON(io, ref cfg, IOAPI.DCONCmd(io, '$', "2"), ref config) == 0 ? Convert.ToByte(config.Substring(3, 2), 16) : (byte)0;
             for (short ch = 0; ch < n; ch++)
             {
                 CmdDebug dbg = new CmdDebug("ReadAI");
                 short code = 0;
                 AIProtocol.ReadAI(io, ref dbg, ch, 0, 0, ref values[ch], ref code);
                 hex[ch] = code;
+                types[ch] = type;
                 enabled[ch] = 1;
             }
             ctrl.UpdateAlarmStatus(values, hex, types, enabled);
