@@ -8,9 +8,18 @@ namespace CommuIO
 {
     public partial class CIO
     {
+        /// <summary>
+        /// Saves the commands sent to this module (serviceCmd, logged while Utility.LogProtocol is
+        /// set) as a CSV file in folder: a header, then one "ID,name,command,reply" line each.
+        /// </summary>
         public void SaveServiceCmd(string folder, string file, string id)
         {
-            throw new NotImplementedException("010 IPTO: CIO.SaveServiceCmd");
+            FileUtil.MKDir(folder);
+            List<string> lines = new List<string>();
+            foreach (string cmd in serviceCmd) lines.Add(id + "," + cmd);
+            Log log = new Log(folder, file);
+            log.OpenOverwrite("ID,Name,Command,Reply");
+            log.Overwrite(lines);
         }
     }
 }

@@ -87,7 +87,7 @@ namespace AdvIO.Utility
     /// <summary>The host's settings and files.</summary>
     public static partial class Document
     {
-        public static string logPath = string.Empty;
+        public static string logPath = FileUtil.GetAppPath() + "log_report\\";
         public static string autoConfigPath = string.Empty;
         public static string remoteConfigPath = string.Empty;
 
