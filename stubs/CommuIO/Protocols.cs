@@ -12,7 +12,7 @@ namespace CommuIO
         /// <summary>Splits the low n bits of value into bits[0..n-1].</summary>
         public static void toBinary(uint value, short n, byte[] bits)
         {
-            throw new NotImplementedException("004 DOAlarmCtrl: Protocol.toBinary");
+            for (int i = 0; i < n; i++) bits[i] = (byte)((value >> i) & 1);
         }
     }
 

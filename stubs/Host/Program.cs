@@ -46,6 +46,11 @@ namespace LANNOTRA
                         // Modules with one alarm for all channels (7016) drive one alarm pair.
                         short alarms = (short)(io.module.ID.IndexOf("7016") >= 0 ? 1 : Math.Min(io.module.aiCh, io.module.doCh));
                         short[] modes = new short[io.module.doCh];
+                        // The alarm mode of each channel, as the host reads the module's configuration.
+                        string reply = string.Empty;
+                        CmdDebug dbg = new CmdDebug("ReadAlarmMode");
+                        if (IOAPI.SendDCON(io, ref dbg, IOAPI.DCONCmd(io, '@', "AM"), ref reply) == 0)
+                            for (int i = 3; i < reply.Length && i - 3 < modes.Length; i++) modes[i - 3] = (short)(reply[i] - '0');
                         DOAlarmCtrl ctrl = new DOAlarmCtrl(io, offline, alarms);
                         return Show(ctrl, io, delegate { ctrl.UpdateAlarmDO(modes); });
                     }

@@ -1,0 +1,106 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LANNOTRA.Tests
+{
+    public class DOAlarmCtrlTests
+    {
+        private static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>A user's click on a DO box: CheckBox.OnClick ticks or unticks it and raises Click.</summary>
+        private static void Click(CheckBox box)
+        {
+            typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void ClickingDO0SwitchesItOnAndTheRefreshTicksIt()
+        {
+            // 7026: channel 0 has no alarm, channel 1 a latched one (modules.csv), as the host reads them.
+            CIO io = Sim.IO("7026");
+            short[] modes = { 0, 2 };
+            using (DOAlarmCtrl ctrl = new DOAlarmCtrl(io, false, 2))
+            {
+                CheckBox[] boxes = Get<CheckBox[]>(ctrl, "btnDO");
+                Click(boxes[0]);
+                Assert.Equal(1u, SimBus.FindByID("7026").DO & 1);
+
+                boxes[0].Checked = false;
+                ctrl.UpdateAlarmDO(modes);
+                Assert.True(boxes[0].Checked);
+                Assert.True(boxes[0].Enabled);
+                // AI 1 (0.200) is above its high limit 0.150: DO1 is the alarm's, and its lamp is red.
+                Assert.True(boxes[1].Checked);
+                Assert.False(boxes[1].Enabled);
+                Assert.Equal(Color.Red, Get<Label[]>(ctrl, "ckHiAlarmDO")[1].BackColor);
+                Assert.Equal(Color.White, Get<Label[]>(ctrl, "ckLoAlarmDO")[1].BackColor);
+            }
+        }
+
+        [Fact]
+        public void ALatchedAlarmStaysOnUntilCleared()
+        {
+            CIO io = Sim.IO("7016");
+            SimModule m = SimBus.FindByID("7016");
+            short[] modes = { 2, 0 };
+            using (DOAlarmCtrl ctrl = new DOAlarmCtrl(io, false, 1))
+            {
+                Label high = Get<Label[]>(ctrl, "ckHiAlarmDO")[0];
+                Button clear = Get<Button[]>(ctrl, "btnClearLatch")[0];
+                ctrl.UpdateAlarmDO(modes);
+                Assert.Equal(Color.White, high.BackColor);
+
+                m.AI[0] = 2.500f;
+                ctrl.UpdateAlarmDO(modes);
+                Assert.Equal(Color.Red, high.BackColor);
+                m.AI[0] = 1.250f;
+                ctrl.UpdateAlarmDO(modes);
+                Assert.Equal(Color.Red, high.BackColor);
+                Assert.True(m.HiAlarm[0]);
+                Assert.Equal(2u, m.DO);
+
+                clear.PerformClick();
+                ctrl.UpdateAlarmDO(modes);
+                Assert.Equal(Color.White, high.BackColor);
+                Assert.False(m.HiAlarm[0]);
+                Assert.Equal(0u, m.DO);
+            }
+        }
+
+        [Fact]
+        public void PowerOnAndSafeValuesReadBack()
+        {
+            CIO io = Sim.IO("7026");
+            SimModule m = SimBus.FindByID("7026");
+            short[] modes = { 0, 2 };
+            using (DOAlarmCtrl ctrl = new DOAlarmCtrl(io, false, 2))
+            {
+                CheckBox[] boxes = Get<CheckBox[]>(ctrl, "btnDO");
+                Click(boxes[0]);
+                ctrl.UpdateAlarmDO(modes);
+                Get<Button>(ctrl, "btnSafeValue").PerformClick();
+                Click(boxes[0]);
+                ctrl.UpdateAlarmDO(modes);
+                Get<Button>(ctrl, "btnPowerOn").PerformClick();
+                // Safe: DO0 on, DO1 on (its alarm); power-on: DO1 only.
+                Assert.Equal(3, m.Safe);
+                Assert.Equal(2, m.PowerOn);
+
+                Get<RadioButton>(ctrl, "rdo_PO").Checked = true;
+                ctrl.UpdateAlarmDO(modes);
+                Assert.False(boxes[0].Checked);
+                Assert.True(boxes[1].Checked);
+                Get<RadioButton>(ctrl, "rdo_SA").Checked = true;
+                ctrl.UpdateAlarmDO(modes);
+                Assert.True(boxes[0].Checked);
+                Assert.True(boxes[1].Checked);
+            }
+        }
+    }
+}
