@@ -43,8 +43,9 @@ namespace LANNOTRA
                     }
                 case "DOAlarmCtrl":
                     {
-                        // Modules with one alarm for all channels (7016) drive one alarm pair.
-                        short alarms = (short)(io.module.ID.IndexOf("7016") >= 0 ? 1 : Math.Min(io.module.aiCh, io.module.doCh));
+                        // Modules with one alarm for all channels (7016) drive one alarm pair; the
+                        // control's other layouts take one alarm a DO channel.
+                        short alarms = (short)(io.module.ID.IndexOf("7016") >= 0 ? 1 : io.module.doCh);
                         short[] modes = new short[io.module.doCh];
                         // The alarm mode of each channel, as the host reads the module's configuration.
                         string reply = string.Empty;
