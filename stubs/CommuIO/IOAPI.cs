@@ -98,6 +98,16 @@ namespace CommuIO
             reply = string.Empty;
             rxSize = 0;
             sendCnt = 0;
+            if (cmd == "~**")
+            {
+                // Host OK has no address: every module on the port in io's format hears it, none replies.
+                foreach (SimModule s in SimBus.Modules)
+                {
+                    if (s.Port == io.usePort && s.BaudCode == io.useBaudrate && s.Checksum == (io.useChecksum != 0)) s.AnswerWDT(cmd, "**");
+                }
+                sendCnt = 1;
+                return ERR_NO_ERROR;
+            }
             short address = 0;
             if (cmd.Length >= 3) short.TryParse(cmd.Substring(1, 2), System.Globalization.NumberStyles.HexNumber, null, out address);
             string answer = null;

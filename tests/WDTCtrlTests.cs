@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LANNOTRA.Tests
+{
+    public class WDTCtrlTests
+    {
+        private static T Field<T>(WDTCtrl ctrl, string name)
+        {
+            return (T)typeof(WDTCtrl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ctrl);
+        }
+
+        private static void Set(WDTCtrl ctrl, string timeout, bool enable)
+        {
+            Field<TextBox>(ctrl, "txtWDTTime").Text = timeout;
+            Field<CheckBox>(ctrl, "ckWDTEnable").Checked = enable;
+            Field<Button>(ctrl, "btnSetWDT").PerformClick();
+        }
+
+        [Fact]
+        public void SetWDTIsWhatANewControlShows()
+        {
+            CIO io = Sim.IO("7060");
+            WDTCtrl ctrl = new WDTCtrl(io, false);
+            Assert.Equal("25.5", Field<TextBox>(ctrl, "txtWDTTime").Text);
+            Assert.False(Field<CheckBox>(ctrl, "ckWDTEnable").Checked);
+
+            Set(ctrl, "2.5", true);
+            SimModule m = SimBus.FindByID("7060");
+            Assert.Equal(25, m.WDTTimeout);
+            Assert.True(m.WDTEnable);
+
+            WDTCtrl again = new WDTCtrl(io, false);
+            Assert.Equal("2.5", Field<TextBox>(again, "txtWDTTime").Text);
+            Assert.True(Field<CheckBox>(again, "ckWDTEnable").Checked);
+        }
+
+        [Fact]
+        public void UnfedWatchdogTimesOutAndResetWithHostOKKeepsItFed()
+        {
+            CIO io = Sim.IO("7060");
+            WDTCtrl ctrl = new WDTCtrl(io, false);
+            SimModule m = SimBus.FindByID("7060");
+            List<string> events = new List<string>();
+            EventCenter.ConfigEventHandler onEvent = (grade, title, msg) => events.Add(grade + " " + title);
+            EventCenter.doConfigEvent += onEvent;
+            try
+            {
+                Set(ctrl, "0.3", true);
+                Thread.Sleep(500);
+                Assert.True(ctrl.UpdateWDT());
+                Assert.True(io.wdtTimeout);
+                Assert.True(m.WDTTimedOut);
+                Assert.Contains("4 Warning,Host WDT Timeout!", events);
+
+                Field<Button>(ctrl, "btnResetWDT").PerformClick();
+                Assert.True(Field<CheckBox>(ctrl, "ckHostOK").Checked);
+                Assert.False(m.WDTTimedOut);
+                for (int i = 0; i < 3; i++)
+                {
+                    Thread.Sleep(150);
+                    Assert.False(ctrl.UpdateWDT());
+                }
+                Assert.False(io.wdtTimeout);
+                Assert.False(m.WDTTimedOut);
+            }
+            finally
+            {
+                EventCenter.doConfigEvent -= onEvent;
+            }
+        }
+
+        [Fact]
+        public void WDT03KeepsItsCountOf30ms()
+        {
+            CIO io = Sim.IO("WDT03");
+            WDTCtrl ctrl = new WDTCtrl(io, false);
+            Assert.Equal("100", Field<TextBox>(ctrl, "txtWDTTime").Text);
+
+            Set(ctrl, "1000", true);
+            Assert.Equal(1000, SimBus.FindByID("WDT03").WDTTimeout);
+            Assert.Equal("1000", Field<TextBox>(new WDTCtrl(io, false), "txtWDTTime").Text);
+        }
+    }
+}
