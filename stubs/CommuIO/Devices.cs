@@ -171,6 +171,7 @@ namespace CommuIO
             if (reply == null) reply = Answer8KAlarm(cmd, aa);
             if (reply == null) reply = AnswerFan(cmd, aa);
             if (reply == null) reply = AnswerStackLight(cmd, aa);
+            if (reply == null) reply = AnswerInit(cmd, aa);
             return reply ?? "?" + aa;
         }
 
