@@ -2,6 +2,7 @@
 // modules.csv.
 //   Host.exe <plug-in> [<module ID>] [offline]      Logger, AI_Thermometer, I8014W, IPTO, RemoteConfig, TSL
 //   Host.exe AutoConfig                             the backplane auto configuration dialog
+//   a last argument "debug" starts the host in debug mode (Utility.Debug: the parts' Event Log)
 //   Host.exe WDTCtrl|DOAlarmCtrl|alarm8KCtrl <module ID>   that control, polled by a timer
 using System;
 using System.Windows.Forms;
@@ -14,6 +15,7 @@ namespace LANNOTRA
         public static int Main(string[] args)
         {
             Application.EnableVisualStyles();
+            Utility.Debug = args.Length > 0 && args[args.Length - 1] == "debug";
             EventCenter.ExceptionEvent += (source, msg) => Console.Error.WriteLine(source + ": " + msg);
             EventCenter.doConfigEvent += (grade, title, msg) => Console.WriteLine("[" + grade + "] " + title + ": " + msg);
             if (args.Length == 0)
@@ -27,13 +29,14 @@ namespace LANNOTRA
                 return 0;
             }
             bool offline = Array.IndexOf(args, "offline") > 0;
-            CIO io = BuildIO(args.Length > 1 && args[1] != "offline" ? args[1] : null, args[0]);
+            CIO io = BuildIO(args.Length > 1 && args[1] != "offline" && args[1] != "debug" ? args[1] : null, args[0]);
             if (io == null)
             {
                 Console.Error.WriteLine("No such module in modules.csv");
                 return 1;
             }
             io.isOffline = offline;
+            io.ifDebug = (short)(Utility.Debug ? 1 : 0);
             switch (args[0])
             {
                 case "WDTCtrl":
