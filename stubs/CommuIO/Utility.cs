@@ -148,7 +148,7 @@ namespace AdvIO.Utility
         /// <summary>Starts the file anew with its header line.</summary>
         public void OpenOverwrite(string header)
         {
-            File.WriteAllText(path, header + Environment.NewLine);
+            File.WriteAllText(path, header.Length > 0 ? header + Environment.NewLine : string.Empty);
         }
 
         /// <summary>Adds the lines after the header.</summary>
