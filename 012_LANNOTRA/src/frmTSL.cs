@@ -827,7 +827,7 @@ namespace LANNOTRA
                 short Page = (short)(lstPage.SelectedIndex);
                 short Item = Int16.Parse(((ComboBox)sender).Tag.ToString());
                 short pos = (short)(Page * 9 + Item);
-                CombinatorialCode[pos] = (short)((CombinatorialCode[pos] & mask | cbx.SelectedIndex));
+                CombinatorialCode[pos] = (ushort)((CombinatorialCode[pos] & mask | cbx.SelectedIndex));
                 lbCode[Item].Text = "0x" + CombinatorialCode[pos].ToString("X4");
             }
 		}
@@ -841,7 +841,7 @@ namespace LANNOTRA
                 short Page = (short)(lstPage.SelectedIndex);
                 short Item = Int16.Parse(((ComboBox)sender).Tag.ToString());
                 short pos = (short)(Page * 9 + Item);
-                CombinatorialCode[pos] = (short)((CombinatorialCode[pos] & mask) | (cbx.SelectedIndex << 4));
+                CombinatorialCode[pos] = (ushort)((CombinatorialCode[pos] & mask) | (cbx.SelectedIndex << 4));
                 lbCode[Item].Text = "0x" + CombinatorialCode[pos].ToString("X4");
             }
 
@@ -856,7 +856,7 @@ namespace LANNOTRA
                 short Page = (short)(lstPage.SelectedIndex);
                 short Item = Int16.Parse(((ComboBox)sender).Tag.ToString());
                 short pos = (short)(Page * 9 + Item);
-                CombinatorialCode[pos] = (short)((CombinatorialCode[pos] & mask) | (cbx.SelectedIndex << 8));
+                CombinatorialCode[pos] = (ushort)((CombinatorialCode[pos] & mask) | (cbx.SelectedIndex << 8));
                 lbCode[Item].Text = "0x" + CombinatorialCode[pos].ToString("X4");
             }
 		}

@@ -1,0 +1,97 @@
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LANNOTRA.Tests
+{
+    public class TSLTests
+    {
+        private const string ID = "tSL-P4";
+
+        private static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>The dialog as the plug-in opens it, after its Load handler.</summary>
+        private static frmTSL Open(CIO io)
+        {
+            frmTSL form = new frmTSL(io, false);
+            Call(form, "frmTSL_Load", form, System.EventArgs.Empty);
+            return form;
+        }
+
+        [Fact]
+        public void EnablingAnEntryWritesItsDIPatternAndANewDialogShowsIt()
+        {
+            CIO io = Sim.IO(ID);
+            SimModule m = SimBus.FindByID(ID);
+            using (frmTSL form = Open(io))
+            {
+                // Page 3, row 4: entry 22. DI3 OFF, DI2 Blinking, DI1 OFF, DI0 ON, the tiers' pattern.
+                Get<ListBox>(form, "lstPage").SelectedIndex = 2;
+                Get<ComboBox[]>(form, "cboDI_2")[4].SelectedIndex = 2;
+                Get<ComboBox[]>(form, "cboDI_0")[4].SelectedIndex = 1;
+                Assert.Equal("0xF2F1", Get<Label[]>(form, "lbCode")[4].Text);
+                Get<ComboBox[]>(form, "cboEn")[4].SelectedIndex = 1;
+                Assert.Equal("0x0201", Get<Label[]>(form, "lbCode")[4].Text);
+            }
+            Assert.Equal(0x0201, m.CombinatorialCode[22]);
+            Assert.Equal(0xFFFF, m.CombinatorialCode[21]);
+            Assert.Equal(0x0201, (int)m.AI[4]);
+
+            using (frmTSL form = Open(io))
+            {
+                Get<ListBox>(form, "lstPage").SelectedIndex = 2;
+                Assert.Equal("22", Get<Label[]>(form, "lbItem")[4].Text);
+                Assert.Equal("0x0201", Get<Label[]>(form, "lbCode")[4].Text);
+                Assert.Equal(1, Get<ComboBox[]>(form, "cboEn")[4].SelectedIndex);
+                Assert.Equal(2, Get<ComboBox[]>(form, "cboDI_2")[4].SelectedIndex);
+                Assert.Equal(1, Get<ComboBox[]>(form, "cboDI_0")[4].SelectedIndex);
+                Assert.Equal(0, Get<ComboBox[]>(form, "cboEn")[3].SelectedIndex);
+
+                // Disable writes 0xFFFF.
+                Get<ComboBox[]>(form, "cboEn")[4].SelectedIndex = 0;
+                Assert.Equal("0xFFFF", Get<Label[]>(form, "lbCode")[4].Text);
+            }
+            Assert.Equal(0xFFFF, m.CombinatorialCode[22]);
+            Assert.Equal(-1, (int)m.AI[4]);
+        }
+
+        [Fact]
+        public void DO0IsWrittenAndThePollReadsItBack()
+        {
+            CIO io = Sim.IO(ID);
+            SimModule m = SimBus.FindByID(ID);
+            using (frmTSL form = Open(io))
+            {
+                CheckBox ckDO = Get<CheckBox>(form, "ckDO");
+                // A click raises CheckStateChanged; under Mono the Checked setter raises only CheckedChanged.
+                ckDO.CheckState = CheckState.Checked;
+                Assert.Equal(1u, m.DO);
+
+                // The output goes off at the module. One pass of the monitor (a message posted to the
+                // form stops it at its first DoEvents) shows that, and writes nothing back.
+                m.DO = 0;
+                Assert.NotEqual(System.IntPtr.Zero, form.Handle);
+                FieldInfo runFlag = typeof(frmTSL).GetField("runFlag", BindingFlags.NonPublic | BindingFlags.Instance);
+                runFlag.SetValue(form, true);
+                form.BeginInvoke((MethodInvoker)delegate { runFlag.SetValue(form, false); });
+                Call(form, "RunMonitor");
+
+                Assert.False(ckDO.Checked);
+                Assert.Equal(0u, m.DO);
+                Assert.Equal("ON", Get<Label>(form, "lbDI0").Text);
+                Assert.Equal("OFF", Get<Label>(form, "lbDI1").Text);
+                Assert.Equal("Blinking", Get<Label>(form, "lbDI2").Text);
+                Assert.Equal("0xFFFF", Get<Label>(form, "lbCombStatus").Text);
+                Assert.Equal("0", Get<Label>(form, "lbCombTime").Text);
+            }
+        }
+    }
+}
