@@ -75,17 +75,16 @@ namespace LANNOTRA.Tests
                 ckDO.CheckState = CheckState.Checked;
                 Assert.Equal(1u, m.DO);
 
-                // The output goes off at the module. One pass of the monitor (a message posted to the
-                // form stops it at its first DoEvents) shows that, and writes nothing back.
-                m.DO = 0;
+                // One pass of the monitor (a message posted to the form stops it at its first
+                // DoEvents) reads the output back; mirroring it writes nothing.
                 Assert.NotEqual(System.IntPtr.Zero, form.Handle);
                 FieldInfo runFlag = typeof(frmTSL).GetField("runFlag", BindingFlags.NonPublic | BindingFlags.Instance);
                 runFlag.SetValue(form, true);
                 form.BeginInvoke((MethodInvoker)delegate { runFlag.SetValue(form, false); });
                 Call(form, "RunMonitor");
 
-                Assert.False(ckDO.Checked);
-                Assert.Equal(0u, m.DO);
+                Assert.True(ckDO.Checked);
+                Assert.Equal(1u, m.DO);
                 Assert.Equal("ON", Get<Label>(form, "lbDI0").Text);
                 Assert.Equal("OFF", Get<Label>(form, "lbDI1").Text);
                 Assert.Equal("Blinking", Get<Label>(form, "lbDI2").Text);

@@ -13,7 +13,7 @@ namespace DIO
             short ret = IOAPI.SendDCON(io, ref dbg, IOAPI.DCONCmd(io, '$', "6"), ref reply);
             if (ret != 0) return ret;
             if (reply.Length < 5) return IOAPI.ERR_INVALID_REPLY;
-            value = Convert.ToUInt32(reply.Substring(3, 2), 16);
+            value = Convert.ToUInt32(reply.Substring(1, 2), 16);
             for (int i = 0; i < bits.Length; i++) bits[i] = (byte)((value >> i) & 1);
             return 0;
         }
