@@ -2,6 +2,7 @@
 // modules.csv.
 //   Host.exe <plug-in> [<module ID>] [offline]      Logger, AI_Thermometer, I8014W, IPTO, RemoteConfig, TSL
 //   Host.exe AutoConfig                             the backplane auto configuration dialog
+//   a last argument "debug" starts the host in debug mode (Utility.Debug: the parts' Event Log)
 //   Host.exe WDTCtrl|DOAlarmCtrl|alarm8KCtrl <module ID>   that control, polled by a timer
 using System;
 using System.Windows.Forms;
@@ -14,6 +15,7 @@ namespace LANNOTRA
         public static int Main(string[] args)
         {
             Application.EnableVisualStyles();
+            Utility.Debug = args.Length > 0 && args[args.Length - 1] == "debug";
             EventCenter.ExceptionEvent += (source, msg) => Console.Error.WriteLine(source + ": " + msg);
             EventCenter.doConfigEvent += (grade, title, msg) => Console.WriteLine("[" + grade + "] " + title + ": " + msg);
             if (args.Length == 0)
@@ -27,13 +29,14 @@ namespace LANNOTRA
                 return 0;
             }
             bool offline = Array.IndexOf(args, "offline") > 0;
-            CIO io = BuildIO(args.Length > 1 && args[1] != "offline" ? args[1] : null, args[0]);
+            CIO io = BuildIO(args.Length > 1 && args[1] != "offline" && args[1] != "debug" ? args[1] : null, args[0]);
             if (io == null)
             {
                 Console.Error.WriteLine("No such module in modules.csv");
                 return 1;
             }
             io.isOffline = offline;
+            io.ifDebug = (short)(Utility.Debug ? 1 : 0);
             switch (args[0])
             {
                 case "WDTCtrl":
@@ -43,9 +46,15 @@ namespace LANNOTRA
                     }
                 case "DOAlarmCtrl":
                     {
-                        // Modules with one alarm for all channels (7016) drive one alarm pair.
-                        short alarms = (short)(io.module.ID.IndexOf("7016") >= 0 ? 1 : Math.Min(io.module.aiCh, io.module.doCh));
+                        // Modules with one alarm for all channels (7016) drive one alarm pair; the
+                        // control's other layouts take one alarm a DO channel.
+                        short alarms = (short)(io.module.ID.IndexOf("7016") >= 0 ? 1 : io.module.doCh);
                         short[] modes = new short[io.module.doCh];
+                        // The alarm mode of each channel, as the host reads the module's configuration.
+                        string reply = string.Empty;
+                        CmdDebug dbg = new CmdDebug("ReadAlarmMode");
+                        if (IOAPI.SendDCON(io, ref dbg, IOAPI.DCONCmd(io, '@', "AM"), ref reply) == 0)
+                            for (int i = 3; i < reply.Length && i - 3 < modes.Length; i++) modes[i - 3] = (short)(reply[i] - '0');
                         DOAlarmCtrl ctrl = new DOAlarmCtrl(io, offline, alarms);
                         return Show(ctrl, io, delegate { ctrl.UpdateAlarmDO(modes); });
                     }
@@ -86,12 +95,17 @@ namespace LANNOTRA
             short[] hex = new short[n];
             byte[] types = new byte[n];
             byte[] enabled = new byte[n];
+            // The type code of the module ($AA2) for every channel; the control sends it with a limit.
+            string config = string.Empty;
+            CmdDebug cfg = new CmdDebug("ReadConfig");
+            byte type = IOAPI.SendDCON(io, ref cfg, IOAPI.DCONCmd(io, '$', "2"), ref config) == 0 ? Convert.ToByte(config.Substring(3, 2), 16) : (byte)0;
             for (short ch = 0; ch < n; ch++)
             {
                 CmdDebug dbg = new CmdDebug("ReadAI");
                 short code = 0;
                 AIProtocol.ReadAI(io, ref dbg, ch, 0, 0, ref values[ch], ref code);
                 hex[ch] = code;
+                types[ch] = type;
                 enabled[ch] = 1;
             }
             ctrl.UpdateAlarmStatus(values, hex, types, enabled);
