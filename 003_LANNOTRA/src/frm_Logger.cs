@@ -117,7 +117,7 @@ namespace LANNOTRA
 
             #region get Client COM Port 
             string s1 = String.Empty;
-            foreach (string s in System.IO.Ports.SerialPort.GetPortNames())
+            foreach (string s in IOAPI.GetPortList())
             {
                 s1 = s ;
                 this.cboClientPort.Items.Add(s1);
@@ -155,7 +155,7 @@ namespace LANNOTRA
             }
 
             cnt = 0;
-            foreach (string s in System.IO.Ports.SerialPort.GetPortNames())
+            foreach (string s in IOAPI.GetPortList())
             {
                 s1 = s ;
                 this.cboComport.Items.Add(s1);
@@ -324,6 +324,7 @@ namespace LANNOTRA
 
             // Written next to the command config, named after it. With the initial values this is
             // cmd_config\cmd_config.txt_FileConfig.csv under the application path.
+            FileUtil.MKDir(configPath);
             Log log = new Log(configPath, configFile + "_FileConfig.csv");
             log.OpenOverwrite(head);
             log.Overwrite(list);
@@ -622,6 +623,7 @@ namespace LANNOTRA
                 if (ckLogToFile.Checked)
                 {
                     logFile = FileUtil.GetAppPath() + "log_report\\" + fPattern.fileName + fPattern.fileStamp;
+                    FileUtil.MKDir(path);
 
                     // mode = 0 ==> overwrite, mode == 1 ==> append
                     if (fPattern.saveMode == 0)

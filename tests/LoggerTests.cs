@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LANNOTRA.Tests
+{
+    public class LoggerTests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        private static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Private).GetValue(o);
+        }
+
+        private static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, Private).Invoke(o, args);
+        }
+
+        /// <summary>PerformClick does nothing on a form never shown; the button's own OnClick raises Click.</summary>
+        private static void Click(frm_Logger frm, string button)
+        {
+            typeof(Button).GetMethod("OnClick", Private).Invoke(Get<Button>(frm, button), new object[] { EventArgs.Empty });
+        }
+
+        private static void Select(ListControl list, string text)
+        {
+            list.SelectedIndex = list is ComboBox ? ((ComboBox)list).Items.IndexOf(text) : ((ListBox)list).Items.IndexOf(text);
+        }
+
+        /// <summary>The form as the plug-in opens it, COM1 searched and the module at address 02 selected.</summary>
+        private static frm_Logger SearchAndSelect()
+        {
+            Sim.IO("7060");
+            frm_Logger frm = new frm_Logger();
+            Call(frm, "frm_Logger_Load", frm, EventArgs.Empty);
+            Select(Get<ComboBox>(frm, "cboClientPort"), "COM1");
+            Click(frm, "btnSearch");
+            Click(frm, "btnSearch");
+            Select(Get<ListBox>(frm, "lstID"), "AA[2],7060");
+            Get<ComboBox>(frm, "cboTimeout").SelectedIndex = 0;
+            Get<ComboBox>(frm, "cboSpan").SelectedIndex = 0;
+            return frm;
+        }
+
+        /// <summary>Start; Stop is clicked from the message queue, which the loop reads after each pass.</summary>
+        private static void RunOnePass(frm_Logger frm)
+        {
+            IntPtr handle = frm.Handle;
+            frm.BeginInvoke((MethodInvoker)delegate { Click(frm, "btnStop"); });
+            Click(frm, "btnStart");
+        }
+
+        [Fact]
+        public void LoggedCommandReachesTheModuleAndTheReport()
+        {
+            frm_Logger frm = SearchAndSelect();
+            Assert.Equal("$02M", Get<TextBox>(frm, "txtSendCmd").Text);
+            Assert.Equal("!027060", Get<TextBox>(frm, "txtCmpResponse").Text);
+            Select(Get<ComboBox>(frm, "cboCmdSelector"), "Set All DO On");
+            Assert.Equal("#0200FF", Get<TextBox>(frm, "txtSendCmd").Text);
+            Get<TextBox>(frm, "txtCmpResponse").Text = ">";
+            Click(frm, "btnAdd");
+            Assert.Equal("[0]#0200FF==>>", Get<ListBox>(frm, "lstCmd").Items[0]);
+
+            RunOnePass(frm);
+
+            ListViewItem row = Get<ListView>(frm, "LV").Items[0];
+            Assert.Equal(new[] { "COM1", "#0200FF", ">", ">", "True", "1", "0", "0" },
+                new[] { row.Text, row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[3].Text, row.SubItems[5].Text, row.SubItems[6].Text, row.SubItems[7].Text, row.SubItems[8].Text });
+            Assert.Equal(0x0Fu, SimBus.FindByID("7060").DO);
+            string report = (string)Get<ComboBox>(frm, "cboReportList").SelectedItem;
+            string[] lines = File.ReadAllLines(FileUtil.GetAppPath() + "log_report/" + report);
+            Assert.Equal(2, lines.Length);
+            Assert.EndsWith(",0,COM1,#0200FF,>,>," + row.SubItems[4].Text + ",Full Match,True,1,0,0,", lines[1]);
+        }
+
+        [Fact]
+        public void CompareFailureIsCounted()
+        {
+            frm_Logger frm = SearchAndSelect();
+            Get<TextBox>(frm, "txtCmpResponse").Text = "!027061";
+            Click(frm, "btnAdd");
+
+            RunOnePass(frm);
+
+            ListViewItem row = Get<ListView>(frm, "LV").Items[0];
+            Assert.Equal("!027060", row.SubItems[2].Text);
+            Assert.Equal("False", row.SubItems[5].Text);
+            Assert.Equal("1", row.SubItems[7].Text);
+        }
+    }
+}
