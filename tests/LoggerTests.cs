@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -54,6 +55,24 @@ namespace LANNOTRA.Tests
             Click(frm, "btnStart");
         }
 
+        /// <summary>Answers the next file dialog as a user would: types the file name, clicks the button.</summary>
+        private static Timer User(frm_Logger frm, string file, string button)
+        {
+            Timer user = new Timer();
+            user.Interval = 200;
+            user.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != frm).ToList())
+                {
+                    user.Stop();
+                    f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+                }
+            };
+            user.Start();
+            return user;
+        }
+
         [Fact]
         public void LoggedCommandReachesTheModuleAndTheReport()
         {
@@ -91,6 +110,32 @@ namespace LANNOTRA.Tests
             Assert.Equal("!027060", row.SubItems[2].Text);
             Assert.Equal("False", row.SubItems[5].Text);
             Assert.Equal("1", row.SubItems[7].Text);
+        }
+    
+        [Fact]
+        public void SavedCommandListLoadsBack()
+        {
+            frm_Logger frm = SearchAndSelect();
+            Click(frm, "btnAdd");
+            Select(Get<ComboBox>(frm, "cboCmdSelector"), "Read DI/DO");
+            Get<ComboBox>(frm, "cboCmpMode").SelectedIndex = 2;
+            Get<TextBox>(frm, "txtCmpResponse").Text = "05";
+            Click(frm, "btnAdd");
+            string file = FileUtil.GetAppPath() + "cmd_config/lg_" + Guid.NewGuid().ToString("N");
+            using (User(frm, file, "Save")) Click(frm, "btnSave");
+            Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+            Click(frm, "btnRemove");
+            Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+            Click(frm, "btnRemove");
+            Assert.Empty(Get<ListBox>(frm, "lstCmd").Items);
+
+            using (User(frm, file + ".csv", "Open")) Click(frm, "btnLoad");
+
+            Assert.Equal(new object[] { "[0]$02M==>!027060", "[1]$026==>05" }, Get<ListBox>(frm, "lstCmd").Items.Cast<object>().ToArray());
+            Get<ListBox>(frm, "lstCmd").SelectedIndex = 1;
+            Assert.Equal("$026", Get<TextBox>(frm, "txtSendCmd").Text);
+            Assert.Equal("2[02h]", Get<ComboBox>(frm, "cboSlotList").Text);
+            File.Delete(file + ".csv");
         }
     }
 }

@@ -324,7 +324,7 @@ namespace LANNOTRA
 
             // Written next to the command config, named after it. With the initial values this is
             // cmd_config\cmd_config.txt_FileConfig.csv under the application path.
-            FileUtil.MKDir(configPath);
+            FileUtil.MKDir(FileUtil.GetAppPath() + "cmd_config\\");
             Log log = new Log(configPath, configFile + "_FileConfig.csv");
             log.OpenOverwrite(head);
             log.Overwrite(list);
