@@ -24,8 +24,11 @@ namespace AdvIO.Utility
             return IOAPI.uart_Close((short)port);
         }
 
+        /// <summary>The addresses a search covers: the stand-in's bound, to keep a search short.</summary>
+        private const short lastSearchAddress = 0x1F;
+
         /// <summary>
-        /// Searches the port of sOption (opened by OpenCom): $AAM to every address 0..255, at each
+        /// Searches the port of sOption (opened by OpenCom): $AAM to each address 0..1F, at each
         /// baud rate 1200..115200, without and with checksum, in each format of sOption.
         /// SearchingEvent per probe, FindIOEvent per module that answers; the port's list in
         /// IOAPI.InterfaceContainer is made anew. Runs on the caller's thread and ends early when
@@ -39,11 +42,11 @@ namespace AdvIO.Utility
             for (int f = 0; f < formats.Length; f++)
             {
                 if (!formats[f]) continue;
-                for (int baud = 3; baud <= 10; baud++)
+                for (short address = 0; address <= lastSearchAddress; address++)
                 {
-                    for (short checksum = 0; checksum <= 1; checksum++)
+                    for (int baud = 3; baud <= 10; baud++)
                     {
-                        for (short address = 0; address <= 255; address++)
+                        for (short checksum = 0; checksum <= 1; checksum++)
                         {
                             if (searchPort != port) return;
                             CIO io = new CIO();
