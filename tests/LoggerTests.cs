@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -47,6 +48,20 @@ namespace LANNOTRA.Tests
             return frm;
         }
 
+        /// <summary>The job on the form of SearchAndSelect, which then leaves the host's events as when the dialog closes.</summary>
+        private static void Job(Action<frm_Logger> job)
+        {
+            frm_Logger frm = SearchAndSelect();
+            try
+            {
+                job(frm);
+            }
+            finally
+            {
+                Call(frm, "frm_Logger_Closing", frm, new CancelEventArgs());
+            }
+        }
+
         /// <summary>Start; Stop is clicked from the message queue, which the loop reads after each pass.</summary>
         private static void RunOnePass(frm_Logger frm)
         {
@@ -76,66 +91,72 @@ namespace LANNOTRA.Tests
         [Fact]
         public void LoggedCommandReachesTheModuleAndTheReport()
         {
-            frm_Logger frm = SearchAndSelect();
-            Assert.Equal("$02M", Get<TextBox>(frm, "txtSendCmd").Text);
-            Assert.Equal("!027060", Get<TextBox>(frm, "txtCmpResponse").Text);
-            Select(Get<ComboBox>(frm, "cboCmdSelector"), "Set All DO On");
-            Assert.Equal("#0200FF", Get<TextBox>(frm, "txtSendCmd").Text);
-            Get<TextBox>(frm, "txtCmpResponse").Text = ">";
-            Click(frm, "btnAdd");
-            Assert.Equal("[0]#0200FF==>>", Get<ListBox>(frm, "lstCmd").Items[0]);
+            Job(delegate (frm_Logger frm)
+            {
+                Assert.Equal("$02M", Get<TextBox>(frm, "txtSendCmd").Text);
+                Assert.Equal("!027060", Get<TextBox>(frm, "txtCmpResponse").Text);
+                Select(Get<ComboBox>(frm, "cboCmdSelector"), "Set All DO On");
+                Assert.Equal("#0200FF", Get<TextBox>(frm, "txtSendCmd").Text);
+                Get<TextBox>(frm, "txtCmpResponse").Text = ">";
+                Click(frm, "btnAdd");
+                Assert.Equal("[0]#0200FF==>>", Get<ListBox>(frm, "lstCmd").Items[0]);
 
-            RunOnePass(frm);
+                RunOnePass(frm);
 
-            ListViewItem row = Get<ListView>(frm, "LV").Items[0];
-            Assert.Equal(new[] { "COM1", "#0200FF", ">", ">", "True", "1", "0", "0" },
-                new[] { row.Text, row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[3].Text, row.SubItems[5].Text, row.SubItems[6].Text, row.SubItems[7].Text, row.SubItems[8].Text });
-            Assert.Equal(0x0Fu, SimBus.FindByID("7060").DO);
-            string report = (string)Get<ComboBox>(frm, "cboReportList").SelectedItem;
-            string[] lines = File.ReadAllLines(FileUtil.GetAppPath() + "log_report/" + report);
-            Assert.Equal(2, lines.Length);
-            Assert.EndsWith(",0,COM1,#0200FF,>,>," + row.SubItems[4].Text + ",Full Match,True,1,0,0,", lines[1]);
+                ListViewItem row = Get<ListView>(frm, "LV").Items[0];
+                Assert.Equal(new[] { "COM1", "#0200FF", ">", ">", "True", "1", "0", "0" },
+                    new[] { row.Text, row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[3].Text, row.SubItems[5].Text, row.SubItems[6].Text, row.SubItems[7].Text, row.SubItems[8].Text });
+                Assert.Equal(0x0Fu, SimBus.FindByID("7060").DO);
+                string report = (string)Get<ComboBox>(frm, "cboReportList").SelectedItem;
+                string[] lines = File.ReadAllLines(FileUtil.GetAppPath() + "log_report/" + report);
+                Assert.Equal(2, lines.Length);
+                Assert.EndsWith(",0,COM1,#0200FF,>,>," + row.SubItems[4].Text + ",Full Match,True,1,0,0,", lines[1]);
+            });
         }
 
         [Fact]
         public void CompareFailureIsCounted()
         {
-            frm_Logger frm = SearchAndSelect();
-            Get<TextBox>(frm, "txtCmpResponse").Text = "!027061";
-            Click(frm, "btnAdd");
+            Job(delegate (frm_Logger frm)
+            {
+                Get<TextBox>(frm, "txtCmpResponse").Text = "!027061";
+                Click(frm, "btnAdd");
 
-            RunOnePass(frm);
+                RunOnePass(frm);
 
-            ListViewItem row = Get<ListView>(frm, "LV").Items[0];
-            Assert.Equal("!027060", row.SubItems[2].Text);
-            Assert.Equal("False", row.SubItems[5].Text);
-            Assert.Equal("1", row.SubItems[7].Text);
+                ListViewItem row = Get<ListView>(frm, "LV").Items[0];
+                Assert.Equal("!027060", row.SubItems[2].Text);
+                Assert.Equal("False", row.SubItems[5].Text);
+                Assert.Equal("1", row.SubItems[7].Text);
+            });
         }
-    
+
         [Fact]
         public void SavedCommandListLoadsBack()
         {
-            frm_Logger frm = SearchAndSelect();
-            Click(frm, "btnAdd");
-            Select(Get<ComboBox>(frm, "cboCmdSelector"), "Read DI/DO");
-            Get<ComboBox>(frm, "cboCmpMode").SelectedIndex = 2;
-            Get<TextBox>(frm, "txtCmpResponse").Text = "05";
-            Click(frm, "btnAdd");
-            string file = FileUtil.GetAppPath() + "cmd_config/lg_" + Guid.NewGuid().ToString("N");
-            using (User(frm, file, "Save")) Click(frm, "btnSave");
-            Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
-            Click(frm, "btnRemove");
-            Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
-            Click(frm, "btnRemove");
-            Assert.Empty(Get<ListBox>(frm, "lstCmd").Items);
+            Job(delegate (frm_Logger frm)
+            {
+                Click(frm, "btnAdd");
+                Select(Get<ComboBox>(frm, "cboCmdSelector"), "Read DI/DO");
+                Get<ComboBox>(frm, "cboCmpMode").SelectedIndex = 2;
+                Get<TextBox>(frm, "txtCmpResponse").Text = "05";
+                Click(frm, "btnAdd");
+                string file = FileUtil.GetAppPath() + "cmd_config/lg_" + Guid.NewGuid().ToString("N");
+                using (User(frm, file, "Save")) Click(frm, "btnSave");
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+                Click(frm, "btnRemove");
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+                Click(frm, "btnRemove");
+                Assert.Empty(Get<ListBox>(frm, "lstCmd").Items);
 
-            using (User(frm, file + ".csv", "Open")) Click(frm, "btnLoad");
+                using (User(frm, file + ".csv", "Open")) Click(frm, "btnLoad");
 
-            Assert.Equal(new object[] { "[0]$02M==>!027060", "[1]$026==>05" }, Get<ListBox>(frm, "lstCmd").Items.Cast<object>().ToArray());
-            Get<ListBox>(frm, "lstCmd").SelectedIndex = 1;
-            Assert.Equal("$026", Get<TextBox>(frm, "txtSendCmd").Text);
-            Assert.Equal("2[02h]", Get<ComboBox>(frm, "cboSlotList").Text);
-            File.Delete(file + ".csv");
+                Assert.Equal(new object[] { "[0]$02M==>!027060", "[1]$026==>05" }, Get<ListBox>(frm, "lstCmd").Items.Cast<object>().ToArray());
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 1;
+                Assert.Equal("$026", Get<TextBox>(frm, "txtSendCmd").Text);
+                Assert.Equal("2[02h]", Get<ComboBox>(frm, "cboSlotList").Text);
+                File.Delete(file + ".csv");
+            });
         }
     }
 }
