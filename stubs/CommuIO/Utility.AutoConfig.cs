@@ -14,19 +14,29 @@ namespace AdvIO.Utility
             autoConfigPath = path;
         }
 
+        /// <summary>The comment lines of a configuration file in the auto configuration folder.</summary>
         public static List<string> LoadConfigComments(string file)
         {
-            throw new NotImplementedException("002 AutoConfig: Document.LoadConfigComments");
+            return OffLineIO.LoadRemoteComment(autoConfigPath, file);
         }
 
+        /// <summary>The commands of a configuration file in the auto configuration folder into OffLineIO.AutoConfigCmd[0]; false when there is no file.</summary>
         public static bool LoadAutoConfigCmd(string file)
         {
-            throw new NotImplementedException("002 AutoConfig: Document.LoadAutoConfigCmd");
+            Dictionary<string, List<string>> ini = OffLineIO.ReadINI(Path.Combine(autoConfigPath, file));
+            if (ini == null) return false;
+            List<string> cmds;
+            OffLineIO.AutoConfigCmd[0] = ini.TryGetValue("Command", out cmds) ? cmds : new List<string>();
+            return true;
         }
 
+        /// <summary>Writes OffLineIO.AutoConfigCmd[0] as the commands of a configuration file in the auto configuration folder.</summary>
         public static bool SaveSlotAutoConfigCmd(string file)
         {
-            throw new NotImplementedException("002 AutoConfig: Document.SaveSlotAutoConfigCmd");
+            List<string> lines = new List<string> { "[Command]" };
+            lines.AddRange(OffLineIO.AutoConfigCmd[0]);
+            File.WriteAllLines(Path.Combine(autoConfigPath, file), lines);
+            return true;
         }
     }
 

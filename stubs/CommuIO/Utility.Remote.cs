@@ -136,7 +136,7 @@ namespace AdvIO.Utility
         }
 
         /// <summary>The sections of an INI file, each with its lines (no empty lines, no remarks); null when there is no file.</summary>
-        private static Dictionary<string, List<string>> ReadINI(string path)
+        internal static Dictionary<string, List<string>> ReadINI(string path)
         {
             if (!File.Exists(path)) return null;
             Dictionary<string, List<string>> ini = new Dictionary<string, List<string>>();
