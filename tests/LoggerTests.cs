@@ -77,7 +77,7 @@ namespace LANNOTRA.Tests
             user.Interval = 200;
             user.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != frm).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Controls.OfType<Button>().Any(b => b.Text == button)).ToList())
                 {
                     user.Stop();
                     f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;

@@ -113,7 +113,7 @@ namespace LANNOTRA.Tests
             user.Interval = 200;
             user.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != ui).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Controls.OfType<Button>().Any(b => b.Text == "Save")).ToList())
                 {
                     user.Stop();
                     ComboBox name = f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
