@@ -18,7 +18,7 @@ namespace LANNOTRA.Tests
         {
             Sim.IO("87017");
             frm_AutoConfig form = new frm_AutoConfig();
-            typeof(frm_AutoConfig).GetMethod("frm_AutoConfig_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, System.EventArgs.Empty });
+            Sim.Call(form, "frm_AutoConfig_Load", form, System.EventArgs.Empty);
             return form;
         }
 

@@ -3,22 +3,12 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
     public class DOAlarmCtrlTests
     {
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        /// <summary>A user's click on a DO box: CheckBox.OnClick ticks or unticks it and raises Click.</summary>
-        private static void Click(CheckBox box)
-        {
-            typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
-        }
-
         [Fact]
         public void ClickingDO0SwitchesItOnAndTheRefreshTicksIt()
         {

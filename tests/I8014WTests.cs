@@ -3,16 +3,12 @@ using System.Reflection;
 using System.Windows.Forms;
 using LANNOTRA.I8000W;
 using Xunit;
+using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
     public class I8014WTests
     {
-        private static T Field<T>(frmI8014W frm, string name)
-        {
-            return (T)typeof(frmI8014W).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
-        }
-
         [Fact]
         public void DialogShowsEachChannelValueOfTheModule()
         {
@@ -20,18 +16,17 @@ namespace LANNOTRA.Tests
             SimModule m = SimBus.FindByID("8014W");
             using (frmI8014W frm = new frmI8014W(io))
             {
-                Label[] values = Field<Label[]>(frm, "lbAI");
+                Label[] values = Get<Label[]>(frm, "lbAI");
                 Assert.Equal(4, values.Length);
                 Assert.Equal(new[] { "0.125", "-0.250", "0.375", "-0.500" }, System.Array.ConvertAll(values, l => l.Text));
 
                 m.AI[1] = 1.5f;
-                // PerformClick does nothing on a form never shown; the button's own OnClick raises Click.
-                typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(frm, "btnRefresh"), new object[] { System.EventArgs.Empty });
+                Click(Get<Button>(frm, "btnRefresh"));
                 for (int i = 0; i < m.AI.Length; i++)
                 {
                     Assert.Equal(m.AI[i].ToString("0.000", CultureInfo.InvariantCulture), values[i].Text);
                 }
-                Assert.Equal("CH3", Field<Label[]>(frm, "lbCh")[3].Text);
+                Assert.Equal("CH3", Get<Label[]>(frm, "lbCh")[3].Text);
             }
         }
     }

@@ -3,25 +3,15 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
     public class IPTOTests
     {
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         private static void Load(frmPTO frm)
         {
-            typeof(frmPTO).GetMethod("frmPTO_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { frm, EventArgs.Empty });
-        }
-
-        /// <summary>PerformClick does nothing on a form never shown; the button's own OnClick raises Click.</summary>
-        private static void Click(frmPTO frm, string button)
-        {
-            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(frm, button), new object[] { EventArgs.Empty });
+            Call(frm, "frmPTO_Load", frm, EventArgs.Empty);
         }
 
         [Fact]
@@ -35,21 +25,21 @@ namespace LANNOTRA.Tests
             {
                 Load(frm);
                 Assert.Equal("FAN4 Firmware[0100]", frm.Text);
-                Assert.Equal(9, Field<ComboBox>(frm, "cboFAN1").SelectedIndex);
-                Assert.Equal(2, Field<ComboBox>(frm, "cboRate1").SelectedIndex);
-                Assert.Equal(5, Field<ListBox>(frm, "lstAbout").Items.Count);
+                Assert.Equal(9, Get<ComboBox>(frm, "cboFAN1").SelectedIndex);
+                Assert.Equal(2, Get<ComboBox>(frm, "cboRate1").SelectedIndex);
+                Assert.Equal(5, Get<ListBox>(frm, "lstAbout").Items.Count);
 
-                Field<ComboBox>(frm, "cboFAN2").SelectedIndex = 3;
-                Field<ComboBox>(frm, "cboDir2").SelectedIndex = 1;
-                Field<ComboBox>(frm, "cboRate2").SelectedIndex = 5;
-                Field<ComboBox>(frm, "cboL2").SelectedIndex = 1;
-                Click(frm, "btnFAN2");
+                Get<ComboBox>(frm, "cboFAN2").SelectedIndex = 3;
+                Get<ComboBox>(frm, "cboDir2").SelectedIndex = 1;
+                Get<ComboBox>(frm, "cboRate2").SelectedIndex = 5;
+                Get<ComboBox>(frm, "cboL2").SelectedIndex = 1;
+                Click(Get<Button>(frm, "btnFAN2"));
 
                 Assert.Equal(new[] { 3, 1, 5, 1 }, new[] { m.FanID[2], m.FanDir[2], m.FanSpeed[2], m.FanLight[2] });
-                Assert.Equal("3", Field<ComboBox>(frm, "cboFAN2").Text);
-                Assert.Equal("Backward", Field<ComboBox>(frm, "cboDir2").Text);
-                Assert.Equal("5", Field<ComboBox>(frm, "cboRate2").Text);
-                Assert.Equal("ON", Field<ComboBox>(frm, "cboL2").Text);
+                Assert.Equal("3", Get<ComboBox>(frm, "cboFAN2").Text);
+                Assert.Equal("Backward", Get<ComboBox>(frm, "cboDir2").Text);
+                Assert.Equal("5", Get<ComboBox>(frm, "cboRate2").Text);
+                Assert.Equal("ON", Get<ComboBox>(frm, "cboL2").Text);
             }
         }
 
@@ -66,12 +56,12 @@ namespace LANNOTRA.Tests
                 using (frmPTO frm = new frmPTO(io, false))
                 {
                     Load(frm);
-                    Field<ComboBox>(frm, "cboFAN2").SelectedIndex = 3;
-                    Field<ComboBox>(frm, "cboDir2").SelectedIndex = 1;
-                    Field<ComboBox>(frm, "cboRate2").SelectedIndex = 5;
-                    Field<ComboBox>(frm, "cboL2").SelectedIndex = 1;
-                    Click(frm, "btnFAN2");
-                    Click(frm, "btnExit");
+                    Get<ComboBox>(frm, "cboFAN2").SelectedIndex = 3;
+                    Get<ComboBox>(frm, "cboDir2").SelectedIndex = 1;
+                    Get<ComboBox>(frm, "cboRate2").SelectedIndex = 5;
+                    Get<ComboBox>(frm, "cboL2").SelectedIndex = 1;
+                    Click(Get<Button>(frm, "btnFAN2"));
+                    Click(Get<Button>(frm, "btnExit"));
                 }
                 string[] lines = File.ReadAllLines(Path.Combine(dir, "FAN4_0100.csv"));
                 Assert.Equal("ID,Name,Command,Reply", lines[0]);

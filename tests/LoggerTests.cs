@@ -5,28 +5,13 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
     public class LoggerTests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Private).GetValue(o);
-        }
-
-        private static void Call(object o, string name, params object[] args)
-        {
-            o.GetType().GetMethod(name, Private).Invoke(o, args);
-        }
-
-        /// <summary>PerformClick does nothing on a form never shown; the button's own OnClick raises Click.</summary>
-        private static void Click(frm_Logger frm, string button)
-        {
-            typeof(Button).GetMethod("OnClick", Private).Invoke(Get<Button>(frm, button), new object[] { EventArgs.Empty });
-        }
 
         private static void Select(ListControl list, string text)
         {
@@ -40,8 +25,8 @@ namespace LANNOTRA.Tests
             frm_Logger frm = new frm_Logger();
             Call(frm, "frm_Logger_Load", frm, EventArgs.Empty);
             Select(Get<ComboBox>(frm, "cboClientPort"), "COM1");
-            Click(frm, "btnSearch");
-            Click(frm, "btnSearch");
+            Click(Get<Button>(frm, "btnSearch"));
+            Click(Get<Button>(frm, "btnSearch"));
             Select(Get<ListBox>(frm, "lstID"), "AA[2],7060");
             Get<ComboBox>(frm, "cboTimeout").SelectedIndex = 0;
             Get<ComboBox>(frm, "cboSpan").SelectedIndex = 0;
@@ -66,26 +51,8 @@ namespace LANNOTRA.Tests
         private static void RunOnePass(frm_Logger frm)
         {
             IntPtr handle = frm.Handle;
-            frm.BeginInvoke((MethodInvoker)delegate { Click(frm, "btnStop"); });
-            Click(frm, "btnStart");
-        }
-
-        /// <summary>Answers the next file dialog as a user would: types the file name, clicks the button.</summary>
-        private static Timer User(frm_Logger frm, string file, string button)
-        {
-            Timer user = new Timer();
-            user.Interval = 200;
-            user.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Controls.OfType<Button>().Any(b => b.Text == button)).ToList())
-                {
-                    user.Stop();
-                    f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                    f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
-                }
-            };
-            user.Start();
-            return user;
+            frm.BeginInvoke((MethodInvoker)delegate { Click(Get<Button>(frm, "btnStop")); });
+            Click(Get<Button>(frm, "btnStart"));
         }
 
         [Fact]
@@ -98,7 +65,7 @@ namespace LANNOTRA.Tests
                 Select(Get<ComboBox>(frm, "cboCmdSelector"), "Set All DO On");
                 Assert.Equal("#0200FF", Get<TextBox>(frm, "txtSendCmd").Text);
                 Get<TextBox>(frm, "txtCmpResponse").Text = ">";
-                Click(frm, "btnAdd");
+                Click(Get<Button>(frm, "btnAdd"));
                 Assert.Equal("[0]#0200FF==>>", Get<ListBox>(frm, "lstCmd").Items[0]);
 
                 RunOnePass(frm);
@@ -120,7 +87,7 @@ namespace LANNOTRA.Tests
             Job(delegate (frm_Logger frm)
             {
                 Get<TextBox>(frm, "txtCmpResponse").Text = "!027061";
-                Click(frm, "btnAdd");
+                Click(Get<Button>(frm, "btnAdd"));
 
                 RunOnePass(frm);
 
@@ -136,20 +103,20 @@ namespace LANNOTRA.Tests
         {
             Job(delegate (frm_Logger frm)
             {
-                Click(frm, "btnAdd");
+                Click(Get<Button>(frm, "btnAdd"));
                 Select(Get<ComboBox>(frm, "cboCmdSelector"), "Read DI/DO");
                 Get<ComboBox>(frm, "cboCmpMode").SelectedIndex = 2;
                 Get<TextBox>(frm, "txtCmpResponse").Text = "05";
-                Click(frm, "btnAdd");
+                Click(Get<Button>(frm, "btnAdd"));
                 string file = FileUtil.GetAppPath() + "cmd_config/lg_" + Guid.NewGuid().ToString("N");
-                using (User(frm, file, "Save")) Click(frm, "btnSave");
+                using (AnswerFileDialog(file, "Save")) Click(Get<Button>(frm, "btnSave"));
                 Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
-                Click(frm, "btnRemove");
+                Click(Get<Button>(frm, "btnRemove"));
                 Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
-                Click(frm, "btnRemove");
+                Click(Get<Button>(frm, "btnRemove"));
                 Assert.Empty(Get<ListBox>(frm, "lstCmd").Items);
 
-                using (User(frm, file + ".csv", "Open")) Click(frm, "btnLoad");
+                using (AnswerFileDialog(file + ".csv", "Open")) Click(Get<Button>(frm, "btnLoad"));
 
                 Assert.Equal(new object[] { "[0]$02M==>!027060", "[1]$026==>05" }, Get<ListBox>(frm, "lstCmd").Items.Cast<object>().ToArray());
                 Get<ListBox>(frm, "lstCmd").SelectedIndex = 1;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
@@ -21,11 +22,6 @@ namespace LANNOTRA.Tests
 
     public class RemoteConfigTests
     {
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         private static void Select(ComboBox cbo, string item)
         {
             cbo.SelectedIndex = cbo.Items.IndexOf(item);
@@ -40,34 +36,10 @@ namespace LANNOTRA.Tests
             SimBus.FindByID("7017").Dll = @"..\..\LANNOTRA.Tests";
             RemotePluginProbe.Received = null;
             frmRemoteConfig form = new frmRemoteConfig();
-            typeof(frmRemoteConfig).GetMethod("frmRemoteConfig_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, System.EventArgs.Empty });
+            Call(form, "frmRemoteConfig_Load", form, System.EventArgs.Empty);
             Select(Get<ComboBox>(form, "cboComport"), "COM2");
             Get<Button>(form, "btnConfig").PerformClick();
             return form;
-        }
-
-        /// <summary>Does act and closes the message box it shows; the box's text, null when none.</summary>
-        private static string ClosingMessageBox(System.Action act)
-        {
-            string text = null;
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                        f.Close();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            act();
-            timer.Dispose();
-            return text;
         }
 
         [Fact]
@@ -99,7 +71,7 @@ namespace LANNOTRA.Tests
             string msg;
             using (frmRemoteConfig form = Open())
             {
-                msg = ClosingMessageBox(delegate { Select(Get<ComboBox>(form, "cboRemoteID"), "7016"); });
+                msg = AnswerMessageBoxes(delegate { Select(Get<ComboBox>(form, "cboRemoteID"), "7016"); }).FirstOrDefault();
             }
             Assert.StartsWith("Searched Module found 7017 is not the same as Configure ID 7016", msg);
             Assert.Null(RemotePluginProbe.Received);

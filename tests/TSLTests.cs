@@ -1,22 +1,13 @@
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
     public class TSLTests
     {
         private const string ID = "tSL-P4";
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static void Call(object o, string name, params object[] args)
-        {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
 
         /// <summary>The dialog as the plug-in opens it, after its Load handler.</summary>
         private static frmTSL Open(CIO io)

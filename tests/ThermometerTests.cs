@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
@@ -14,19 +15,9 @@ namespace LANNOTRA.Tests
         private const string ID = "THERMO06";
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        private static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, Private).GetValue(o);
-        }
-
-        private static void Call(object o, string name, params object[] args)
-        {
-            o.GetType().GetMethod(name, Private).Invoke(o, args);
-        }
-
         private static string[] Listed(UI_Thermometer ui, int port)
         {
-            return ((TreeView)Field(ui, "tView")).Nodes[port].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+            return Get<TreeView>(ui, "tView").Nodes[port].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
         }
 
         [Fact]
@@ -39,7 +30,7 @@ namespace LANNOTRA.Tests
                 Call(ui, "UI_Thermometer_Load", ui, EventArgs.Empty);
                 Assert.Equal(new[] { "Assigned_Sensor_5_5A0000071C3E4128" }, Listed(ui, 0));
 
-                ((ComboBox)Field(ui, "cboSensor")).SelectedIndex = 2;
+                Get<ComboBox>(ui, "cboSensor").SelectedIndex = 2;
                 Assert.Equal(new[] { "Assigned_Sensor_0_1D0000071C3F0228", "Assigned_Sensor_1_C30000071C40A728", "Assigned_Sensor_5_5A0000071C3E4128" }, Listed(ui, 0));
                 Assert.Equal(new[] { "Assigned_Sensor_0_470000071D2B9E28", "Assigned_Sensor_1_F10000071D2C1328" }, Listed(ui, 3));
                 Assert.Equal(0x1D0000071C3F0228UL, SimBus.FindByID(ID).SensorPorts[0].Index[0]);
@@ -48,7 +39,7 @@ namespace LANNOTRA.Tests
                 IntPtr handle = ui.Handle;
                 ui.BeginInvoke((MethodInvoker)delegate { ui.GetType().GetField("runFlag", Private).SetValue(ui, false); });
                 Call(ui, "UI_Thermometer_Activated", ui, EventArgs.Empty);
-                Label[] values = (Label[])Field(ui, "lbAI");
+                Label[] values = Get<Label[]>(ui, "lbAI");
                 Assert.Equal("024.25", values[0].Text);
                 Assert.Equal("023.50", values[5].Text);
                 Assert.Equal("Error", values[2].Text);
@@ -73,7 +64,7 @@ namespace LANNOTRA.Tests
                 s.TempIndex = 1;
                 frmSensor fs = new frmSensor(io, 0, s);
                 Call(fs, "frmSensor_Load", fs, EventArgs.Empty);
-                ((ComboBox)Field(fs, "cboSensor")).SelectedIndex = 7;
+                Get<ComboBox>(fs, "cboSensor").SelectedIndex = 7;
                 Call(fs, "btnAddNew_Click", fs, EventArgs.Empty);
                 Assert.Equal(0xC30000071C40A728UL, port.Index[7]);
                 Call(ui, "GetSensorMap", 1, false);
@@ -90,10 +81,10 @@ namespace LANNOTRA.Tests
                 Call(ui, "GetSensorMap", 2, false);
                 Assert.Equal(new[] { "Removed_Sensor_0_C30000071C40A728" }, Listed(ui, 0));
 
-                ((ComboBox)Field(ui, "cboSensor")).SelectedIndex = 3;
+                Get<ComboBox>(ui, "cboSensor").SelectedIndex = 3;
                 Assert.All(port.Index, serial => Assert.Equal(SensorPort.None, serial));
                 Assert.Equal(new[] { "Undefined_Sensor_0_5A0000071C3E4128", "Undefined_Sensor_1_1D0000071C3F0228", "Undefined_Sensor_2_C30000071C40A728" }, Listed(ui, 0));
-                Assert.Equal("Export Un-Assigned Sensor", ((Button)Field(ui, "btnExport")).Text);
+                Assert.Equal("Export Un-Assigned Sensor", Get<Button>(ui, "btnExport").Text);
             }
             finally
             {
@@ -108,24 +99,11 @@ namespace LANNOTRA.Tests
             UI_Thermometer ui = new UI_Thermometer(io, false);
             string file = Path.Combine(Path.GetTempPath(), "thermo_" + Guid.NewGuid().ToString("N") + ".csv");
             string suggested = null;
-            // Answers the Save dialog as a user would: reads the suggested name, types one, Save.
-            Timer user = new Timer();
-            user.Interval = 200;
-            user.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Controls.OfType<Button>().Any(b => b.Text == "Save")).ToList())
-                {
-                    user.Stop();
-                    ComboBox name = f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    suggested = name.Text;
-                    name.Text = file;
-                    f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                }
-            };
+            Timer user = null;
             try
             {
                 Call(ui, "UI_Thermometer_Load", ui, EventArgs.Empty);
-                user.Start();
+                user = AnswerFileDialog(file, "Save", name => suggested = name);
                 Call(ui, "btnExport_Click", ui, EventArgs.Empty);
                 Assert.Equal("THERMO06_AA_6_Assigned_Sensor.csv", suggested);
                 Assert.Equal(new[] { "Port,Sensor Index,Serial Number", "Port_ 0,Sensor[5], 5A0000071C3E4128" },
@@ -133,7 +111,7 @@ namespace LANNOTRA.Tests
             }
             finally
             {
-                user.Dispose();
+                user?.Dispose();
                 File.Delete(file);
                 Call(ui, "UI_Thermometer_Closing", ui, new CancelEventArgs());
             }

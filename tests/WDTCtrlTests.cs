@@ -3,21 +3,17 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
     public class WDTCtrlTests
     {
-        private static T Field<T>(WDTCtrl ctrl, string name)
-        {
-            return (T)typeof(WDTCtrl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ctrl);
-        }
-
         private static void Set(WDTCtrl ctrl, string timeout, bool enable)
         {
-            Field<TextBox>(ctrl, "txtWDTTime").Text = timeout;
-            Field<CheckBox>(ctrl, "ckWDTEnable").Checked = enable;
-            Field<Button>(ctrl, "btnSetWDT").PerformClick();
+            Get<TextBox>(ctrl, "txtWDTTime").Text = timeout;
+            Get<CheckBox>(ctrl, "ckWDTEnable").Checked = enable;
+            Get<Button>(ctrl, "btnSetWDT").PerformClick();
         }
 
         [Fact]
@@ -25,8 +21,8 @@ namespace LANNOTRA.Tests
         {
             CIO io = Sim.IO("7060");
             WDTCtrl ctrl = new WDTCtrl(io, false);
-            Assert.Equal("25.5", Field<TextBox>(ctrl, "txtWDTTime").Text);
-            Assert.False(Field<CheckBox>(ctrl, "ckWDTEnable").Checked);
+            Assert.Equal("25.5", Get<TextBox>(ctrl, "txtWDTTime").Text);
+            Assert.False(Get<CheckBox>(ctrl, "ckWDTEnable").Checked);
 
             Set(ctrl, "2.5", true);
             SimModule m = SimBus.FindByID("7060");
@@ -34,8 +30,8 @@ namespace LANNOTRA.Tests
             Assert.True(m.WDTEnable);
 
             WDTCtrl again = new WDTCtrl(io, false);
-            Assert.Equal("2.5", Field<TextBox>(again, "txtWDTTime").Text);
-            Assert.True(Field<CheckBox>(again, "ckWDTEnable").Checked);
+            Assert.Equal("2.5", Get<TextBox>(again, "txtWDTTime").Text);
+            Assert.True(Get<CheckBox>(again, "ckWDTEnable").Checked);
         }
 
         [Fact]
@@ -56,8 +52,8 @@ namespace LANNOTRA.Tests
                 Assert.True(m.WDTTimedOut);
                 Assert.Contains("4 Warning,Host WDT Timeout!", events);
 
-                Field<Button>(ctrl, "btnResetWDT").PerformClick();
-                Assert.True(Field<CheckBox>(ctrl, "ckHostOK").Checked);
+                Get<Button>(ctrl, "btnResetWDT").PerformClick();
+                Assert.True(Get<CheckBox>(ctrl, "ckHostOK").Checked);
                 Assert.False(m.WDTTimedOut);
                 for (int i = 0; i < 3; i++)
                 {
@@ -78,11 +74,11 @@ namespace LANNOTRA.Tests
         {
             CIO io = Sim.IO("WDT03");
             WDTCtrl ctrl = new WDTCtrl(io, false);
-            Assert.Equal("100", Field<TextBox>(ctrl, "txtWDTTime").Text);
+            Assert.Equal("100", Get<TextBox>(ctrl, "txtWDTTime").Text);
 
             Set(ctrl, "1000", true);
             Assert.Equal(1000, SimBus.FindByID("WDT03").WDTTimeout);
-            Assert.Equal("1000", Field<TextBox>(new WDTCtrl(io, false), "txtWDTTime").Text);
+            Assert.Equal("1000", Get<TextBox>(new WDTCtrl(io, false), "txtWDTTime").Text);
         }
     }
 }
