@@ -93,6 +93,42 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void ClickedSensorIsAssignedOnItsOwnPortWhenAnotherPortWasExpandedLast()
+        {
+            CIO io = Sim.IO(ID);
+            UI_Thermometer ui = new UI_Thermometer(io, false);
+            Timer user = new Timer();
+            try
+            {
+                Call(ui, "UI_Thermometer_Load", ui, EventArgs.Empty);
+                Get<ComboBox>(ui, "cboSensor").SelectedIndex = 0;
+                TreeView tree = Get<TreeView>(ui, "tView");
+                Call(ui, "tView_AfterExpand", tree, new TreeViewEventArgs(tree.Nodes[0]));
+                Call(ui, "tView_AfterExpand", tree, new TreeViewEventArgs(tree.Nodes[3]));
+                // The user sets index 3 in the sensor's dialog.
+                user.Interval = 200;
+                user.Tick += delegate
+                {
+                    foreach (frmSensor fs in Application.OpenForms.OfType<frmSensor>().ToList())
+                    {
+                        Get<ComboBox>(fs, "cboSensor").SelectedIndex = 3;
+                        Call(fs, "btnAddNew_Click", fs, EventArgs.Empty);
+                    }
+                };
+                user.Start();
+                TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text.EndsWith("1D0000071C3F0228"));
+                Call(ui, "tView_AfterSelect", tree, new TreeViewEventArgs(node));
+                Assert.Equal(0x1D0000071C3F0228UL, SimBus.FindByID(ID).SensorPorts[0].Index[3]);
+                Assert.Equal(SensorPort.None, SimBus.FindByID(ID).SensorPorts[3].Index[3]);
+            }
+            finally
+            {
+                user.Dispose();
+                Call(ui, "UI_Thermometer_Closing", ui, new CancelEventArgs());
+            }
+        }
+
+        [Fact]
         public void ExportWritesTheListedSensorsToCsv()
         {
             CIO io = Sim.IO(ID);

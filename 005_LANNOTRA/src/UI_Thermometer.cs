@@ -628,7 +628,7 @@ namespace LANNOTRA
                     // is the serial.
                     s.SerialNo = split[3];
                     s.TempIndex = Convert.ToUInt16(split[2]);
-                    frmSensor fs = new frmSensor(gIO, selectedNode, s);
+                    frmSensor fs = new frmSensor(gIO, e.Node.Parent.Index, s);
                     fs.ShowDialog();
                     // After the dialog the same list is reloaded, with a full rescan, to show what
                     // changed.
@@ -642,7 +642,7 @@ namespace LANNOTRA
                     string[] split = e.Node.Text.Split('_');
                     s.SerialNo = split[3];
                     s.TempIndex = Convert.ToUInt16(split[2]);
-                    frmSensor fs = new frmSensor(gIO, selectedNode, s);
+                    frmSensor fs = new frmSensor(gIO, e.Node.Parent.Index, s);
                     fs.ShowDialog();
                     GetSensorMap(1, false);
                     tView.ExpandAll();
