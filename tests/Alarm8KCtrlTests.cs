@@ -59,5 +59,30 @@ namespace LANNOTRA.Tests
             Assert.Equal(Color.Red, Get<Label>(ctrl, "lbHiStatus").BackColor);
             Assert.True(m.Alarms8K[2, 1].Latched);
         }
+
+        [Fact]
+        public void ClearLatchClearsOnlyItsOwnSide()
+        {
+            CIO io = Sim.IO("8017HW");
+            SimModule m = SimBus.FindByID("8017HW");
+            m.Alarms8K[0, 0].Mode = 2;
+            m.Alarms8K[0, 0].Limit = 1.5f;
+            alarm8KCtrl ctrl = new alarm8KCtrl(io);
+            Get<ComboBox>(ctrl, "cboAIChIndex").SelectedIndex = 0;
+            byte[] types = new byte[8];
+            byte[] enabled = { 1, 1, 1, 1, 1, 1, 1, 1 };
+            m.AI[0] = 1.0f;
+            ctrl.UpdateAlarmStatus(m.AI, new short[8], types, enabled);
+            m.AI[0] = 2.0f;
+
+            Click(Get<Button>(ctrl, "btnClearHiLatch"));
+            ctrl.UpdateAlarmStatus(m.AI, new short[8], types, enabled);
+            Assert.Equal(Color.Red, Get<Label>(ctrl, "lbLoStatus").BackColor);
+
+            Click(Get<Button>(ctrl, "btnClearLoLatch"));
+            ctrl.UpdateAlarmStatus(m.AI, new short[8], types, enabled);
+            Assert.Equal(Color.White, Get<Label>(ctrl, "lbLoStatus").BackColor);
+            Assert.Equal(2, m.Alarms8K[0, 0].Mode);
+        }
     }
 }

@@ -187,6 +187,7 @@ namespace LANNOTRA {
             btnClearHiLatch.Size = new System.Drawing.Size(88, 23);
             btnClearHiLatch.TabIndex = 17;
             btnClearHiLatch.Text = "Clear Latch";
+            btnClearHiLatch.Click += new System.EventHandler(btnClearHiLatch_Click);
             // 
             // btnSetHiAlarm
             // 
@@ -242,6 +243,7 @@ namespace LANNOTRA {
             btnClearLoLatch.Size = new System.Drawing.Size(88, 23);
             btnClearLoLatch.TabIndex = 55;
             btnClearLoLatch.Text = "Clear Latch";
+            btnClearLoLatch.Click += new System.EventHandler(btnClearLoLatch_Click);
             // 
             // lbLoAlarmStatus
             // 
@@ -520,6 +522,27 @@ namespace LANNOTRA {
                     else
                         lbLoStatus.BackColor = System.Drawing.Color.White;
                 }
+            }
+        }
+
+        private void btnClearHiLatch_Click(object sender, EventArgs e) {
+            ClearAlarmLatch(1);
+        }
+
+        private void btnClearLoLatch_Click(object sender, EventArgs e) {
+            ClearAlarmLatch(0);
+        }
+
+        /// <summary>
+        /// Clears the latch of one alarm side of the selected channel (hilo 1 high, 0 low): its
+        /// mode is read and written back, which the module takes as clearing the latch.
+        /// </summary>
+        void ClearAlarmLatch(short hilo) {
+            short type = 0;
+            CmdDebug cd = new CmdDebug("Get_8K_AlarmMode_" + aiChIndex);
+            if (i8KProtocol.Get_8K_AlarmMode(gIO, ref cd, aiChIndex, hilo, ref type) == 0) {
+                cd = new CmdDebug("Set_8K_AlarmMode_" + aiChIndex);
+                i8KProtocol.Set_8K_AlarmMode(gIO, ref cd, aiChIndex, hilo, type);
             }
         }
 
