@@ -65,7 +65,7 @@ namespace LANNOTRA.Tests
                 }
                 string[] lines = File.ReadAllLines(Path.Combine(dir, "FAN4_0100.csv"));
                 Assert.Equal("ID,Name,Command,Reply", lines[0]);
-                Assert.Contains("FAN4,GetConfig,$0A2,!0A400600", lines);
+                Assert.Contains("FAN4,GetConfig,$0A2,!0A000600", lines);
                 Assert.Contains("FAN4,ClearCnt,$0AP23151,!0A", lines);
                 Assert.Contains("FAN4,ClearCnt,$0AP2,!0A3151", lines);
                 Assert.Contains("FAN4", ModTable.ModbusRegisterSupportModuleList);

@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -14,6 +16,8 @@ namespace LANNOTRA.Tests
         {
             frmTSL form = new frmTSL(io, false);
             Call(form, "frmTSL_Load", form, System.EventArgs.Empty);
+            // Closed as the host closes it, so that it stops listening to the host's events.
+            form.Disposed += delegate { Call(form, "frmTSL_Closing", form, new CancelEventArgs()); };
             return form;
         }
 
@@ -52,6 +56,23 @@ namespace LANNOTRA.Tests
             }
             Assert.Equal(0xFFFF, m.CombinatorialCode[22]);
             Assert.Equal(-1, (int)m.AI[4]);
+        }
+
+        [Fact]
+        public void RefusedBaudRateTellsOfInitModeAndTheEventLogGetsTheCommandsSent()
+        {
+            CIO io = Sim.IO(ID);
+            io.ifDebug = 1;
+            using (frmTSL form = Open(io))
+            {
+                Get<CheckBox>(form, "ckLogOption").Checked = true;
+                // 19200 baud: the module, not in INIT mode, refuses it.
+                Get<ConfigCtrl>(form, "ioConfig").cboBaudrate.SelectedIndex = 4;
+                Assert.Equal(new[] { Var.possibleInitConfigInfo }, AnswerMessageBoxes(delegate { Click(Get<Button>(form, "btnSetting")); }));
+                Assert.Equal(new[] { "SetConfig==>%1212400702 : ?12", "SetConfig==>%1212400702 : ?12" },
+                    Get<ListBox>(form, "lstEvent").Items.Cast<string>());
+            }
+            Assert.Equal(6, SimBus.FindByID(ID).BaudCode);
         }
 
         [Fact]

@@ -144,7 +144,7 @@ namespace CommuIO
 
         /// <summary>
         /// Sends one Modbus RTU request to io's address: function, start, count or value, and for a
-        /// write of several registers their bytes; rx gets the reply. 0 = OK.
+        /// write of several registers their bytes; rx gets the reply, traced to the host (grade 0). 0 = OK.
         /// </summary>
         private static short SendModbus(CIO io, ref CmdDebug dbg, byte fn, int start, int count, byte[] data, byte[] rx)
         {
@@ -164,7 +164,9 @@ namespace CommuIO
             short rxLen = 0;
             short sendCnt = 0;
             if (dbg == null) dbg = new CmdDebug(string.Empty);
-            return IOAPI.doModbusCmd(io, dbg, (short)n, tx, ref rxLen, rx, ref sendCnt);
+            short ret = IOAPI.doModbusCmd(io, dbg, (short)n, tx, ref rxLen, rx, ref sendCnt);
+            EventCenter.ConfigEvent(0, dbg.cmdName, dbg.cmd + " : " + dbg.rec);
+            return ret;
         }
 
         /// <summary>The bits of a Modbus reply of coils or inputs, the first 16.</summary>

@@ -73,7 +73,8 @@ namespace CommuIO
 
         /// <summary>
         /// Writes the address, baud rate and checksum of the tab with that type code
-        /// (%AANNTTCCFF); 0 when the module accepts, and io then follows the new settings.
+        /// (%AANNTTCCFF); 0 when the module accepts, and io then follows the new settings. A refusal
+        /// is reported to the host: grade 5 for a change that needs INIT mode, else grade 3.
         /// </summary>
         public short UpdateModuleConfig(byte typeCode)
         {
@@ -86,7 +87,13 @@ namespace CommuIO
                 string reply = string.Empty;
                 string body = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", address, typeCode, baud, format);
                 short ret = IOAPI.SendDCON(gIO, ref dbg, IOAPI.DCONCmd(gIO, '%', body), ref reply);
-                if (ret != 0) return ret;
+                if (ret != 0)
+                {
+                    // Outside INIT mode a module refuses a new baud rate or checksum: INIT mode may be needed.
+                    bool initOnly = baud != gIO.useBaudrate || ckChecksum.Checked != (gIO.useChecksum != 0);
+                    EventCenter.ConfigEvent(initOnly ? 5 : 3, dbg.cmdName, dbg.cmd + " : " + dbg.rec);
+                    return ret;
+                }
             }
             gIO.netAddress = address;
             gIO.useBaudrate = baud;

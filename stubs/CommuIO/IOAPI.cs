@@ -199,7 +199,7 @@ namespace CommuIO
 
         /// <summary>
         /// Sends one DCON command for a protocol call: the name of dbg stays, its cmd and rec are
-        /// filled. 0 on a valid reply.
+        /// filled and traced to the host (grade 0). 0 on a valid reply.
         /// </summary>
         public static short SendDCON(CIO io, ref CmdDebug dbg, string cmd, ref string reply)
         {
@@ -209,6 +209,7 @@ namespace CommuIO
             dbg.originalCmd = cmd;
             short ret = doDCONCmd(io, dbg, ref size, cmd, ref reply, ref count);
             if (Utility.LogProtocol) io.serviceCmd.Add(dbg.cmdName + "," + dbg.cmd + "," + dbg.rec);
+            EventCenter.ConfigEvent(0, dbg.cmdName, dbg.cmd + " : " + dbg.rec);
             return ret;
         }
 

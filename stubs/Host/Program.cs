@@ -18,6 +18,10 @@ namespace LANNOTRA
             Utility.Debug = args.Length > 0 && args[args.Length - 1] == "debug";
             EventCenter.ExceptionEvent += (source, msg) => Console.Error.WriteLine(source + ": " + msg);
             EventCenter.doConfigEvent += (grade, title, msg) => Console.WriteLine("[" + grade + "] " + title + ": " + msg);
+            // An exception in a part's handler is reported and the part goes on, as the host's exception dialog lets it.
+            Application.ThreadException += (sender, e) => Console.Error.WriteLine(e.Exception.Source + ": " + e.Exception.Message);
+            // The host's installation holds cmd_config\ beside the program (the parts' command lists).
+            FileUtil.MKDir(FileUtil.GetAppPath() + "cmd_config");
             if (args.Length == 0)
             {
                 Console.Error.WriteLine("Host.exe <plug-in> [<module ID>] [offline] | AutoConfig | WDTCtrl|DOAlarmCtrl|alarm8KCtrl <module ID>");
