@@ -125,5 +125,67 @@ namespace LANNOTRA.Tests
                 File.Delete(file + ".csv");
             });
         }
+
+        [Fact]
+        public void CommandsLeftAfterARemoveReachTheirModule()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Click(Get<Button>(frm, "btnAdd"));
+                Select(Get<ComboBox>(frm, "cboCmdSelector"), "Set All DO On");
+                Click(Get<Button>(frm, "btnAdd"));
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+                Click(Get<Button>(frm, "btnRemove"));
+
+                RunOnePass(frm);
+
+                Assert.Equal(0x0Fu, SimBus.FindByID("7060").DO);
+            });
+        }
+
+        [Fact]
+        public void ModifiedCommandLoadsBack()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Click(Get<Button>(frm, "btnAdd"));
+                string file = "lg_" + Guid.NewGuid().ToString("N");
+                using (AnswerFileDialog(file, "Save")) Click(Get<Button>(frm, "btnSave"));
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+                Get<TextBox>(frm, "txtSendCmd").Text = "$026";
+                Click(Get<Button>(frm, "btnModify"));
+
+                using (AnswerFileDialog(file + ".csv", "Open")) Click(Get<Button>(frm, "btnLoad"));
+
+                Assert.Equal("[0]$026==>!027060", Get<ListBox>(frm, "lstCmd").Items[0]);
+                File.Delete(FileUtil.GetAppPath() + "cmd_config/" + file + ".csv");
+            });
+        }
+
+        [Fact]
+        public void CancelledLoadKeepsTheCommands()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Click(Get<Button>(frm, "btnAdd"));
+                using (AnswerFileDialog("", "Cancel")) Click(Get<Button>(frm, "btnLoad"));
+
+                RunOnePass(frm);
+
+                Assert.Single(Get<ListView>(frm, "LV").Items);
+            });
+        }
+
+        [Fact]
+        public void ClosingWhileLoggingClosesTheReportOnce()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Click(Get<Button>(frm, "btnAdd"));
+                IntPtr handle = frm.Handle;
+                frm.BeginInvoke((MethodInvoker)delegate { Call(frm, "frm_Logger_Closing", frm, new CancelEventArgs()); });
+                Click(Get<Button>(frm, "btnStart"));
+            });
+        }
     }
 }

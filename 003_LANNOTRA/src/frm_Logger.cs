@@ -441,6 +441,7 @@ namespace LANNOTRA
                     // prefix stays equal to its list position.
                     pattern.cmdPtn = new CmdDebug("Cmd" + j.ToString());
                     pattern.cmdPtn.cmd = tmp.cmd;
+                    pattern.cmdPtn.originalCmd = tmp.originalCmd;
                     this.lstCmd.Items.Add("[" + j.ToString() + "]" + pattern.cmdPtn.cmd + "==>"+ pattern.comparedStr);
                 }
             }
@@ -1069,6 +1070,7 @@ namespace LANNOTRA
             {
                 fPattern.useLog.Flush();
                 fPattern.useLog.Close();
+                fileClosed = true;
             }
 
             try
@@ -1187,7 +1189,6 @@ namespace LANNOTRA
 
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            loggerList = new List<LogPattern>();
             OpenFileDialog opDlg = new OpenFileDialog();
             opDlg.InitialDirectory = FileUtil.GetAppPath() + "cmd_config\\";
 
@@ -1215,6 +1216,7 @@ namespace LANNOTRA
                 if (list.Count > 1)
                 {
                     this.lstCmd.Items.Clear();
+                    loggerList = new List<LogPattern>();
                     foreach (string line in list)
                     {
                         if (j > 0)
@@ -1598,7 +1600,7 @@ namespace LANNOTRA
             // location.
             if (configPath != String.Empty)
             {
-                SaveCmdConfig(configPath, configFile );
+                SaveCmdConfig(configPath, configFile + ".csv");
             }
             this.btnModify.Enabled = false;
         }
