@@ -187,5 +187,20 @@ namespace LANNOTRA.Tests
                 Click(Get<Button>(frm, "btnStart"));
             });
         }
+
+        [Fact]
+        public void ChecksumCommandStaysAsGiven()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Select(Get<ListBox>(frm, "lstID"), "AA[5],7012");
+                Click(Get<Button>(frm, "btnAdd"));
+
+                RunOnePass(frm);
+
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+                Assert.Equal("$05M", Get<TextBox>(frm, "txtSendCmd").Text);
+            });
+        }
     }
 }

@@ -86,13 +86,13 @@ namespace CommuIO
         /// <summary>
         /// Sends cmd (lead char, address, body) to io's module, with the checksum when
         /// io.useChecksum is set. reply: the reply without checksum and CR. 0 on a valid reply.
+        /// dbg.cmd: cmd as given, without the checksum.
         /// </summary>
         public static short doDCONCmd(CIO io, CmdDebug dbg, ref short rxSize, string cmd, ref string reply, ref short sendCnt)
         {
-            string sent = cmd + (io.useChecksum != 0 ? CheckSum(cmd) : "");
             if (dbg != null)
             {
-                dbg.cmd = sent;
+                dbg.cmd = cmd;
                 dbg.rec = string.Empty;
             }
             reply = string.Empty;

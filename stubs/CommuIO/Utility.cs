@@ -104,7 +104,7 @@ namespace AdvIO.Utility
             io.module.diCh = m.DICh;
             io.module.doCh = m.DOCh;
             io.module.moduleDLL = m.Dll;
-            io.module.ru87K = m.ID.StartsWith("87");
+            io.module.ru87K = m.ID.StartsWith("87") && m.Port != SimBus.BackPlanePort;
             return true;
         }
 
