@@ -23,18 +23,16 @@ namespace LANNOTRA.Tests
         }
 
         /// <summary>
-        /// What Load Config. of a slot does once its (modal) file dialog gives an INI file of these
-        /// lines; the command status texts that it lists.
+        /// Load Config. of a slot, its file dialog answered with an INI file of these lines; the
+        /// command status texts that it lists.
         /// </summary>
         private static string[] LoadConfig(frm_AutoConfig form, byte slot, params string[] lines)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "AutoConfigTests") + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(dir);
-            File.WriteAllLines(dir + "slot.ini", lines);
-            short n = 0;
-            short[] status = new short[128];
-            OffLineIO.Config(Get<short>(form, "usePort"), Get<Label[]>(form, "lbScanIO")[slot].Text, dir, "slot.ini", slot, ref n, ref status);
-            return status.Take(n).Select(s => Get<string[]>(null, "CmdStatusStr")[s]).ToArray();
+            string file = Path.Combine(Path.GetTempPath(), "AutoConfigTests", "slot.ini");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllLines(file, lines);
+            using (Sim.AnswerFileDialog(file, "Open")) Sim.Click(Get<Button[]>(form, "lbConfigID")[slot]);
+            return Get<ListBox>(form, "lstEvent").Items.Cast<string>().Select(s => s.Substring(s.IndexOf("= ") + 2)).ToArray();
         }
 
         [Fact]
@@ -47,7 +45,7 @@ namespace LANNOTRA.Tests
 
                 string[] cmds = LoadConfig(form, 0, "[Comment]", "Type 09, hex format", "[Module]", "ID=87017", "[Command]", "%0000090A00", "%0000090A02");
                 Assert.Equal(new[] { "OK", "OK" }, cmds);
-                Assert.Equal("[00h] OK", Get<Label[]>(form, "lbSlotStatus")[0].Text);
+                Assert.Equal("OK", Get<Label[]>(form, "lbSlotStatus")[0].Text);
                 Assert.Equal("87017", Get<Button[]>(form, "lbConfigID")[0].Text);
             }
             SimModule m = SimBus.FindByID("87017");
@@ -63,12 +61,24 @@ namespace LANNOTRA.Tests
                 // A module out of INIT mode keeps its baud rate: 9600 (06) is refused.
                 string[] cmds = LoadConfig(form, 0, "[Module]", "ID=87017", "[Command]", "%0000090A00", "%0000090600", "%0000090A02");
                 Assert.Equal(new[] { "OK", "Failed", "Not executed" }, cmds);
-                Assert.Equal("[03h] Configuration failed", Get<Label[]>(form, "lbSlotStatus")[0].Text);
+                Assert.Equal("Configuration failed", Get<Label[]>(form, "lbSlotStatus")[0].Text);
             }
             SimModule m = SimBus.FindByID("87017");
             Assert.Equal(0x09, m.TypeCode);
             Assert.Equal(10, m.BaudCode);
             Assert.Equal(0x00, m.Format);
+        }
+
+        [Fact]
+        public void DOCommandsOfAFileAreSent()
+        {
+            using (frm_AutoConfig form = Open())
+            {
+                Assert.Equal(new[] { "OK", "OK" }, LoadConfig(form, 3, "[Module]", "ID=8041", "[Command]", "#000055", "#001F01"));
+                Assert.Equal(new[] { "OK", "OK" }, LoadConfig(form, 4, "[Module]", "ID=87054", "[Command]", "#0000A5", "#001101"));
+            }
+            Assert.Equal(0x8055u, SimBus.FindByID("8041").DO);
+            Assert.Equal(0xA7u, SimBus.FindByID("87054").DO);
         }
     }
 }

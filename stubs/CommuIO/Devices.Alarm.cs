@@ -59,7 +59,7 @@ namespace CommuIO
                 }
                 if (body.Length == 4 && body.StartsWith("DO"))
                 {
-                    DO = Convert.ToUInt32(body.Substring(2), 16) & (uint)((1 << DOCh) - 1);
+                    DO = Convert.ToUInt32(body.Substring(2), 16) & (uint)((1L << DOCh) - 1);
                     CheckAlarms();
                     return "!" + aa;
                 }
@@ -146,7 +146,7 @@ namespace CommuIO
                     if (HiAlarm[c] || LoAlarm[c]) bits |= (uint)(1 << c);
                 }
             }
-            DO = (DO & ~driven) | (bits & (uint)((1 << DOCh) - 1));
+            DO = (DO & ~driven) | (bits & (uint)((1L << DOCh) - 1));
         }
     }
 }

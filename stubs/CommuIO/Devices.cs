@@ -229,7 +229,7 @@ namespace CommuIO
             }
             if (lead == '#' && body.Length == 4 && body.StartsWith("00") && DOCh > 0)
             {
-                DO = Convert.ToUInt32(body.Substring(2), 16) & (uint)((1 << DOCh) - 1);
+                DO = Convert.ToUInt32(body.Substring(2), 16) & (uint)((1L << DOCh) - 1);
                 return ">";
             }
             return null;

@@ -4,7 +4,7 @@
 //   [Comment]   lines shown to the user
 //   [Module]    ID=<module name>
 //   [Command]   one DCON command a line, as it is sent (address included)
-// Lines starting with ';' or '#' are remarks. The host's module lists and factory-default
+// Lines starting with ';' are remarks. The host's module lists and factory-default
 // commands are the files of iolist\ beside the program.
 using System;
 using System.Collections.Generic;
@@ -144,7 +144,7 @@ namespace AdvIO.Utility
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.Trim();
-                if (line.Length == 0 || line.StartsWith(";") || line.StartsWith("#")) continue;
+                if (line.Length == 0 || line.StartsWith(";")) continue;
                 if (line.StartsWith("[") && line.EndsWith("]"))
                 {
                     lines = new List<string>();

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using Microsoft.Win32;
 
 namespace AdvIO.Utility
 {
@@ -88,8 +89,15 @@ namespace AdvIO.Utility
     public static partial class Document
     {
         public static string logPath = FileUtil.GetAppPath() + "log_report\\";
-        public static string autoConfigPath = string.Empty;
-        public static string remoteConfigPath = string.Empty;
+        /// <summary>The folders last chosen in 002 (Path) and 011 (Remote), which they keep under HKCU\SOFTWARE\Apps\Dcon_Utility.</summary>
+        public static string autoConfigPath = Saved("Path");
+        public static string remoteConfigPath = Saved("Remote");
+
+        private static string Saved(string name)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Apps\Dcon_Utility"))
+                return key?.GetValue(name) as string ?? string.Empty;
+        }
 
         /// <summary>Fills io.module with what the host knows of that module ID; false when unknown.</summary>
         public static bool LoadModuleINI(string id, ref CIO io)
