@@ -1,25 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static LANNOTRA.Tests.Sim;
 
 namespace LANNOTRA.Tests
 {
-    /// <summary>The plug-in of the 7017 in these tests (its DLL is this assembly): keeps what the host hands it.</summary>
-    public class RemotePluginProbe : IPlugin
-    {
-        public static CIO Received;
-        public static bool Offline;
-
-        public void Execute(CIO io, bool ifOffline)
-        {
-            Received = io;
-            Offline = ifOffline;
-        }
-    }
-
     public class RemoteConfigTests
     {
         private static void Select(ComboBox cbo, string item)
@@ -27,54 +15,105 @@ namespace LANNOTRA.Tests
             cbo.SelectedIndex = cbo.Items.IndexOf(item);
         }
 
-        /// <summary>The dialog after its Load handler, on COM2 (the 7017 in INIT mode), Factory Default clicked.</summary>
+        /// <summary>The dialog after its Load handler, on COM2 (the 7017 in INIT mode).</summary>
         private static frmRemoteConfig Open()
         {
             Sim.IO("7017");
-            // The host loads system\ioLib\<DLL>.dll: this assembly stands in for the 7017's plug-in.
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "system", "ioLib"));
-            SimBus.FindByID("7017").Dll = @"..\..\LANNOTRA.Tests";
-            RemotePluginProbe.Received = null;
             frmRemoteConfig form = new frmRemoteConfig();
-            Call(form, "frmRemoteConfig_Load", form, System.EventArgs.Empty);
+            Call(form, "frmRemoteConfig_Load", form, EventArgs.Empty);
             Select(Get<ComboBox>(form, "cboComport"), "COM2");
-            Get<Button>(form, "btnConfig").PerformClick();
             return form;
         }
 
-        [Fact]
-        public void FactoryDefaultOpensTheModulesPluginWithItsCommands()
+        /// <summary>
+        /// Does act and, on the module's screen that it opens (the 7017's plug-in), clicks Send and
+        /// closes it; the screen's title and lines after Send.
+        /// </summary>
+        private static List<string> SendOnModuleScreen(Action act)
         {
-            using (frmRemoteConfig form = Open())
+            List<string> shown = new List<string>();
+            Timer user = new Timer();
+            user.Interval = 200;
+            user.Tick += delegate
             {
-                ComboBox ids = Get<ComboBox>(form, "cboRemoteID");
-                Assert.Equal("Select I/O", ids.Items[0]);
-                Assert.Contains("7017", ids.Items.Cast<object>());
-                Select(ids, "7017");
-            }
-            CIO io = RemotePluginProbe.Received;
-            Assert.NotNull(io);
-            Assert.True(RemotePluginProbe.Offline);
-            Assert.Equal("7017", io.module.ID);
-            Assert.Equal(2, io.usePort);
-            Assert.True(io.isRemote);
-            Assert.Equal(new List<string> { "%0001080600" }, OffLineIO.AutoConfigCmd[0]);
-            // Found in INIT mode, nothing written yet.
-            SimModule m = SimBus.FindByID("7017");
-            Assert.True(m.InitMode);
-            Assert.Equal(7, m.Address);
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Name == "ModuleScreen");
+                if (f == null) return;
+                user.Stop();
+                f.Controls.OfType<Button>().First(b => b.Text == "Send").PerformClick();
+                shown.Add(f.Text);
+                shown.AddRange(f.Controls.OfType<ListBox>().First().Items.Cast<string>());
+                f.Close();
+            };
+            user.Start();
+            act();
+            user.Dispose();
+            return shown;
+        }
+
+        /// <summary>Configure I/O by File, its file dialog answered with a file of these lines (a '/' path); the messages shown.</summary>
+        private static List<string> ByFile(frmRemoteConfig form, string name, params string[] lines)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "RemoteConfigTests", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllLines(file, lines);
+            return AnswerMessageBoxes(delegate { using (AnswerFileDialog(file, "Open")) Click(Get<Button>(form, "btnByFile")); });
         }
 
         [Fact]
-        public void AnotherModuleNameIsShownAndNothingIsOpened()
+        public void FactoryDefaultIsSentFromTheModulesScreen()
+        {
+            List<string> screen;
+            using (frmRemoteConfig form = Open())
+            {
+                Click(Get<Button>(form, "btnConfig"));
+                ComboBox ids = Get<ComboBox>(form, "cboRemoteID");
+                Assert.Equal("Select I/O", ids.Items[0]);
+                Assert.Contains("7017", ids.Items.Cast<object>());
+                screen = SendOnModuleScreen(delegate { Select(ids, "7017"); });
+            }
+            Assert.Equal(new List<string> { "7017 on COM2, INIT address 00", "%0001080600  ->  !01" }, screen);
+            Assert.Equal(1, SimBus.FindByID("7017").Address);
+        }
+
+        [Fact]
+        public void AFilesSettingsAreSentFromTheModulesScreen()
+        {
+            using (frmRemoteConfig form = Open())
+            {
+                Assert.Empty(ByFile(form, "7017.ini", "[Comment]", "Address 03, 38400, checksum", "[Module]", "ID=7017", "[Command]", "%00030D0840"));
+                Assert.Equal("Address 03, 38400, checksum\r\n", Get<TextBox>(form, "txtComment").Text);
+                SendOnModuleScreen(delegate { Click(Get<Button>(form, "btnOK")); });
+            }
+            SimModule m = SimBus.FindByID("7017");
+            Assert.Equal(3, m.Address);
+            Assert.Equal(0x0D, m.TypeCode);
+            Assert.Equal(8, m.BaudCode);
+            Assert.True(m.Checksum);
+        }
+
+        [Fact]
+        public void AFileWithNoModuleIsRefusedAndTheNextFileWorks()
+        {
+            using (frmRemoteConfig form = Open())
+            {
+                Assert.Equal(new List<string> { "Invalid Configuration file for none.ini" }, ByFile(form, "none.ini", "[Command]", "%0001080600"));
+                Assert.Empty(ByFile(form, "7017.ini", "[Module]", "ID=7017", "[Command]", "%0002080600"));
+                SendOnModuleScreen(delegate { Click(Get<Button>(form, "btnOK")); });
+            }
+            Assert.Equal(2, SimBus.FindByID("7017").Address);
+        }
+
+        [Fact]
+        public void AnotherModuleNameIsShownAndNothingIsSent()
         {
             string msg;
             using (frmRemoteConfig form = Open())
             {
+                Click(Get<Button>(form, "btnConfig"));
                 msg = AnswerMessageBoxes(delegate { Select(Get<ComboBox>(form, "cboRemoteID"), "7016"); }).FirstOrDefault();
             }
             Assert.StartsWith("Searched Module found 7017 is not the same as Configure ID 7016", msg);
-            Assert.Null(RemotePluginProbe.Received);
+            Assert.Equal(7, SimBus.FindByID("7017").Address);
         }
     }
 }

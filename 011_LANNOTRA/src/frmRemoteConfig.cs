@@ -366,9 +366,9 @@ namespace LANNOTRA
                 string dirStr = Document.remoteConfigPath;
 				if (opDlg.ShowDialog()==DialogResult.OK) {
 					string cfgPath = opDlg.FileName;
-					// The chosen path is split at backslashes. The last part is the file name; the
+					// The chosen path is split at '\' and '/'. The last part is the file name; the
 					// rest rebuilds the directory with a trailing backslash.
-					string[] cfgStr = cfgPath.Split('\\');
+					string[] cfgStr = cfgPath.Split('\\', '/');
                     configFile=cfgStr[cfgStr.Length-1];
 					dirStr = string.Empty;
 					for (int i=0;i<cfgStr.Length-1;i++) dirStr += cfgStr[i] + "\\";
@@ -385,6 +385,12 @@ namespace LANNOTRA
 					io.usePort = Convert.ToInt16(cboComport.Text.Substring(3));
 					string modStr = string.Empty;
 					io = OffLineIO.GetOfflineIOFromFile(io, Document.remoteConfigPath, configFile, ref modStr);
+					if (io == null) {
+						// A file with no module: the next file starts from a fresh module object.
+						io = new CIO();
+						MessageBox.Show("Invalid Configuration file for " + configFile, "Load File Error");
+						return;
+					}
 					if (Utility.Debug) io.ifDebug = 1;
 					else io.ifDebug = 0;
                     // From here the module ID comes from the file, not from cboRemoteID.
