@@ -165,7 +165,7 @@ namespace CommuIO
             short sendCnt = 0;
             if (dbg == null) dbg = new CmdDebug(string.Empty);
             short ret = IOAPI.doModbusCmd(io, dbg, (short)n, tx, ref rxLen, rx, ref sendCnt);
-            EventCenter.ConfigEvent(0, dbg.cmdName, dbg.cmd + " : " + dbg.rec);
+            EventCenter.ConfigEvent(0, dbg);
             return ret;
         }
 

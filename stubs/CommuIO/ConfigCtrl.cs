@@ -91,7 +91,7 @@ namespace CommuIO
                 {
                     // Outside INIT mode a module refuses a new baud rate or checksum: INIT mode may be needed.
                     bool initOnly = baud != gIO.useBaudrate || ckChecksum.Checked != (gIO.useChecksum != 0);
-                    EventCenter.ConfigEvent(initOnly ? 5 : 3, dbg.cmdName, dbg.cmd + " : " + dbg.rec);
+                    EventCenter.ConfigEvent(initOnly ? 5 : 3, dbg);
                     return ret;
                 }
             }

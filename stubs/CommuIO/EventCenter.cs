@@ -34,6 +34,12 @@ namespace CommuIO
             doConfigEvent?.Invoke(grade, title, message);
         }
 
+        /// <summary>Reports a command sent: titled by its name, the command and its reply.</summary>
+        public static void ConfigEvent(int grade, CmdDebug dbg)
+        {
+            ConfigEvent(grade, dbg.cmdName, dbg.cmd + " : " + dbg.rec);
+        }
+
         /// <summary>Tells the host which module's dialog came to the front.</summary>
         public static void ActivatedEvent(string id, IntPtr handle)
         {

@@ -209,7 +209,7 @@ namespace CommuIO
             dbg.originalCmd = cmd;
             short ret = doDCONCmd(io, dbg, ref size, cmd, ref reply, ref count);
             if (Utility.LogProtocol) io.serviceCmd.Add(dbg.cmdName + "," + dbg.cmd + "," + dbg.rec);
-            EventCenter.ConfigEvent(0, dbg.cmdName, dbg.cmd + " : " + dbg.rec);
+            EventCenter.ConfigEvent(0, dbg);
             return ret;
         }
 

@@ -20,14 +20,7 @@ namespace AdvIO.Utility
         /// </summary>
         public static bool SearchINITIO(CIO io, ref string name, ref int retry)
         {
-            CIO init = new CIO();
-            init.usePort = io.usePort;
-            init.netAddress = 0;
-            init.useBaudrate = 6;
-            init.useChecksum = 0;
-            init.useProtocol = 0;
-            init.useTimeout = io.useTimeout;
-            init.slotLocate = io.slotLocate;
+            CIO init = InitIO(io);
             CmdDebug dbg = new CmdDebug("GetModuleName");
             string reply = string.Empty;
             if (IOAPI.uart_Open(io.usePort, 9600, 8, 0, 1) != 0 || IOAPI.SendDCON(init, ref dbg, IOAPI.DCONCmd(init, '$', "M"), ref reply) != 0)
@@ -47,6 +40,20 @@ namespace AdvIO.Utility
             }
             retry = 0;
             return true;
+        }
+
+        /// <summary>io's module as it answers in INIT mode: address 00, 9600 baud, no checksum, DCON.</summary>
+        public static CIO InitIO(CIO io)
+        {
+            CIO init = new CIO();
+            init.usePort = io.usePort;
+            init.netAddress = 0;
+            init.useBaudrate = 6;
+            init.useChecksum = 0;
+            init.useProtocol = 0;
+            init.useTimeout = io.useTimeout;
+            init.slotLocate = io.slotLocate;
+            return init;
         }
     }
 

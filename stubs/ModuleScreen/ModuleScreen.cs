@@ -22,7 +22,7 @@ namespace LANNOTRA
             btnSend.Dock = DockStyle.Bottom;
             btnSend.Click += delegate
             {
-                CIO init = new CIO { usePort = io.usePort, netAddress = 0, useBaudrate = 6, useChecksum = 0 };
+                CIO init = Utility.InitIO(io);
                 lstCmd.Items.Clear();
                 IOAPI.uart_Open(io.usePort, 9600, 8, 0, 1);
                 foreach (string cmd in OffLineIO.AutoConfigCmd[0])
