@@ -36,26 +36,38 @@ namespace LANNOTRA.Tests
             Assert.False(Get<CheckBox>(again, "ckEnLoDOMap").Checked);
         }
 
+        /// <summary>The control on channel ch of the 8017HW, whose alarm hilo (1 high, 0 low) latches at limit.</summary>
+        private static alarm8KCtrl Latching(short ch, short hilo, float limit, out SimModule m)
+        {
+            CIO io = Sim.IO("8017HW");
+            m = SimBus.FindByID("8017HW");
+            m.Alarms8K[ch, hilo].Mode = 2;
+            m.Alarms8K[ch, hilo].Limit = limit;
+            alarm8KCtrl ctrl = new alarm8KCtrl(io);
+            Get<ComboBox>(ctrl, "cboAIChIndex").SelectedIndex = ch;
+            return ctrl;
+        }
+
+        /// <summary>One poll of the host: the module's AI values, type 08, every channel enabled.</summary>
+        private static void Poll(alarm8KCtrl ctrl, SimModule m)
+        {
+            ctrl.UpdateAlarmStatus(m.AI, new short[8], new byte[] { 8, 8, 8, 8, 8, 8, 8, 8 }, new byte[] { 1, 1, 1, 1, 1, 1, 1, 1 });
+        }
+
         [Fact]
         public void HighLampTurnsRedAboveTheLimitAndStaysLatched()
         {
-            CIO io = Sim.IO("8017HW");
-            SimModule m = SimBus.FindByID("8017HW");
-            m.Alarms8K[2, 1].Mode = 2;
-            m.Alarms8K[2, 1].Limit = 5.0f;
-            alarm8KCtrl ctrl = new alarm8KCtrl(io);
-            Get<ComboBox>(ctrl, "cboAIChIndex").SelectedIndex = 2;
-            byte[] types = { 8, 8, 8, 8, 8, 8, 8, 8 };
-            byte[] enabled = { 1, 1, 1, 1, 1, 1, 1, 1 };
+            SimModule m;
+            alarm8KCtrl ctrl = Latching(2, 1, 5.0f, out m);
 
             m.AI[2] = 6.5f;
-            ctrl.UpdateAlarmStatus(m.AI, new short[8], types, enabled);
+            Poll(ctrl, m);
             Assert.Equal("6.5", Get<Label>(ctrl, "lbAIVal").Text);
             Assert.Equal(Color.Red, Get<Label>(ctrl, "lbHiStatus").BackColor);
             Assert.Equal(Color.White, Get<Label>(ctrl, "lbLoStatus").BackColor);
 
             m.AI[2] = 3.0f;
-            ctrl.UpdateAlarmStatus(m.AI, new short[8], types, enabled);
+            Poll(ctrl, m);
             Assert.Equal(Color.Red, Get<Label>(ctrl, "lbHiStatus").BackColor);
             Assert.True(m.Alarms8K[2, 1].Latched);
         }
@@ -63,24 +75,18 @@ namespace LANNOTRA.Tests
         [Fact]
         public void ClearLatchClearsOnlyItsOwnSide()
         {
-            CIO io = Sim.IO("8017HW");
-            SimModule m = SimBus.FindByID("8017HW");
-            m.Alarms8K[0, 0].Mode = 2;
-            m.Alarms8K[0, 0].Limit = 1.5f;
-            alarm8KCtrl ctrl = new alarm8KCtrl(io);
-            Get<ComboBox>(ctrl, "cboAIChIndex").SelectedIndex = 0;
-            byte[] types = new byte[8];
-            byte[] enabled = { 1, 1, 1, 1, 1, 1, 1, 1 };
+            SimModule m;
+            alarm8KCtrl ctrl = Latching(0, 0, 1.5f, out m);
             m.AI[0] = 1.0f;
-            ctrl.UpdateAlarmStatus(m.AI, new short[8], types, enabled);
+            Poll(ctrl, m);
             m.AI[0] = 2.0f;
 
             Click(Get<Button>(ctrl, "btnClearHiLatch"));
-            ctrl.UpdateAlarmStatus(m.AI, new short[8], types, enabled);
+            Poll(ctrl, m);
             Assert.Equal(Color.Red, Get<Label>(ctrl, "lbLoStatus").BackColor);
 
             Click(Get<Button>(ctrl, "btnClearLoLatch"));
-            ctrl.UpdateAlarmStatus(m.AI, new short[8], types, enabled);
+            Poll(ctrl, m);
             Assert.Equal(Color.White, Get<Label>(ctrl, "lbLoStatus").BackColor);
             Assert.Equal(2, m.Alarms8K[0, 0].Mode);
         }
