@@ -104,6 +104,18 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void AFileOnAPortWithNoModuleInInitModeTellsToSetInit()
+        {
+            List<string> shown;
+            using (frmRemoteConfig form = Open())
+            {
+                Select(Get<ComboBox>(form, "cboComport"), "COM0");
+                shown = ByFile(form, "7017.ini", "[Module]", "ID=7017", "[Command]", "%0002080600");
+            }
+            Assert.StartsWith("Module INIT* switch is not at Init side", Assert.Single(shown));
+        }
+
+        [Fact]
         public void AnotherModuleNameIsShownAndNothingIsSent()
         {
             string msg;

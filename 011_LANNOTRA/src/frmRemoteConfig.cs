@@ -424,7 +424,7 @@ namespace LANNOTRA
                     }
                     if (stlFound == false)
                     {
-                        if (retryCnt == 0)
+                        if (retryCnt != 0)
                         {
                             msg1 = "Module INIT* switch is not at Init side,\n";
                             msg1 += "or INIT* is not connected to GND, \n";
