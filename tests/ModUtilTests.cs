@@ -47,7 +47,7 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
-        public void WriteRegistersCarriesTwoBytesAWord()
+        public void WriteRegistersAndCoilsCarryTheirDataBytes()
         {
             CIO io = new CIO();
             io.useProtocol = _Protocol._RTU;
@@ -55,7 +55,15 @@ namespace LANNOTRA.Tests
             ModUtil.toModWriteInts(io, ref p, 0, 3, new short[] { 1, -1, 0x1234 });
             Assert.Equal("01 10 00 00 00 03 06 00 01 FF FF 12 34", p.cmd);
             ModUtil.toModWriteLong(io, ref p, 0, 0x12345678);
-            Assert.Equal("01 10 00 00 00 02 04 78 56 34 12", p.cmd);
+            Assert.Equal("01 10 00 00 00 02 04 12 34 56 78", p.cmd);
+
+            io.useProtocol = _Protocol._ASCII;
+            ModUtil.toModWriteInts(io, ref p, 0, 3, new short[] { 1, -1, 0x1234 });
+            Assert.Equal(":011000000003060001FFFF1234", p.cmd);
+            ModUtil.toModWriteLong(io, ref p, 0, 0x12345678);
+            Assert.Equal(":0110000000020412345678", p.cmd);
+            ModUtil.toModWriteCoilsCmd(io, ref p, 0, 10, 2, new byte[] { 0xCD, 0x01 });
+            Assert.Equal(":010F0000000A02CD01", p.cmd);
         }
     }
 }

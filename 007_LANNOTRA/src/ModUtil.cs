@@ -151,12 +151,14 @@ namespace LANNOTRA
 
             //Can not cast uint to bytes directly, use blockcopy instead
             Buffer.BlockCopy(u32Val, 0, byteVal, 0, 4);
+            // BlockCopy keeps the machine's byte order; Modbus sends the high byte first.
+            if (BitConverter.IsLittleEndian) Array.Reverse(byteVal);
 
             string hexVal = string.Empty;
             for (int i = 0; i < 4; i++)
             {
                 // Each byte gets a leading space, so the format strings below put no separator
-                // before {7}.
+                // before {7}; the ASCII form drops the spaces.
                 hexVal += string.Format(" {0:X2}", byteVal[i]);
             }
 
@@ -168,7 +170,7 @@ namespace LANNOTRA
             }
             else
             {
-                p.cmd = string.Format(":{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}{5:X2}{6:X2}{7}", io.netAddress, fnCode, refAddr / 256, refAddr % 256, regCount / 256, regCount % 256, regCount * 2, hexVal);
+                p.cmd = string.Format(":{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}{5:X2}{6:X2}{7}", io.netAddress, fnCode, refAddr / 256, refAddr % 256, regCount / 256, regCount % 256, regCount * 2, hexVal.Replace(" ", ""));
             }
         }
 
@@ -200,7 +202,7 @@ namespace LANNOTRA
             }
             else
             {
-                p.cmd = string.Format(":{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}{5:X2}{6:X2}{7}", io.netAddress, fnCode, refAddr / 256, refAddr % 256, wordCnt / 256, wordCnt % 256, wordCnt * 2, outputVal);
+                p.cmd = string.Format(":{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}{5:X2}{6:X2}{7}", io.netAddress, fnCode, refAddr / 256, refAddr % 256, wordCnt / 256, wordCnt % 256, wordCnt * 2, outputVal.Replace(" ", ""));
             }
 
 
@@ -232,7 +234,7 @@ namespace LANNOTRA
             }
             else
             {
-                p.cmd = string.Format(":{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}{5:X2}{6:X2}{7}", io.netAddress, fnCode, refAddr / 256, refAddr % 256, bitCnt / 256, bitCnt % 256, byteCnt, outputVal);
+                p.cmd = string.Format(":{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}{5:X2}{6:X2}{7}", io.netAddress, fnCode, refAddr / 256, refAddr % 256, bitCnt / 256, bitCnt % 256, byteCnt, outputVal.Replace(" ", ""));
             }
 
         }
