@@ -44,6 +44,32 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void EachOpenFormSetsItsOwnModule()
+        {
+            CIO io = Sim.IO("FAN4");
+            SimModule m = SimBus.FindByID("FAN4");
+            // A second fan controller on the same port, at address 0B.
+            SimModule other = new SimModule("1,0B,-1,FAN4,0100,0,4,0,0,IPTO,6,0,0,type=00".Split(','));
+            SimBus.Modules.Add(other);
+            CIO otherIO = new CIO();
+            Document.LoadModuleINI("FAN4", ref otherIO);
+            SimBus.Place(otherIO, other);
+            using (frmPTO frm = new frmPTO(io, false))
+            using (frmPTO otherFrm = new frmPTO(otherIO, false))
+            {
+                Load(frm);
+                Load(otherFrm);
+                Get<ComboBox>(frm, "cboFAN1").SelectedIndex = 7;
+                Get<ComboBox>(frm, "cboRate1").SelectedIndex = 4;
+                Click(Get<Button>(frm, "btnFAN1"));
+
+                Assert.Equal(new[] { 7, 4 }, new[] { m.FanID[1], m.FanSpeed[1] });
+                Assert.Equal(new[] { 0, 0 }, new[] { other.FanID[1], other.FanSpeed[1] });
+                Assert.Equal("7", Get<ComboBox>(frm, "cboFAN1").Text);
+            }
+        }
+
+        [Fact]
         public void ClosingSavesTheCommandsSentAsCsv()
         {
             CIO io = Sim.IO("FAN4");

@@ -27,10 +27,9 @@ namespace LANNOTRA
         private bool supportDelay = true;
 
         /// <summary>
-        /// Static, so every open frmPTO shares one CIO; constructing another form replaces the
-        /// module the earlier form talks to.
+        /// The module this form talks to; each open frmPTO keeps its own.
         /// </summary>
-        private static CIO gIO;
+        private CIO gIO;
                
         public frmPTO(CIO io, bool ifOffline)
         {
@@ -363,9 +362,9 @@ namespace LANNOTRA
                     RunMonitor();
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    
+                    EventCenter.Raise(ex.Message, "RunMonitor failed ");
                     runFlag = false;
                 }
             }
@@ -418,14 +417,14 @@ namespace LANNOTRA
                 try
                 {
                     exit = AOProtocol.SetPowerTrainOutput(gIO, ref cmdDebug, index, fanId, dir, rate,light);
+                    // The read-back runs only after a successful write, and its exceptions are
+                    // shown like the write's.
+                    if (exit == 0) GetPTO(index);
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
                 }
-                // exit keeps its initial 0 when the call throws, so the read-back also runs in
-                // that case.
-                if (exit == 0) GetPTO(index);
             }    
             
 
