@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -79,6 +80,51 @@ namespace LANNOTRA.Tests
             }
             Assert.Equal(0x8055u, SimBus.FindByID("8041").DO);
             Assert.Equal(0xA7u, SimBus.FindByID("87054").DO);
+        }
+
+        [Fact]
+        public void LoadConfigOfAnEmptySlotSaysSoAndConfiguresNothing()
+        {
+            using (frm_AutoConfig form = Open())
+            {
+                string[] cmds = null;
+                List<string> shown = Sim.AnswerMessageBoxes(() => cmds = LoadConfig(form, 7, "[Module]", "ID=87017", "[Command]", "%0000090A00"));
+                Assert.Equal(new[] { "No Module At Slot 7" }, shown);
+                Assert.Empty(cmds);
+                Assert.Equal("-", Get<Label[]>(form, "lbSlotStatus")[7].Text);
+            }
+        }
+
+        [Fact]
+        public void OnPlatformsTwoToFourTheSlotsAreReadOnCOM1()
+        {
+            // Platforms 2 to 4: the backplane is COM1 and its slots are numbered from 1.
+            Sim.IO("87017");
+            Utility.OSPlatform = 2;
+            SimBus.BackPlanePort = 1;
+            SimBus.SlotCount = 5;
+            try
+            {
+                foreach (SimModule m in SimBus.Modules.Where(s => s.Port == 0))
+                {
+                    m.Port = 1;
+                    m.Slot++;
+                }
+                using (frm_AutoConfig form = new frm_AutoConfig())
+                {
+                    Sim.Call(form, "frm_AutoConfig_Load", form, System.EventArgs.Empty);
+                    Label[] scan = Get<Label[]>(form, "lbScanIO");
+                    Assert.Equal(new[] { "87017", "8017HW", "8014W", "8041", "87054" }, Enumerable.Range(1, 5).Select(slot => scan[slot].Text));
+                    // The port that the scan opened is closed again.
+                    Assert.Equal(IOAPI.ERR_PORT, IOAPI.uart_ChangeBaudrate(1, 115200));
+                }
+            }
+            finally
+            {
+                Utility.OSPlatform = 1;
+                SimBus.BackPlanePort = 0;
+                SimBus.SlotCount = 8;
+            }
         }
     }
 }

@@ -174,7 +174,7 @@ namespace LANNOTRA
 
         private void frm_AutoConfig_Load(object sender, System.EventArgs e)
         {
-            const short Port = 0;
+            short Port = usePort;
 
             #region Remove Event Page when not in debug mode
             if (Utility.Debug == false)
@@ -202,6 +202,7 @@ namespace LANNOTRA
             if (programName != null)
             {
                 statusBar.Text = (string)programName.GetValue("Path");
+                programName.Close();
             }
             else statusBar.Text = "Do not have value";
             #endregion
@@ -405,9 +406,10 @@ namespace LANNOTRA
             string scanID = lbScanIO[Slot].Text;
             string curPath;
 
-            if (scanID == null || scanID.Length < 3)
+            if (scanID == null || scanID.Length < 3 || scanID == "Empty")
             {
                 MessageBox.Show("No Module At Slot " + Slot.ToString(), "Configure Error");
+                return;
             }
 
           
@@ -462,6 +464,7 @@ namespace LANNOTRA
                 catch (Exception exp)
                 {
                     Console.WriteLine(exp.Message);
+                    EventCenter.Raise(exp.Message, "Exception at LoadConfigHandle");
                 }
             }
         }

@@ -25,8 +25,8 @@ namespace CommuIO
     /// <summary>The simulated bus: every module of modules.csv, where it sits and its state.</summary>
     public static class SimBus
     {
-        /// <summary>The port of the controller's backplane; its modules sit in slots.</summary>
-        public const short BackPlanePort = 0;
+        /// <summary>The port of the controller's backplane (COM1 on platforms 2 to 4); its modules sit in slots.</summary>
+        public static short BackPlanePort = 0;
         public static int SlotCount = 8;
         public static List<SimModule> Modules = Load();
 
