@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -69,12 +70,16 @@ namespace LANNOTRA.Tests
             CIO io = Sim.IO("7026");
             SimModule m = SimBus.FindByID("7026");
             short[] modes = { 0, 2 };
+            // Stored in the module before: power-on DO0.
+            m.PowerOn = 1;
             using (DOAlarmCtrl ctrl = new DOAlarmCtrl(io, false, 2))
             {
                 CheckBox[] boxes = Get<CheckBox[]>(ctrl, "btnDO");
                 Click(boxes[0]);
                 ctrl.UpdateAlarmDO(modes);
                 Get<Button>(ctrl, "btnSafeValue").PerformClick();
+                // Setting the safe value keeps the power-on value.
+                Assert.Equal(1, m.PowerOn);
                 Click(boxes[0]);
                 ctrl.UpdateAlarmDO(modes);
                 Get<Button>(ctrl, "btnPowerOn").PerformClick();
@@ -90,6 +95,75 @@ namespace LANNOTRA.Tests
                 ctrl.UpdateAlarmDO(modes);
                 Assert.True(boxes[0].Checked);
                 Assert.True(boxes[1].Checked);
+                // A poll that the module does not answer leaves the safe value shown.
+                SimBus.Modules.Remove(m);
+                ctrl.UpdateAlarmDO(modes);
+                Assert.True(boxes[0].Checked);
+                Assert.True(boxes[1].Checked);
+            }
+        }
+
+        [Fact]
+        public void AModuleWithOneAlarmForTwoDOIsShownAndRefreshed()
+        {
+            // 7012: one alarm (low drives DO0, high DO1) for its two DO; none set in modules.csv.
+            List<string> errors = new List<string>();
+            EventCenter.ExceptionHandler report = (source, msg) => errors.Add(msg + source);
+            EventCenter.ExceptionEvent += report;
+            try
+            {
+                CIO io = Sim.IO("7012");
+                using (DOAlarmCtrl ctrl = new DOAlarmCtrl(io, false, 1))
+                {
+                    CheckBox[] boxes = Get<CheckBox[]>(ctrl, "btnDO");
+                    Click(boxes[1]);
+                    Assert.Equal(2u, SimBus.FindByID("7012").DO);
+                    boxes[1].Checked = false;
+                    ctrl.UpdateAlarmDO(new short[] { 0, 0 });
+                    Assert.True(boxes[1].Checked);
+                    Assert.True(boxes[1].Enabled);
+                    Assert.Equal(Color.Gray, Get<Label[]>(ctrl, "ckHiAlarmDO")[0].BackColor);
+                }
+
+                // The alarm set, momentary: AI 0 (2.000) is above its high limit.
+                io = Sim.IO("7012");
+                SimModule m = SimBus.FindByID("7012");
+                m.Settings["alarm"] = "1";
+                m.Settings["hi"] = "1.000";
+                m.Settings["lo"] = "-1.000";
+                using (DOAlarmCtrl ctrl = new DOAlarmCtrl(io, false, 1))
+                {
+                    CheckBox[] boxes = Get<CheckBox[]>(ctrl, "btnDO");
+                    ctrl.UpdateAlarmDO(new short[] { 1, 0 });
+                    Assert.True(boxes[1].Checked);
+                    Assert.False(boxes[1].Enabled);
+                    Assert.Equal(Color.Red, Get<Label[]>(ctrl, "ckHiAlarmDO")[0].BackColor);
+                    Assert.Equal(Color.White, Get<Label[]>(ctrl, "ckLoAlarmDO")[0].BackColor);
+                }
+            }
+            finally
+            {
+                EventCenter.ExceptionEvent -= report;
+            }
+            Assert.Empty(errors);
+        }
+
+        [Fact]
+        public void SixteenDOOfAnXVBoardEachHaveTheirOwnPlace()
+        {
+            // An XV board with 16 DO.
+            CIO io = Sim.IO("XV107");
+            io.module.doCh = 16;
+            using (DOAlarmCtrl ctrl = new DOAlarmCtrl(io, false, 16))
+            {
+                CheckBox[] boxes = Get<CheckBox[]>(ctrl, "btnDO");
+                Control[] others = { Get<Button>(ctrl, "btnPowerOn"), Get<RadioButton>(ctrl, "rdo_DO"), Get<RadioButton>(ctrl, "rdo_PO") };
+                for (int i = 0; i < boxes.Length; i++)
+                {
+                    Assert.True(ctrl.ClientRectangle.Contains(boxes[i].Bounds), "DO" + i);
+                    for (int k = 0; k < i; k++) Assert.False(boxes[i].Bounds.IntersectsWith(boxes[k].Bounds), "DO" + i + " on DO" + k);
+                    foreach (Control c in others) Assert.False(boxes[i].Bounds.IntersectsWith(c.Bounds), "DO" + i + " on " + c.Name);
+                }
             }
         }
     }

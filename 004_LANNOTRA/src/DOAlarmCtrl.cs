@@ -211,9 +211,9 @@ namespace LANNOTRA
                         btnDO[i].Text = i.ToString();
                         btnDO[i].Tag = i;
                         btnDO[i].ForeColor = Color.Black;
-                        // Each row holds up to 8 checkboxes 60 pixels apart (45 wide plus 15 gap);
-                        // channel 9 lands at x = 20 + 1*60 = 80, all on the same line.
-                        btnDO[i].Location = new Point(xStart + (i % 8) * (btnDO[i].Width + btnIntervalX), lbDOStatus.Top + 25);
+                        // Each row holds up to 8 checkboxes 60 pixels apart (45 wide plus 15 gap),
+                        // rows 25 pixels apart; channel 9 lands at x = 20 + 1*60 = 80 on the second row.
+                        btnDO[i].Location = new Point(xStart + (i % 8) * (btnDO[i].Width + btnIntervalX), lbDOStatus.Top + 25 * (1 + i / 8));
                         btnDO[i].Click += new EventHandler(DOButtonHandler);
                         Controls.Add(btnDO[i]);
                     }
@@ -265,7 +265,7 @@ namespace LANNOTRA
                     // shift the alarm area to their right.
                     if ((ID.IndexOf("002") >= 0) || (ID.IndexOf("003") >= 0) || (ID == "tAD4P2C2") || (ID.IndexOf("XV") >= 0) || (ID == "7026"))  //M7002, M7002-D
                     {
-                        btnPowerOn.Location = new Point(btnDO[0].Left + 10, btnDO[0].Top + 40);
+                        btnPowerOn.Location = new Point(btnDO[0].Left + 10, btnDO[DOCh - 1].Top + 40);
                         // IDs containing "XV" have no safe value or alarm display, so those
                         // controls are hidden and no alarm controls are built.
                         if (ID.IndexOf("XV") >= 0)
@@ -357,14 +357,13 @@ namespace LANNOTRA
                     {
                         if ((ID.IndexOf("002") >= 0) || (ID.IndexOf("003") >= 0) || (ID == "tAD4P2C2") || (ID == "7026"))
                         {
-                            // The last clear-latch button sits at index DOCh*2-1, so this sizing
-                            // assumes the alarm loop filled all DOCh*2 slots, which holds only
-                            // when alarmDOCnt equals DOCh.
-                            Height = btnClearLatch[(DOCh * 2) - 1].Top + btnClearLatch[0].Height + 10;
-                            Width = btnClearLatch[(DOCh * 2) - 1].Left + btnClearLatch[(DOCh * 2) - 1].Width + 10;
+                            // The last clear-latch button the alarm loop built, the low-alarm one of
+                            // the last alarm channel, sits at index alarmDOCnt*2-1.
+                            Height = btnClearLatch[(alarmDOCnt * 2) - 1].Top + btnClearLatch[0].Height + 10;
+                            Width = btnClearLatch[(alarmDOCnt * 2) - 1].Left + btnClearLatch[(alarmDOCnt * 2) - 1].Width + 10;
                         }
                         else
-                            Height = btnClearLatch[(DOCh * 2) - 1].Top + btnClearLatch[0].Height + 10;
+                            Height = btnClearLatch[(alarmDOCnt * 2) - 1].Top + btnClearLatch[0].Height + 10;
                     }
                 }
                 // Auto-configured online modules get their power-on and safe values elsewhere, so
@@ -542,17 +541,17 @@ namespace LANNOTRA
                     for (short j = 0; j < DOCh; j++)
                     {
                         // Alarm mode 2 is the only mode whose latches can be cleared here;
-                        // btnClearLatch[j + DOCh] is channel j's low-alarm clear button, so this
-                        // indexing assumes alarmDOCnt equals DOCh.
-                        if (chAlarmMode[j] == 2)
+                        // btnClearLatch[j + alarmDOCnt] is channel j's low-alarm clear button, and
+                        // channels from alarmDOCnt up have no clear buttons or alarm labels.
+                        if ((j < alarmDOCnt) && (chAlarmMode[j] == 2))
                         {
                             btnClearLatch[j].Enabled = true;
-                            btnClearLatch[j + DOCh].Enabled = true;
+                            btnClearLatch[j + alarmDOCnt].Enabled = true;
                         }
-                        else
+                        else if (j < alarmDOCnt)
                         {
                             btnClearLatch[j].Enabled = false;
-                            btnClearLatch[j + DOCh].Enabled = false;
+                            btnClearLatch[j + alarmDOCnt].Enabled = false;
                         }
                         // A channel with any alarm mode is driven by the module, so its checkbox
                         // is shown read-only and only mirrors the read-back bit.
@@ -569,8 +568,11 @@ namespace LANNOTRA
                         {
                             btnDO[j].Enabled = true;
                             btnDO[j].Enabled = true;
-                            ckHiAlarmDO[j].Enabled = false;
-                            ckLoAlarmDO[j].Enabled = false;
+                            if (j < alarmDOCnt)
+                            {
+                                ckHiAlarmDO[j].Enabled = false;
+                                ckLoAlarmDO[j].Enabled = false;
+                            }
                             if (doBit[j] == 1)
                                 btnDO[j].Checked = true;
                             else
@@ -622,16 +624,16 @@ namespace LANNOTRA
                             for (int i = 0; i < DOCh; i++)
                             {
                                 // In the shared-mode branch one module-wide alarmMode applies to
-                                // every channel; only mode 2 enables the clear buttons.
-                                if (alarmMode == 2)
+                                // every alarm channel; only mode 2 enables the clear buttons.
+                                if ((i < alarmDOCnt) && (alarmMode == 2))
                                 {
                                     btnClearLatch[i].Enabled = true;
-                                    btnClearLatch[i + DOCh].Enabled = true;
+                                    btnClearLatch[i + alarmDOCnt].Enabled = true;
                                 }
-                                else
+                                else if (i < alarmDOCnt)
                                 {
                                     btnClearLatch[i].Enabled = false;
-                                    btnClearLatch[i + DOCh].Enabled = false;
+                                    btnClearLatch[i + alarmDOCnt].Enabled = false;
                                 }
                                 btnDO[i].Enabled = false;
                                 btnDO[i].Checked = false;
@@ -666,16 +668,23 @@ namespace LANNOTRA
                             {
                                 btnDO[i].Enabled = true;
                                 btnDO[i].Enabled = true;
-                                ckHiAlarmDO[i].Enabled = false;
-                                ckLoAlarmDO[i].Enabled = false;
+                                // Channels from alarmDOCnt up have no alarm labels or clear buttons.
+                                if (i < alarmDOCnt)
+                                {
+                                    ckHiAlarmDO[i].Enabled = false;
+                                    ckLoAlarmDO[i].Enabled = false;
+                                }
                                 if (doBit[i] == 1)
                                     btnDO[i].Checked = true;
                                 else
                                     btnDO[i].Checked = false;
-                                ckHiAlarmDO[i].BackColor = System.Drawing.Color.Gray;
-                                ckLoAlarmDO[i].BackColor = System.Drawing.Color.Gray;
-                                btnClearLatch[i].Enabled = false;
-                                btnClearLatch[i + DOCh].Enabled = false;
+                                if (i < alarmDOCnt)
+                                {
+                                    ckHiAlarmDO[i].BackColor = System.Drawing.Color.Gray;
+                                    ckLoAlarmDO[i].BackColor = System.Drawing.Color.Gray;
+                                    btnClearLatch[i].Enabled = false;
+                                    btnClearLatch[i + alarmDOCnt].Enabled = false;
+                                }
                             }
                         }
                     }
@@ -752,13 +761,16 @@ namespace LANNOTRA
             ushort safeValue = 0;
             CmdDebug cmdDebug = new CmdDebug("GetPower_Safe_AI");
 
-            // The cached values and bit arrays are overwritten even if the read failed, in which
-            // case they hold whatever the call left in the locals.
+            // The cached values and bit arrays change only when the read succeeds; after a failed
+            // read the checkboxes show the values last read or set.
             stsInfo = AIProtocol.GetPower_Safe_AI(gIO, ref cmdDebug, ref powerOnValue, ref safeValue);
-            powerONValue = powerOnValue;
-            this.safeValue = safeValue;
-            Protocol.toBinary(powerOnValue, gIO.module.doCh, this.powerOnBit);
-            Protocol.toBinary(safeValue, gIO.module.doCh, this.safeBit);
+            if (stsInfo == 0)
+            {
+                powerONValue = powerOnValue;
+                this.safeValue = safeValue;
+                Protocol.toBinary(powerOnValue, gIO.module.doCh, this.powerOnBit);
+                Protocol.toBinary(safeValue, gIO.module.doCh, this.safeBit);
+            }
             for (int i = 0; i < DOCh; i++)
             {
                 // The checkboxes show whichever stored set matches the selected radio button; in
@@ -801,7 +813,9 @@ namespace LANNOTRA
             int i = 0;
 
             // Both Set buttons capture the current output states and then write power-on and safe
-            // values together, so the set not being changed is resent from its cached bits.
+            // values together, so the set not being changed is first read from the module and
+            // resent from its cached bits.
+            GetPowerOnSafeConfig();
             for (i = 0; i < DOCh; i++)
             {
                 powerOnBit[i] = doBit[i];
@@ -813,8 +827,9 @@ namespace LANNOTRA
         {
             int i = 0;
 
-            // The safe value is taken from the live output bits; powerOnBit is resent as last read
-            // or set.
+            // The safe value is taken from the live output bits; powerOnBit is read first and
+            // resent as last read or set.
+            GetPowerOnSafeConfig();
             for (i = 0; i < DOCh; i++)
             {
                 safeBit[i] = doBit[i];
