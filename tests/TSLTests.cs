@@ -59,6 +59,26 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void ABoxLockedForAFieldWithNoItemIsFreeAgainOnTheNextPage()
+        {
+            CIO io = Sim.IO(ID);
+            SimModule m = SimBus.FindByID(ID);
+            m.CombinatorialCode = Enumerable.Repeat((ushort)0xFFFF, 81).ToArray();
+            m.CombinatorialCode[4] = 0x0003;
+            using (frmTSL form = Open(io))
+            {
+                // Entry 4 holds 3 in its DI0 field, which no item of the box shows.
+                ComboBox di0 = Get<ComboBox[]>(form, "cboDI_0")[4];
+                Assert.Equal("0x0003", Get<Label[]>(form, "lbCode")[4].Text);
+                Assert.False(di0.Enabled);
+
+                Get<ListBox>(form, "lstPage").SelectedIndex = 1;
+                Assert.Equal("13", Get<Label[]>(form, "lbItem")[4].Text);
+                Assert.True(di0.Enabled);
+            }
+        }
+
+        [Fact]
         public void RefusedBaudRateTellsOfInitModeAndTheEventLogGetsTheCommandsSent()
         {
             CIO io = Sim.IO(ID);

@@ -5,13 +5,11 @@ namespace LANNOTRA {
     public class TSL : IPlugin {
         public void Execute(CIO io, bool ifOffline) {
             try {
-                frmTSL frmtsl = new frmTSL(io, ifOffline);
-                if (frmtsl.ShowDialog() == DialogResult.OK) {
-                    frmtsl.Text = io.module.ID + "====[" + io.module.Firmware + "]";
+                using (frmTSL frmtsl = new frmTSL(io, ifOffline)) {
+                    if (frmtsl.ShowDialog() == DialogResult.OK) {
+                        frmtsl.Text = io.module.ID + "====[" + io.module.Firmware + "]";
+                    }
                 }
-                // Dispose runs only when ShowDialog returns; an exception skips it and the form is
-                // left to the garbage collector.
-                frmtsl.Dispose();
             } catch (Exception e) {
                 // The module ID prefix ties the failure to one module in the central event
                 // channel.

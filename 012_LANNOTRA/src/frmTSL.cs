@@ -109,7 +109,7 @@ namespace LANNOTRA
 			EventCenter.ExceptionEvent+=new EventCenter.ExceptionHandler(OnExceptionMessage);
 			
 			// ConfigID must run before LoadVer because LoadVer reads ioConfig. A failure in any
-			// step skips the remaining ones.
+			// step skips the remaining ones and goes to the caller, so no half-made form is shown.
 			try
 			{
 				gIO=io;
@@ -119,9 +119,11 @@ namespace LANNOTRA
 				LoadVer();
                 LoadCombinatorialCode();
 			}
-			catch(Exception ex)
+			catch(Exception)
 			{
-				ex.ToString();
+				EventCenter.doConfigEvent-=new EventCenter.ConfigEventHandler(OnConfigEvent);
+				EventCenter.ExceptionEvent-=new EventCenter.ExceptionHandler(OnExceptionMessage);
+				throw;
 			}
 		}
 
@@ -1137,6 +1139,10 @@ namespace LANNOTRA
 					cboEn[j].SelectedIndex=1;
 				
 				value=CombinatorialCode[page*9+j];
+				cboDI_0[j].Enabled=true;
+				cboDI_1[j].Enabled=true;
+				cboDI_2[j].Enabled=true;
+				cboDI_3[j].Enabled=true;
 				code=(value&0x0F);
 				// A field of 0xF, as in a disabled entry, shows OFF. Values 3 to 0xE have no
 				// matching item, so the box shows OFF and is disabled.
