@@ -80,5 +80,17 @@ namespace LANNOTRA.Tests
             Assert.Equal(1000, SimBus.FindByID("WDT03").WDTTimeout);
             Assert.Equal("1000", Get<TextBox>(new WDTCtrl(io, false), "txtWDTTime").Text);
         }
+
+        [Fact]
+        public void WDT03RefusesACountThatIsNotAWholeNumber()
+        {
+            CIO io = Sim.IO("WDT03");
+            WDTCtrl ctrl = new WDTCtrl(io, false);
+            SimModule m = SimBus.FindByID("WDT03");
+
+            Assert.Equal(new[] { "WDT Timeout must be a whole number from 0 to 65535." }, AnswerMessageBoxes(delegate { Set(ctrl, "1.5", true); }));
+            Assert.Equal(100, m.WDTTimeout);
+            Assert.False(m.WDTEnable);
+        }
     }
 }

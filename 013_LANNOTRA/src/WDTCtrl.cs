@@ -89,14 +89,20 @@ namespace LANNOTRA
             if (this.gIO.module.ID == "WDT03")
             {
                 // WDT03 takes the raw count as typed, in 30 ms units per its label. Text that is
-                // not a whole number from 0 to 65535 throws here.
-                this.wdtTimeout = (short) Convert.ToUInt16(this.txtWDTTime.Text);
+                // not a whole number from 0 to 65535 is refused, and no setting is written.
+                ushort count;
+                if (!ushort.TryParse(this.txtWDTTime.Text, out count))
+                {
+                    MessageBox.Show("WDT Timeout must be a whole number from 0 to 65535.", "Set WDT");
+                    return;
+                }
+                this.wdtTimeout = (short) count;
             }
             else
             {
                 // The entered seconds are scaled to tenths for the module, so 2.5 becomes 25. The
-                // short cast caps the raw value at 32767.
-                this.wdtTimeout = (short) (Utility.Str2Float(this.txtWDTTime.Text) * 10f);
+                // raw value is capped at 32767.
+                this.wdtTimeout = (short) Math.Min(Utility.Str2Float(this.txtWDTTime.Text) * 10f, 32767f);
             }
             if (this.ckWDTEnable.Checked)
             {
