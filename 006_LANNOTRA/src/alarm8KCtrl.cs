@@ -560,8 +560,8 @@ namespace LANNOTRA {
                 cd = new CmdDebug("Set_8K_AlarmMode_" + aiChIndex);
                 retv = i8KProtocol.Set_8K_AlarmMode(gIO, ref cd, aiChIndex, (short)1, (short)0);
                 cd = new CmdDebug("Set_8K_AlarmLimit_" + aiChIndex);
-                retv = i8KProtocol.Set_8K_AlarmLimit(gIO, ref cd, aiChIndex, useTypeCode, (short)1, 0.0f);
-                retv = i8KProtocol.Set_8K_AlarmConnection(gIO, ref cd, aiChIndex, (short)1, (short)-1, (short)-1);
+                retv |= i8KProtocol.Set_8K_AlarmLimit(gIO, ref cd, aiChIndex, useTypeCode, (short)1, 0.0f);
+                retv |= i8KProtocol.Set_8K_AlarmConnection(gIO, ref cd, aiChIndex, (short)1, (short)-1, (short)-1);
             } else {
                 // An empty combo gives index -1, which is sent as is; -1 for slot or channel is
                 // the value that means no output link.
@@ -572,11 +572,11 @@ namespace LANNOTRA {
                 cd = new CmdDebug("Set_8K_AlarmMode_" + aiChIndex);
                 retv = i8KProtocol.Set_8K_AlarmMode(gIO, ref cd, aiChIndex, (short)1, type);
                 cd = new CmdDebug("Set_8K_AlarmLimit_" + aiChIndex);
-                retv = i8KProtocol.Set_8K_AlarmLimit(gIO, ref cd, aiChIndex, useTypeCode, (short)1, limit);
-                retv = i8KProtocol.Set_8K_AlarmConnection(gIO, ref cd, aiChIndex, (short)1, slot, ch);
+                retv |= i8KProtocol.Set_8K_AlarmLimit(gIO, ref cd, aiChIndex, useTypeCode, (short)1, limit);
+                retv |= i8KProtocol.Set_8K_AlarmConnection(gIO, ref cd, aiChIndex, (short)1, slot, ch);
             }
-            // retv holds only the result of the last call, the output link write, so failures of
-            // the mode or limit writes do not change the message.
+            // retv gathers the results of the mode, limit and output link writes, so a failure of
+            // any of them shows the failure message.
             if (retv != 0)
                 MessageBox.Show("Set High Alarm Failed!", "Cofigure Error");
             else
@@ -598,8 +598,8 @@ namespace LANNOTRA {
                 cd = new CmdDebug("Set_8K_AlarmMode_" + aiChIndex);
                 retv = i8KProtocol.Set_8K_AlarmMode(gIO, ref cd, aiChIndex, (short)0, (short)0);
                 cd = new CmdDebug("Set_8K_AlarmLimit_" + aiChIndex);
-                retv = i8KProtocol.Set_8K_AlarmLimit(gIO, ref cd, aiChIndex, useTypeCode, (short)0, 0.0f);
-                retv = i8KProtocol.Set_8K_AlarmConnection(gIO, ref cd, aiChIndex, (short)0, (short)-1, (short)-1);
+                retv |= i8KProtocol.Set_8K_AlarmLimit(gIO, ref cd, aiChIndex, useTypeCode, (short)0, 0.0f);
+                retv |= i8KProtocol.Set_8K_AlarmConnection(gIO, ref cd, aiChIndex, (short)0, (short)-1, (short)-1);
             } else {
                 type = (short)cboLoAlarmType.SelectedIndex;
                 limit = Utility.Str2Float(txtLoLimit.Text);
@@ -608,8 +608,8 @@ namespace LANNOTRA {
                 cd = new CmdDebug("Set_8K_AlarmMode_" + aiChIndex);
                 retv = i8KProtocol.Set_8K_AlarmMode(gIO, ref cd, aiChIndex, (short)0, type);
                 cd = new CmdDebug("Set_8K_AlarmLimit_" + aiChIndex);
-                retv = i8KProtocol.Set_8K_AlarmLimit(gIO, ref cd, aiChIndex, useTypeCode, (short)0, limit);
-                retv = i8KProtocol.Set_8K_AlarmConnection(gIO, ref cd, aiChIndex, (short)0, slot, ch);
+                retv |= i8KProtocol.Set_8K_AlarmLimit(gIO, ref cd, aiChIndex, useTypeCode, (short)0, limit);
+                retv |= i8KProtocol.Set_8K_AlarmConnection(gIO, ref cd, aiChIndex, (short)0, slot, ch);
             }
             if (retv != 0)
                 MessageBox.Show("Set Low Alarm Failed!", "Cofigure Error");
