@@ -45,9 +45,9 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
-        public void LibDateKeepsTheFirst16CharactersOfTheDriversText()
+        public void LibDateIsTheDriversWholeBuffer()
         {
-            Assert.Equal("Dec 13 2026".PadRight(16, '\0'), pac9017_15.LibDate());
+            Assert.Equal("Dec 13 2026".PadRight(32, '\0'), pac9017_15.LibDate());
         }
     }
 }

@@ -91,14 +91,13 @@ namespace pac9017_15Net
 		}
 
 		/// <summary>
-		/// Each ASCII byte becomes two UTF-16 bytes, so a 32-byte input converts to 64 bytes.
-		/// Decoding with count b.Length reads 32 of those bytes, which yields the first 16
-		/// characters.
+		/// Each ASCII byte becomes two UTF-16 bytes, so a 32-byte input converts to 64 bytes,
+		/// all of which are decoded: 32 characters.
 		/// </summary>
 		static string AscArr2Str(byte[] b) 
 		{ 
 			return Encoding.Unicode.GetString( 
-				Encoding.Convert(Encoding.ASCII, Encoding.Unicode, b), 0, b.Length); 
+				Encoding.Convert(Encoding.ASCII, Encoding.Unicode, b), 0, b.Length * 2); 
 		} 
 		/// <summary>
 		/// UnicodeEncoding here is UTF-16 little-endian, two bytes per character. An odd trailing
