@@ -10,11 +10,9 @@ namespace LANNOTRA
             try
             {
                 frmI8014W d = new frmI8014W(io);
+                d.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
 
-                if (d.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                {
-                    d.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
-                }
+                d.ShowDialog();
                 // A form shown with ShowDialog is not disposed on close, so it must be released
                 // here.
                 d.Dispose();
