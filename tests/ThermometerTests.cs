@@ -129,6 +129,68 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void SetWithNoNewIndexSendsNothingAndTheClosedDialogLeavesTheEvents()
+        {
+            CIO io = Sim.IO(ID);
+            UI_Thermometer ui = new UI_Thermometer(io, false);
+            Timer user = new Timer();
+            frmSensor dialog = null;
+            string afterSet = null;
+            string atClose = null;
+            try
+            {
+                Call(ui, "UI_Thermometer_Load", ui, EventArgs.Empty);
+                Get<ComboBox>(ui, "cboSensor").SelectedIndex = 0;
+                TreeView tree = Get<TreeView>(ui, "tView");
+                // The user presses Set with no new index chosen, then closes the dialog.
+                user.Interval = 200;
+                user.Tick += delegate
+                {
+                    foreach (frmSensor fs in Application.OpenForms.OfType<frmSensor>().ToList())
+                    {
+                        user.Stop();
+                        dialog = fs;
+                        Call(fs, "frmSensor_Activated", fs, EventArgs.Empty);
+                        Click(Get<Button>(fs, "btnAddNew"));
+                        afterSet = Get<StatusBar>(fs, "statusBar").Text;
+                        fs.Close();
+                        atClose = Get<StatusBar>(fs, "statusBar").Text;
+                    }
+                };
+                user.Start();
+                Call(ui, "tView_AfterSelect", tree, new TreeViewEventArgs(tree.Nodes[0].Nodes[0]));
+            }
+            finally
+            {
+                user.Dispose();
+                Call(ui, "UI_Thermometer_Closing", ui, new CancelEventArgs());
+            }
+            Assert.Equal("", afterSet);
+            // The list reloaded after the dialog sends its commands through the event center.
+            Assert.Equal(atClose, Get<StatusBar>(dialog, "statusBar").Text);
+        }
+
+        [Fact]
+        public void WriteOnARemote87KModuleSetsTheModuleWithNoCommentBlock()
+        {
+            CIO io = Sim.IO(ID);
+            io.isRemote = true;
+            io.isOffline = true;
+            io.module.ru87K = true;
+            UI_Thermometer ui = new UI_Thermometer(io, true);
+            try
+            {
+                Get<ConfigCtrl>(ui, "ioConfig").txtAddress.Text = "07";
+                Click(Get<Button>(ui, "btnSetting"));
+                Assert.Equal(7, io.netAddress);
+            }
+            finally
+            {
+                Call(ui, "UI_Thermometer_Closing", ui, new CancelEventArgs());
+            }
+        }
+
+        [Fact]
         public void ExportWritesTheListedSensorsToCsv()
         {
             CIO io = Sim.IO(ID);

@@ -310,9 +310,10 @@ namespace LANNOTRA
              {
                  runFlag = false;
                  this.Close();
+                 return;
              }
 
-            if (gIO.isRemote)
+            if (gIO.isRemote && iniCtrl != null)
                 iniCtrl.ToRemote();
         }
         public int Firmware
@@ -598,10 +599,12 @@ namespace LANNOTRA
         #region Click Event
         /// <summary>
         /// Expanding a port makes it the port the monitor polls. The activated flag is held off
-        /// around the change.
+        /// around the change; an expansion made by code while it is off leaves the polled port.
         /// </summary>
         private void tView_AfterExpand(object sender, TreeViewEventArgs e)
         {
+             if (!activated)
+                 return;
              activated = false;
              selectedNode = e.Node.Index;
              this.lbChIndex.Text = "Select " + e.Node.Text; 
@@ -633,7 +636,9 @@ namespace LANNOTRA
                     // After the dialog the same list is reloaded, with a full rescan, to show what
                     // changed.
                     GetSensorMap(0, false);
+                    activated = false;
                     tView.ExpandAll();
+                    activated = true;
                 }
                 else if (e.Node.Text.IndexOf("Assigned") >= 0) //Assigned sensor
                 {
@@ -645,7 +650,9 @@ namespace LANNOTRA
                     frmSensor fs = new frmSensor(gIO, e.Node.Parent.Index, s);
                     fs.ShowDialog();
                     GetSensorMap(1, false);
+                    activated = false;
                     tView.ExpandAll();
+                    activated = true;
                 }
             }
         }

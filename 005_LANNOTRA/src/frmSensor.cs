@@ -34,8 +34,8 @@ namespace LANNOTRA
 		private System.ComponentModel.IContainer components = null;
 
 		/// <summary>
-		/// Subscribes to static EventCenter events; the handlers are never unsubscribed here, so
-		/// the event center keeps this form reachable after it closes.
+		/// Subscribes to static EventCenter events; frmSensor_Closing unsubscribes them, so the
+		/// event center lets this form go when it closes.
 		/// </summary>
 		public frmSensor(CIO io, int p, Sensor sor)
 		{
@@ -52,8 +52,10 @@ namespace LANNOTRA
 			short ret = 0;
 			CmdDebug cDebug = new CmdDebug("");
 			// The current index is parsed back from the label, and the combo's SelectedIndex is
-			// the new index, so item order must match values 0 to 19; with no selection it sends
-			// -1.
+			// the new index, so item order must match values 0 to 19; with no selection nothing is
+			// sent.
+			if (cboSensor.SelectedIndex < 0)
+				return;
 			ret = AIProtocol.AssignedCH_SensorIndex(gIO, ref cDebug, port, Convert.ToInt32(lbCurrent.Text), cboSensor.SelectedIndex);
 			// Zero return means the device accepted the command; any other value leaves the dialog
 			// open and the location unchanged.
@@ -83,6 +85,11 @@ namespace LANNOTRA
 		private void frmSensor_Activated(object sender, System.EventArgs e)
 		{
 			activated = true;
+		}
+		private void frmSensor_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+			EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
 		}
 		private void frmSensor_Load(object sender, System.EventArgs e)
 		{
@@ -304,6 +311,7 @@ namespace LANNOTRA
 			this.Text = "Assign New Sensor Index";
 			this.Load += new System.EventHandler(this.frmSensor_Load);
 			this.Activated += new System.EventHandler(this.frmSensor_Activated);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmSensor_Closing);
 			this.ResumeLayout(false);
 
 		}
