@@ -8,18 +8,20 @@ namespace LANNOTRA
         public void Execute(CommuIO.CIO io, bool ifOffline)
         {
             //UI
+            frmRemoteConfig MainForm = null;
             try
             {
-                frmRemoteConfig MainForm = new frmRemoteConfig();
+                MainForm = new frmRemoteConfig();
                 if (MainForm.ShowDialog() == DialogResult.OK)
                 {
                 }
-                // Dispose runs only when ShowDialog returns; if it throws, the form is not
-                // disposed here.
+                // Dispose runs here when ShowDialog returns; if it throws, the catch disposes it.
                 MainForm.Dispose();
             }
             catch (Exception exp)
             {
+                if (MainForm != null)
+                    MainForm.Dispose();
                 // The event name is the module ID with "Load Form Failed" appended, no separator.
                 EventCenter.Raise((io.module.ID + "Load Form Failed"), exp.Message);
             }

@@ -101,6 +101,8 @@ namespace LANNOTRA
 		}
 		private void frmRemoteConfig_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+			EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
 		}
 
 		private void frmRemoteConfig_Activated(object sender, System.EventArgs e)
@@ -131,7 +133,7 @@ namespace LANNOTRA
 			i=0;
 			int index = -1;
 			// The port from the saved search options is matched by name, for example portNumber 3
-			// gives "COM3". If it is not in the list, the first port is selected.
+			// gives "COM3". If it is not in the list, the first port is selected, if there is one.
 			String ConfigCOM = "COM" + Op.portNumber.ToString();
 			List < string >lPort = IOAPI.GetPortList();
 			foreach(String name in lPort)
@@ -141,7 +143,7 @@ namespace LANNOTRA
                 if (Found) index = i;
 				i++;
 			}
-			if (index == -1) cboComport.SelectedIndex = 0;
+			if (index == -1 && lPort.Count > 0) cboComport.SelectedIndex = 0;
 			else cboComport.SelectedIndex = index;
 
 			// The baud rates are added from table index 10 down to 3. Selecting item 0 below
@@ -315,6 +317,7 @@ namespace LANNOTRA
                         cboRemoteID.Visible = false;
                         rdo7K.Visible = false;
                         rdo87K.Visible = false;
+                        rdoOthers.Visible = false;
                         EventCenter.Raise(ex.Message, "Select IO Not Support For " + cboRemoteID.Text);
                         // Setting the index to -1 re-enters this handler, which does nothing for
                         // an index not above 0.
@@ -443,6 +446,7 @@ namespace LANNOTRA
 				}
 			} catch(Exception ex) {
 				Console.WriteLine(ex.Message);
+				EventCenter.Raise(ex.Message, "Load " + configFile + " Failed");
 			}
 			
 		}
