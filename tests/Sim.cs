@@ -78,11 +78,12 @@ namespace LANNOTRA.Tests
             user.Interval = 200;
             user.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Controls.OfType<Button>().Any(b => b.Text == button)).ToList())
+                // Until the dialog is shown a click does nothing, so each tick tries again.
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == button)).ToList())
                 {
-                    user.Stop();
                     ComboBox name = f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                     suggested?.Invoke(name.Text);
+                    suggested = null;
                     name.Text = file;
                     f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
                 }
