@@ -163,6 +163,83 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void LoadedModbusCommandRuns()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                string file = "lg_" + Guid.NewGuid().ToString("N");
+                File.WriteAllLines(FileUtil.GetAppPath() + "cmd_config/" + file + ".csv", new[] {
+                    "COM,Protocol,Baudrate,DataFormat,Checksum,Address,Slot,Timeout(ms),Timespan(ms),SendCmd,ComparedStr,ComparedMode",
+                    "COM3,RTU,115200,N81,0,1,-1,100,200,01 02 00 00 00 08,01 02 01 A5,Partial Match," });
+
+                using (AnswerFileDialog(file + ".csv", "Open")) Click(Get<Button>(frm, "btnLoad"));
+
+                Assert.Equal("RTU", Get<ComboBox>(frm, "cboProtocol").Text);
+                RunOnePass(frm);
+                Assert.Equal("True", Get<ListView>(frm, "LV").Items[0].SubItems[5].Text);
+                File.Delete(FileUtil.GetAppPath() + "cmd_config/" + file + ".csv");
+            });
+        }
+
+        [Fact]
+        public void ModifiedCommandTakesTheChosenModulesAddress()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Click(Get<Button>(frm, "btnAdd"));
+                Click(Get<Button>(frm, "btnAdd"));
+                string file = "lg_" + Guid.NewGuid().ToString("N");
+                using (AnswerFileDialog(file, "Save")) Click(Get<Button>(frm, "btnSave"));
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+                Select(Get<ListBox>(frm, "lstID"), "AA[5],7012");
+                Click(Get<Button>(frm, "btnModify"));
+
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 1;
+                Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+
+                Assert.Equal("$05M", Get<TextBox>(frm, "txtSendCmd").Text);
+                Assert.Equal("5[05h]", Get<ComboBox>(frm, "cboSlotList").Text);
+                File.Delete(FileUtil.GetAppPath() + "cmd_config/" + file + ".csv");
+            });
+        }
+
+        [Fact]
+        public void StoppingASearchOnAPortNotSearchedKeepsTheForm()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Click(Get<Button>(frm, "btnSearch"));
+                Select(Get<ComboBox>(frm, "cboClientPort"), "COM2");
+
+                Click(Get<Button>(frm, "btnSearch"));
+
+                Assert.Equal("Start Search", Get<Button>(frm, "btnSearch").Text);
+                Assert.True(Get<ListBox>(frm, "lstID").Enabled);
+                Assert.Empty(Get<ListBox>(frm, "lstID").Items);
+            });
+        }
+
+        [Fact]
+        public void UnreadableModbusCommandEndsTheRun()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Select(Get<ComboBox>(frm, "cboComport"), "COM3");
+                Get<ComboBox>(frm, "cboProtocol").SelectedIndex = 1;
+                Get<TextBox>(frm, "txtSendCmd").Text = "01 03 0";
+                Click(Get<Button>(frm, "btnAdd"));
+
+                for (int run = 0; run < 2; run++)
+                {
+                    Assert.Equal(new[] { "Command String Format Error" }, AnswerMessageBoxes(delegate { Click(Get<Button>(frm, "btnStart")); }));
+                    Assert.True(Get<Button>(frm, "btnStart").Enabled);
+                    Assert.False(Get<Button>(frm, "btnStop").Enabled);
+                    Assert.Equal(IOAPI.ERR_PORT, IOAPI.uart_ChangeFormat(3, 8, 0, 1));
+                }
+            });
+        }
+
+        [Fact]
         public void CancelledLoadKeepsTheCommands()
         {
             Job(delegate (frm_Logger frm)

@@ -369,6 +369,8 @@ namespace LANNOTRA
             // cboProtocol
             // 
             this.cboProtocol.Items.Add("DCON");
+            this.cboProtocol.Items.Add("RTU");
+            this.cboProtocol.Items.Add("ASCII");
             this.cboProtocol.Location = new System.Drawing.Point(254, 30);
             this.cboProtocol.Name = "cboProtocol";
             this.cboProtocol.Size = new System.Drawing.Size(109, 23);

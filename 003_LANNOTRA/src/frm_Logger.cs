@@ -763,7 +763,10 @@ namespace LANNOTRA
                                     catch (Exception e)
                                     {
                                         EventCenter.Raise("Command String Format Error", e.Message);
-                                        IOAPI.uart_Close(port);
+                                        // The run ends as Stop ends it, with the report closed.
+                                        btnStop_Click(this, EventArgs.Empty);
+                                        if (fileClosed == false) fPattern.useLog.Close();
+                                        fileClosed = true;
                                         return;
                                     }
 
@@ -1045,7 +1048,8 @@ namespace LANNOTRA
         /// <summary>
         /// This handler runs from inside the DoEvents call in runMonitor, so the ports are closed
         /// between two passes. The loop then sees runFlag false and closes the report file after
-        /// this returns.
+        /// this returns. runMonitor also calls it when a Modbus command cannot be parsed, and
+        /// closes the report file itself.
         /// </summary>
         private void btnStop_Click(object sender, EventArgs e)
         {
@@ -1545,6 +1549,7 @@ namespace LANNOTRA
                 else
                 {
                     pattern.io.slotLocate = -1;
+                    pattern.io.netAddress = (short)this.cboSlotList.SelectedIndex;
                 }
 
                 if (this.cboProtocol.SelectedIndex > 1) pattern.io.useProtocol = 3; // 3 - ASCII protocol
@@ -1666,8 +1671,10 @@ namespace LANNOTRA
                 int index = GetClientPortIndex(port);
 
                 // The search events fill IOList while lstID gets rows. After stopping, the list is
-                // rebuilt from InterfaceContainer so its rows line up with portIOList again.
-                LoadClientIOList(index);
+                // rebuilt from InterfaceContainer so its rows line up with portIOList again. A port
+                // with no client there has no modules to list.
+                if (index != -1) LoadClientIOList(index);
+                else ClearLstV();
             }
 
         }
