@@ -109,7 +109,8 @@ namespace LANNOTRA.Tests
                 Get<TextBox>(frm, "txtCmpResponse").Text = "05";
                 Click(Get<Button>(frm, "btnAdd"));
                 string file = FileUtil.GetAppPath() + "cmd_config/lg_" + Guid.NewGuid().ToString("N");
-                using (AnswerFileDialog(file, "Save")) Click(Get<Button>(frm, "btnSave"));
+                using (AnswerFileDialog(file + ".csv", "Save")) Click(Get<Button>(frm, "btnSave"));
+                Assert.True(File.Exists(file + ".csv"));
                 Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
                 Click(Get<Button>(frm, "btnRemove"));
                 Get<ListBox>(frm, "lstCmd").SelectedIndex = 0;
@@ -236,6 +237,27 @@ namespace LANNOTRA.Tests
                     Assert.False(Get<Button>(frm, "btnStop").Enabled);
                     Assert.Equal(IOAPI.ERR_PORT, IOAPI.uart_ChangeFormat(3, 8, 0, 1));
                 }
+            });
+        }
+
+        [Fact]
+        public void LogToFileTickedDuringARunWithoutItKeepsTheRunGoing()
+        {
+            Job(delegate (frm_Logger frm)
+            {
+                Get<CheckBox>(frm, "ckLogToFile").Checked = false;
+                Click(Get<Button>(frm, "btnAdd"));
+                IntPtr handle = frm.Handle;
+                frm.BeginInvoke((MethodInvoker)delegate { Get<CheckBox>(frm, "ckLogToFile").Checked = true; });
+                using (Timer user = new Timer())
+                {
+                    user.Interval = 500;
+                    user.Tick += delegate { user.Stop(); Click(Get<Button>(frm, "btnStop")); };
+                    user.Start();
+                    Click(Get<Button>(frm, "btnStart"));
+                }
+
+                Assert.True(int.Parse(Get<ListView>(frm, "LV").Items[0].SubItems[6].Text) > 1);
             });
         }
 

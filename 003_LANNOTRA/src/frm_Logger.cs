@@ -956,7 +956,10 @@ namespace LANNOTRA
                                 #endregion
 
                                 #region update report file
-                                if (ckLogToFile.Checked)
+                                // fileClosed is false only while this run's report file is
+                                // open, so Log To File ticked in a run started without it writes
+                                // nothing.
+                                if (ckLogToFile.Checked && fileClosed == false)
                                 {
                                     // A new report file is started whenever the month_day_hour
                                     // stamp changes, so each file holds at most one clock hour.
@@ -1120,10 +1123,11 @@ namespace LANNOTRA
             {
                 String s = svDlg.FileName;
                 String[] c = s.Split('\\');
-                String fName = c[c.Length - 1];
+                String fName = c[c.Length - 1].Split('.')[0];
 
                 // The chosen path is split on '\' and rebuilt with a trailing '\'. For example,
-                // \a\b\x gives path \a\b\ and name x.
+                // \a\b\x gives path \a\b\ and name x. The name is cut at its first '.' as
+                // btnLoad_Click cuts it, so \a\b\x.csv also gives name x.
                 path = String.Empty;
                 for (int i = 0; i < c.Length - 1; i++)
                     path += c[i] + "\\";
