@@ -678,12 +678,12 @@ namespace LANNOTRA
             // opDlg
             // 
             this.opDlg.FileName = "Cmd_Config";
-            this.opDlg.Filter = "*.txt | *.csv";
+            this.opDlg.Filter = "*.txt|*.txt|*.csv|*.csv";
             // 
             // svDlg
             // 
             this.svDlg.FileName = "Cmd_Config";
-            this.svDlg.Filter = "*.txt | *.csv";
+            this.svDlg.Filter = "*.txt|*.txt|*.csv|*.csv";
             // 
             // sbar
             // 

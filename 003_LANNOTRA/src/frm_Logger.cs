@@ -459,7 +459,7 @@ namespace LANNOTRA
                     i2++;
                     if ("COM" + (pattern.io.usePort).ToString() == s) this.cboComport.SelectedIndex = i2;
                 }
-                if (i2 == -1) MessageBox.Show("Can not find COM" + pattern.io.usePort.ToString(), "Error");
+                if (this.cboComport.Text != "COM" + pattern.io.usePort.ToString()) MessageBox.Show("Can not find COM" + pattern.io.usePort.ToString(), "Error");
 
                 if (pattern.io.useProtocol == 0) this.cboProtocol.SelectedIndex = 0;
                 else if (pattern.io.useProtocol == 1) this.cboProtocol.SelectedIndex = 1;
@@ -606,7 +606,7 @@ namespace LANNOTRA
             string logData = String.Empty;
             string log = String.Empty;
             string logFile = String.Empty;
-            int lvPtr = -1;
+            int lvPtr = cboReportList.Items.Count - 1;
 
             string path = FileUtil.GetAppPath() + "log_report\\";
 
@@ -618,6 +618,8 @@ namespace LANNOTRA
                  fPattern.fileStamp = System.DateTime.Now.Month.ToString() + "_" 
                         + System.DateTime.Now.Day.ToString() + "_" 
                         + System.DateTime.Now.Hour.ToString() + ".csv";
+                 // The clock hour the report file starts at; saveInterval counts from it.
+                 DateTime fileHour = System.DateTime.Today.AddHours(System.DateTime.Now.Hour);
 
             #endregion
             #region create report file and write the header
@@ -961,12 +963,14 @@ namespace LANNOTRA
                                 // nothing.
                                 if (ckLogToFile.Checked && fileClosed == false)
                                 {
-                                    // A new report file is started whenever the month_day_hour
-                                    // stamp changes, so each file holds at most one clock hour.
+                                    // A new report file is started when the month_day_hour
+                                    // stamp changes and saveInterval clock hours have passed, so
+                                    // each file holds at most saveInterval clock hours; Endless
+                                    // (-1) keeps one file.
                                     // The closed file's name is added to cboReportList before
                                     // fileStamp moves on, and the header is written again in both
                                     // modes.
-                                    if (fPattern.fileStamp != ts1)
+                                    if (fPattern.fileStamp != ts1 && fPattern.saveInterval != -1 && System.DateTime.Now >= fileHour.AddHours(fPattern.saveInterval))
                                     {
 
 
@@ -974,6 +978,7 @@ namespace LANNOTRA
                                         lvPtr++;
                                         cboReportList.SelectedIndex = lvPtr;
                                         fPattern.fileStamp = ts1;
+                                        fileHour = System.DateTime.Today.AddHours(System.DateTime.Now.Hour);
 
                                         fPattern.useLog.Flush();
                                         fPattern.useLog.Close();
@@ -1032,7 +1037,7 @@ namespace LANNOTRA
                 System.Windows.Forms.Application.DoEvents();
             }
 
-            if (cboReportList.Text != fPattern.fileName + fPattern.fileStamp)
+            if (fileClosed == false && cboReportList.Text != fPattern.fileName + fPattern.fileStamp)
             {
                 cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);
                 lvPtr++;
