@@ -369,6 +369,8 @@ namespace LANNOTRA
             // cboProtocol
             // 
             this.cboProtocol.Items.Add("DCON");
+            this.cboProtocol.Items.Add("RTU");
+            this.cboProtocol.Items.Add("ASCII");
             this.cboProtocol.Location = new System.Drawing.Point(254, 30);
             this.cboProtocol.Name = "cboProtocol";
             this.cboProtocol.Size = new System.Drawing.Size(109, 23);
@@ -676,12 +678,12 @@ namespace LANNOTRA
             // opDlg
             // 
             this.opDlg.FileName = "Cmd_Config";
-            this.opDlg.Filter = "*.txt | *.csv";
+            this.opDlg.Filter = "*.txt|*.txt|*.csv|*.csv";
             // 
             // svDlg
             // 
             this.svDlg.FileName = "Cmd_Config";
-            this.svDlg.Filter = "*.txt | *.csv";
+            this.svDlg.Filter = "*.txt|*.txt|*.csv|*.csv";
             // 
             // sbar
             // 

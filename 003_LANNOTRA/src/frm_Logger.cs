@@ -459,7 +459,7 @@ namespace LANNOTRA
                     i2++;
                     if ("COM" + (pattern.io.usePort).ToString() == s) this.cboComport.SelectedIndex = i2;
                 }
-                if (i2 == -1) MessageBox.Show("Can not find COM" + pattern.io.usePort.ToString(), "Error");
+                if (this.cboComport.Text != "COM" + pattern.io.usePort.ToString()) MessageBox.Show("Can not find COM" + pattern.io.usePort.ToString(), "Error");
 
                 if (pattern.io.useProtocol == 0) this.cboProtocol.SelectedIndex = 0;
                 else if (pattern.io.useProtocol == 1) this.cboProtocol.SelectedIndex = 1;
@@ -606,7 +606,7 @@ namespace LANNOTRA
             string logData = String.Empty;
             string log = String.Empty;
             string logFile = String.Empty;
-            int lvPtr = -1;
+            int lvPtr = cboReportList.Items.Count - 1;
 
             string path = FileUtil.GetAppPath() + "log_report\\";
 
@@ -618,6 +618,8 @@ namespace LANNOTRA
                  fPattern.fileStamp = System.DateTime.Now.Month.ToString() + "_" 
                         + System.DateTime.Now.Day.ToString() + "_" 
                         + System.DateTime.Now.Hour.ToString() + ".csv";
+                 // The clock hour the report file starts at; saveInterval counts from it.
+                 DateTime fileHour = System.DateTime.Today.AddHours(System.DateTime.Now.Hour);
 
             #endregion
             #region create report file and write the header
@@ -763,7 +765,10 @@ namespace LANNOTRA
                                     catch (Exception e)
                                     {
                                         EventCenter.Raise("Command String Format Error", e.Message);
-                                        IOAPI.uart_Close(port);
+                                        // The run ends as Stop ends it, with the report closed.
+                                        btnStop_Click(this, EventArgs.Empty);
+                                        if (fileClosed == false) fPattern.useLog.Close();
+                                        fileClosed = true;
                                         return;
                                     }
 
@@ -953,14 +958,19 @@ namespace LANNOTRA
                                 #endregion
 
                                 #region update report file
-                                if (ckLogToFile.Checked)
+                                // fileClosed is false only while this run's report file is
+                                // open, so Log To File ticked in a run started without it writes
+                                // nothing.
+                                if (ckLogToFile.Checked && fileClosed == false)
                                 {
-                                    // A new report file is started whenever the month_day_hour
-                                    // stamp changes, so each file holds at most one clock hour.
+                                    // A new report file is started when the month_day_hour
+                                    // stamp changes and saveInterval clock hours have passed, so
+                                    // each file holds at most saveInterval clock hours; Endless
+                                    // (-1) keeps one file.
                                     // The closed file's name is added to cboReportList before
                                     // fileStamp moves on, and the header is written again in both
                                     // modes.
-                                    if (fPattern.fileStamp != ts1)
+                                    if (fPattern.fileStamp != ts1 && fPattern.saveInterval != -1 && System.DateTime.Now >= fileHour.AddHours(fPattern.saveInterval))
                                     {
 
 
@@ -968,6 +978,7 @@ namespace LANNOTRA
                                         lvPtr++;
                                         cboReportList.SelectedIndex = lvPtr;
                                         fPattern.fileStamp = ts1;
+                                        fileHour = System.DateTime.Today.AddHours(System.DateTime.Now.Hour);
 
                                         fPattern.useLog.Flush();
                                         fPattern.useLog.Close();
@@ -1026,7 +1037,7 @@ namespace LANNOTRA
                 System.Windows.Forms.Application.DoEvents();
             }
 
-            if (cboReportList.Text != fPattern.fileName + fPattern.fileStamp)
+            if (fileClosed == false && cboReportList.Text != fPattern.fileName + fPattern.fileStamp)
             {
                 cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);
                 lvPtr++;
@@ -1045,7 +1056,8 @@ namespace LANNOTRA
         /// <summary>
         /// This handler runs from inside the DoEvents call in runMonitor, so the ports are closed
         /// between two passes. The loop then sees runFlag false and closes the report file after
-        /// this returns.
+        /// this returns. runMonitor also calls it when a Modbus command cannot be parsed, and
+        /// closes the report file itself.
         /// </summary>
         private void btnStop_Click(object sender, EventArgs e)
         {
@@ -1116,10 +1128,11 @@ namespace LANNOTRA
             {
                 String s = svDlg.FileName;
                 String[] c = s.Split('\\');
-                String fName = c[c.Length - 1];
+                String fName = c[c.Length - 1].Split('.')[0];
 
                 // The chosen path is split on '\' and rebuilt with a trailing '\'. For example,
-                // \a\b\x gives path \a\b\ and name x.
+                // \a\b\x gives path \a\b\ and name x. The name is cut at its first '.' as
+                // btnLoad_Click cuts it, so \a\b\x.csv also gives name x.
                 path = String.Empty;
                 for (int i = 0; i < c.Length - 1; i++)
                     path += c[i] + "\\";
@@ -1545,6 +1558,7 @@ namespace LANNOTRA
                 else
                 {
                     pattern.io.slotLocate = -1;
+                    pattern.io.netAddress = (short)this.cboSlotList.SelectedIndex;
                 }
 
                 if (this.cboProtocol.SelectedIndex > 1) pattern.io.useProtocol = 3; // 3 - ASCII protocol
@@ -1666,8 +1680,10 @@ namespace LANNOTRA
                 int index = GetClientPortIndex(port);
 
                 // The search events fill IOList while lstID gets rows. After stopping, the list is
-                // rebuilt from InterfaceContainer so its rows line up with portIOList again.
-                LoadClientIOList(index);
+                // rebuilt from InterfaceContainer so its rows line up with portIOList again. A port
+                // with no client there has no modules to list.
+                if (index != -1) LoadClientIOList(index);
+                else ClearLstV();
             }
 
         }
