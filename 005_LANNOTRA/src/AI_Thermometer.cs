@@ -10,13 +10,14 @@ namespace LANNOTRA
         {
             try
             {
-                UI_Thermometer ui = new UI_Thermometer(io, ifOffline);
-                // The caption is set only after the dialog has closed, so it is never seen.
-                if (ui.ShowDialog() == DialogResult.OK)
+                using (UI_Thermometer ui = new UI_Thermometer(io, ifOffline))
                 {
-                    ui.Text = io.module.ID + "====[" + io.module.Firmware + "]";
+                    // The caption is set only after the dialog has closed, so it is never seen.
+                    if (ui.ShowDialog() == DialogResult.OK)
+                    {
+                        ui.Text = io.module.ID + "====[" + io.module.Firmware + "]";
+                    }
                 }
-                ui.Dispose();
             }
             catch (Exception error)
             {

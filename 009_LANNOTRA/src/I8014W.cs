@@ -9,13 +9,14 @@ namespace LANNOTRA
         {
             try
             {
-                frmI8014W d = new frmI8014W(io);
-                d.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
-
-                d.ShowDialog();
                 // A form shown with ShowDialog is not disposed on close, so it must be released
-                // here.
-                d.Dispose();
+                // here, also when showing it throws.
+                using (frmI8014W d = new frmI8014W(io))
+                {
+                    d.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
+
+                    d.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
