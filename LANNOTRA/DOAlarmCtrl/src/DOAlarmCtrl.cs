@@ -384,7 +384,6 @@ namespace LANNOTRA
 
         private void DOButtonHandler(object sender, EventArgs e)
         {
-            short stsInfo = 0;
             short chIndex;  //if all channels, chIndex = -1
             CmdDebug cmdDebug;
             short sumValue = 0;
@@ -393,11 +392,8 @@ namespace LANNOTRA
             // the checkbox change is not sent.
             if (rdo_DO.Checked == true)  //if Set
             {
-                stsInfo = 0;
-                chIndex = 0;
                 cmdDebug = new CmdDebug("");
                 cmdDebug = new CmdDebug("AI_DOOutput");
-                sumValue = 0;
                 // The checkbox Tag holds its channel index, set in InitDO.
                 chIndex = short.Parse(((CheckBox)sender).Tag.ToString());
                 // doBit keeps the last known output states, so the packed word below also carries
@@ -408,7 +404,7 @@ namespace LANNOTRA
                     doBit[chIndex] = 0;
                 // A positive useProtocol sends just the clicked channel's new state.
                 if (gIO.useProtocol > 0)
-                    stsInfo = AIProtocol.SetAI_DOOutput(gIO, ref cmdDebug, (short)chIndex, (short)doBit[chIndex]);
+                    AIProtocol.SetAI_DOOutput(gIO, ref cmdDebug, chIndex, (short)doBit[chIndex]);
                 else
                 {
                     // Without a per-channel protocol the whole output word is sent at once, packed
@@ -418,7 +414,7 @@ namespace LANNOTRA
                     {
                         sumValue += (short)(doBit[i] << i);
                     }
-                    stsInfo = AIProtocol.SetAI_DOOutput(gIO, ref cmdDebug, -1, (short)sumValue);
+                    AIProtocol.SetAI_DOOutput(gIO, ref cmdDebug, -1, sumValue);
                 }
             }
         }
@@ -452,17 +448,15 @@ namespace LANNOTRA
         }
         private void ClearCHAlarmLatchHandler(object sender, EventArgs e)
         {
-            short stsInfo = 0;
             short chIndex = 0;
-            short hilo = 0;
 
             // Modules with fewer than three analog inputs have one shared Clear Latch button, so
             // both high and low latches are cleared for all channels (-1) regardless of which
             // button was pressed.
             if (AICh < 3)
             {
-                stsInfo = ClearAlarmLatch(-1, 1); //High
-                stsInfo = ClearAlarmLatch(-1, 0); //Low
+                ClearAlarmLatch(-1, 1); //High
+                ClearAlarmLatch(-1, 0); //Low
             }
             else
             {
@@ -470,9 +464,9 @@ namespace LANNOTRA
                 // Tags 0-3 come from the high-alarm clear buttons and 4 and up from the low-alarm
                 // ones; tag 6 clears the low latch of channel 2.
                 if (chIndex < 4)
-                    stsInfo = ClearAlarmLatch(chIndex, 1); //High
+                    ClearAlarmLatch(chIndex, 1); //High
                 else
-                    stsInfo = ClearAlarmLatch((short)(chIndex - 4), 0); //Low
+                    ClearAlarmLatch((short)(chIndex - 4), 0); //Low
             }
         }
         public short ClearAlarmLatch(short chIndex, short hilo)
@@ -699,12 +693,10 @@ namespace LANNOTRA
         private void getDOAlarmON()
         {
             short stsInfo = 0;
-            short chIndex = 0;
             short readExpansion = 0;
             short readChannel = 0;
             byte[] aHALed = new byte[alarmDOCnt];
             byte[] aLALed = new byte[alarmDOCnt];
-            short aiType = 0;
             CmdDebug cmdDebug = new CmdDebug("GetAIAlarmON_HiLo");
 
             // Channel -1 asks for all alarm lamps at once; aHALed and aLALed are sized to
@@ -739,11 +731,11 @@ namespace LANNOTRA
             {
                 // Power-on bits are packed with channel i at bit i; bits {1,1,0,1} give 1 + 2 + 8
                 // = 11.
-                powerOnValue = (ushort)((ushort)powerOnValue + ((ushort)powerOnBit[i] << i));
+                powerOnValue = (ushort)(powerOnValue + (powerOnBit[i] << i));
             }
             for (int i = 0; i < DOCh; i++)
             {
-                safeValue = (ushort)((ushort)safeValue + ((ushort)safeBit[i] << i));
+                safeValue = (ushort)(safeValue + (safeBit[i] << i));
             }
             stsInfo = AIProtocol.SetPower_Safe_AI(gIO, ref cmdDebug, powerOnValue, safeValue);
             // The cached word values change only when the module accepts the write.
