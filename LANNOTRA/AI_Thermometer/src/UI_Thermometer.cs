@@ -154,10 +154,10 @@ namespace LANNOTRA
         /// </summary>
         private void InitAI(int aiCh)
         {
-            int xPos = 330;
-            int xPos2 = 40;
+            int columnStep = 330;
+            int left = 40;
             int yPos = 15;
-            int yPos2 = 40;
+            int top = 40;
             int yStep = 35;
             int rows = aiCh / 2;
             if (aiCh <= 10)
@@ -182,18 +182,18 @@ namespace LANNOTRA
             for (int ch = 0; ch < aiCh; ch++)
             {
                 //############################################config in tab1 
-                xPos2 = tView.Left + tView.Width + 10;
+                left = tView.Left + tView.Width + 10;
                 lbCH[ch].Width = 60;
                 lbCH[ch].Height = 22;
                 lbCH[ch].Name = "AI_CH" + ch.ToString();
                 lbCH[ch].Text = string.Format("Sensor:{0:D2}",ch);
                 
                 // ch / rows selects the column and ch % rows selects the row.
-                lbCH[ch].Location = new Point(xPos2 + ch / rows * xPos, yPos2 + (ch % rows) * yStep);
+                lbCH[ch].Location = new Point(left + ch / rows * columnStep, top + (ch % rows) * yStep);
                 tbAI.Controls.Add(lbCH[ch]);
                 
                 // The value label sits right of its caption: caption width 60 plus a 5 px gap.
-                xPos2 = xPos2 + lbCH[ch].Width+5;
+                left = left + lbCH[ch].Width+5;
                 lbAI[ch].Width = 140;
                 lbAI[ch].Height = 22;
                 lbAI[ch].Name = "AI" + ch.ToString();
@@ -201,7 +201,7 @@ namespace LANNOTRA
                 lbAI[ch].ForeColor = Color.Black;
                 lbAI[ch].BackColor = Color.White;
 
-                lbAI[ch].Location = new Point(xPos2 + ch / rows * xPos, yPos2 + (ch % rows) * yStep);
+                lbAI[ch].Location = new Point(left + ch / rows * columnStep, top + (ch % rows) * yStep);
                 tbAI.Controls.Add(lbAI[ch]);
                 //#################################config finish
             }
