@@ -388,7 +388,7 @@ namespace LANNOTRA
                     for (ch = 0; ch < 20; ch++)
                     {
 
-                        rtn = AIProtocol.GetCH_SensorAI(gIO, ref cmdDebug, selectedNode, ch, ref aiValue);
+                        rtn = AIProtocol.GetCH_SensorAI(gIO, ref cmdDebug, selectedPort, ch, ref aiValue);
                         if (rtn == 0)
                         {
                             // Three integer digits and two decimals, e.g. 23.5 shows as "023.50".
@@ -432,7 +432,7 @@ namespace LANNOTRA
         /// Index of the port whose readings the monitor shows. Ports are the only top-level tree
         /// nodes, so a node Index equals its port number.
         /// </summary>
-        private int selectedNode = 0;
+        private int selectedPort = 0;
 
         private Sensor[] p0Sensor = new Sensor[20];
         private Sensor[] p1Sensor = new Sensor[20];
@@ -606,7 +606,7 @@ namespace LANNOTRA
              if (!activated)
                  return;
              activated = false;
-             selectedNode = e.Node.Index;
+             selectedPort = e.Node.Index;
              this.lbChIndex.Text = "Select " + e.Node.Text; 
              activated = true;
         }
@@ -620,7 +620,7 @@ namespace LANNOTRA
                 // neither test. Port nodes only update the polled port.
                 if (e.Node.Text.IndexOf("Port") >= 0)  //CH level
                 {
-                    selectedNode = e.Node.Index;
+                    selectedPort = e.Node.Index;
                     this.lbChIndex.Text = "Select " + e.Node.Text; 
                 }
                 else if (e.Node.Text.IndexOf("Undefined") >= 0) //Un assigned sensor
