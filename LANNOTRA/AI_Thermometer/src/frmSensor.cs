@@ -37,11 +37,11 @@ namespace LANNOTRA
 		/// Subscribes to static EventCenter events; frmSensor_Closing unsubscribes them, so the
 		/// event center lets this form go when it closes.
 		/// </summary>
-		public frmSensor(CIO io, int p, Sensor sor)
+		public frmSensor(CIO io, int portNo, Sensor sensorInfo)
 		{
 			gIO = io;
-			port = p;
-			sensor = sor;
+			port = portNo;
+			sensor = sensorInfo;
 			InitializeComponent();
 			EventCenter.doConfigEvent += new EventCenter.ConfigEventHandler(OnConfigEvent);
 			EventCenter.ExceptionEvent += new EventCenter.ExceptionHandler(OnExceptionMessage);
