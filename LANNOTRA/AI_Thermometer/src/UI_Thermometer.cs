@@ -155,11 +155,10 @@ namespace LANNOTRA
         private void InitAI(int aiCh)
         {
             int columnStep = 330;
-            int left = 40;
-            int yPos = 15;
+            int left;
             int top = 40;
-            int yStep = 35;
-            int rows = aiCh / 2;
+            int yStep;
+            int rows;
             if (aiCh <= 10)
                 rows = aiCh;
             else
@@ -304,8 +303,7 @@ namespace LANNOTRA
         /// </summary>
         private void btnSetting_Click(object sender, EventArgs e)
         {
-            short rtn = 0;
-             rtn=ioConfig.UpdateModuleConfig(64);
+            short rtn = ioConfig.UpdateModuleConfig(64);
              if (rtn != 0)
              {
                  runFlag = false;
@@ -441,8 +439,6 @@ namespace LANNOTRA
         //######################################Combox event        
         private void cboSensor_SelectedIndexChanged(object sender, EventArgs e)
         {
-            short rtn = 0;
-            ushort sensorCnt = 0;
             int newChangeType= this.cboSensor.SelectedIndex;
             if (newChangeType == 2)
             {
