@@ -621,7 +621,7 @@ namespace LANNOTRA
                 }
                 else if (e.Node.Text.IndexOf("Undefined") >= 0) //Un assigned sensor
                 {
-                    s.SensorStat = 0;
+                    s.SensorStat = (int)SensorStatus.Undefined;
                     string[] split = e.Node.Text.Split('_');
                     // For "Undefined_Sensor_3_<serial>", split[2] is "3" (the index) and split[3]
                     // is the serial.
@@ -638,7 +638,7 @@ namespace LANNOTRA
                 }
                 else if (e.Node.Text.IndexOf("Assigned") >= 0) //Assigned sensor
                 {
-                    s.SensorStat = 1;
+                    s.SensorStat = (int)SensorStatus.Defined;
 
                     string[] split = e.Node.Text.Split('_');
                     s.SerialNo = split[3];
