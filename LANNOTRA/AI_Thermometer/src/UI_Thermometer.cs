@@ -154,12 +154,11 @@ namespace LANNOTRA
         /// </summary>
         private void InitAI(int aiCh)
         {
-            int xPos = 330;
-            int xPos2 = 40;
-            int yPos = 15;
-            int yPos2 = 40;
-            int yStep = 35;
-            int rows = aiCh / 2;
+            int columnStep = 330;
+            int left;
+            int top = 40;
+            int yStep;
+            int rows;
             if (aiCh <= 10)
                 rows = aiCh;
             else
@@ -182,18 +181,18 @@ namespace LANNOTRA
             for (int ch = 0; ch < aiCh; ch++)
             {
                 //############################################config in tab1 
-                xPos2 = tView.Left + tView.Width + 10;
+                left = tView.Left + tView.Width + 10;
                 lbCH[ch].Width = 60;
                 lbCH[ch].Height = 22;
                 lbCH[ch].Name = "AI_CH" + ch.ToString();
                 lbCH[ch].Text = string.Format("Sensor:{0:D2}",ch);
                 
                 // ch / rows selects the column and ch % rows selects the row.
-                lbCH[ch].Location = new Point(xPos2 + ch / rows * xPos, yPos2 + (ch % rows) * yStep);
+                lbCH[ch].Location = new Point(left + ch / rows * columnStep, top + (ch % rows) * yStep);
                 tbAI.Controls.Add(lbCH[ch]);
                 
                 // The value label sits right of its caption: caption width 60 plus a 5 px gap.
-                xPos2 = xPos2 + lbCH[ch].Width+5;
+                left = left + lbCH[ch].Width+5;
                 lbAI[ch].Width = 140;
                 lbAI[ch].Height = 22;
                 lbAI[ch].Name = "AI" + ch.ToString();
@@ -201,7 +200,7 @@ namespace LANNOTRA
                 lbAI[ch].ForeColor = Color.Black;
                 lbAI[ch].BackColor = Color.White;
 
-                lbAI[ch].Location = new Point(xPos2 + ch / rows * xPos, yPos2 + (ch % rows) * yStep);
+                lbAI[ch].Location = new Point(left + ch / rows * columnStep, top + (ch % rows) * yStep);
                 tbAI.Controls.Add(lbAI[ch]);
                 //#################################config finish
             }
@@ -304,8 +303,7 @@ namespace LANNOTRA
         /// </summary>
         private void btnSetting_Click(object sender, EventArgs e)
         {
-            short rtn = 0;
-             rtn=ioConfig.UpdateModuleConfig(64);
+            short rtn = ioConfig.UpdateModuleConfig(64);
              if (rtn != 0)
              {
                  runFlag = false;
@@ -388,7 +386,7 @@ namespace LANNOTRA
                     for (ch = 0; ch < 20; ch++)
                     {
 
-                        rtn = AIProtocol.GetCH_SensorAI(gIO, ref cmdDebug, selectedNode, ch, ref aiValue);
+                        rtn = AIProtocol.GetCH_SensorAI(gIO, ref cmdDebug, selectedPort, ch, ref aiValue);
                         if (rtn == 0)
                         {
                             // Three integer digits and two decimals, e.g. 23.5 shows as "023.50".
@@ -432,7 +430,7 @@ namespace LANNOTRA
         /// Index of the port whose readings the monitor shows. Ports are the only top-level tree
         /// nodes, so a node Index equals its port number.
         /// </summary>
-        private int selectedNode = 0;
+        private int selectedPort = 0;
 
         private Sensor[] p0Sensor = new Sensor[20];
         private Sensor[] p1Sensor = new Sensor[20];
@@ -441,8 +439,6 @@ namespace LANNOTRA
         //######################################Combox event        
         private void cboSensor_SelectedIndexChanged(object sender, EventArgs e)
         {
-            short rtn = 0;
-            ushort sensorCnt = 0;
             int newChangeType= this.cboSensor.SelectedIndex;
             if (newChangeType == 2)
             {
@@ -606,7 +602,7 @@ namespace LANNOTRA
              if (!activated)
                  return;
              activated = false;
-             selectedNode = e.Node.Index;
+             selectedPort = e.Node.Index;
              this.lbChIndex.Text = "Select " + e.Node.Text; 
              activated = true;
         }
@@ -620,12 +616,12 @@ namespace LANNOTRA
                 // neither test. Port nodes only update the polled port.
                 if (e.Node.Text.IndexOf("Port") >= 0)  //CH level
                 {
-                    selectedNode = e.Node.Index;
+                    selectedPort = e.Node.Index;
                     this.lbChIndex.Text = "Select " + e.Node.Text; 
                 }
                 else if (e.Node.Text.IndexOf("Undefined") >= 0) //Un assigned sensor
                 {
-                    s.SensorStat = 0;
+                    s.SensorStat = (int)SensorStatus.Undefined;
                     string[] split = e.Node.Text.Split('_');
                     // For "Undefined_Sensor_3_<serial>", split[2] is "3" (the index) and split[3]
                     // is the serial.
@@ -642,7 +638,7 @@ namespace LANNOTRA
                 }
                 else if (e.Node.Text.IndexOf("Assigned") >= 0) //Assigned sensor
                 {
-                    s.SensorStat = 1;
+                    s.SensorStat = (int)SensorStatus.Defined;
 
                     string[] split = e.Node.Text.Split('_');
                     s.SerialNo = split[3];
