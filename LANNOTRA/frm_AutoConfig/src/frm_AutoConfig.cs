@@ -438,16 +438,16 @@ namespace LANNOTRA
             {
                 try
                 {
-                    string[] sa1;
+                    string[] pathParts;
                     string configPath;
                     string fileName;
                     // Splits the chosen path at the last backslash. "C:\cfg\a.ini" gives fileName
                     // "a.ini" and configPath "C:\cfg\", which keeps its trailing backslash.
-                    sa1 = openFile.FileName.Split('\\');
-                    fileName = sa1[sa1.Length - 1];
+                    pathParts = openFile.FileName.Split('\\');
+                    fileName = pathParts[pathParts.Length - 1];
                     configPath = string.Empty;
-                    for (int i = 0; i < sa1.Length - 1; i++)
-                        configPath += sa1[i] + "\\";
+                    for (int i = 0; i < pathParts.Length - 1; i++)
+                        configPath += pathParts[i] + "\\";
                     savePath = configPath;
                     Status = OffLineIO.Config(usePort, scanID, configPath, fileName, (byte)Slot, ref iSize, ref iStatus);
                     // Status indexes SlotStatusStr; see the note on that array for codes it does
@@ -532,18 +532,18 @@ namespace LANNOTRA
             }
         }
 
-        private void ShowComment(bool s)
+        private void ShowComment(bool show)
         {
             // The comment list is reloaded from configFile even when the panel is being hidden.
             lstComment.DataSource = Document.LoadConfigComments(configFile);
-            btnOK.Visible = s;
-            btnCancel.Visible = s;
-            lstComment.Visible = s;
-            btnLoadConfig.Visible = !s;
-            lbConfigIO.Visible = !s;
-            lbSlot.Visible = !s;
-            lbConfigStatus.Visible = !s;
-            lbScaned.Visible = !s;
+            btnOK.Visible = show;
+            btnCancel.Visible = show;
+            lstComment.Visible = show;
+            btnLoadConfig.Visible = !show;
+            lbConfigIO.Visible = !show;
+            lbSlot.Visible = !show;
+            lbConfigStatus.Visible = !show;
+            lbScaned.Visible = !show;
         }
 
         private void btnExit_Click(object sender, System.EventArgs e)
