@@ -473,8 +473,6 @@ namespace LANNOTRA
         {
             try
             {
-                string savePath = string.Empty;
-
                 if (configStruct != null)
                 {
                     lbScanIO[slot].Text = configStruct.ScanedID;
