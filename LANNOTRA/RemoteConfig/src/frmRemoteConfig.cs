@@ -195,7 +195,7 @@ namespace LANNOTRA
 			bool Found = false;
 			int retryCnt;
 			string modStr;
-			bool stlFound = false;
+			bool initFound = false;
 			string msg;
             // Only a real module entry (index above 0) starts the search. The placeholder and the
             // -1 reset below are ignored.
@@ -250,7 +250,7 @@ namespace LANNOTRA
                 modStr = string.Empty;
                 // SearchINITIO reports through retryCnt. A value of 0 means a module answered and
                 // modStr holds its name; -1 and -2 select the two messages below.
-                stlFound = Utility.SearchINITIO(io, ref modStr, ref retryCnt);
+                initFound = Utility.SearchINITIO(io, ref modStr, ref retryCnt);
                 // The module is again treated as offline after the search, whatever state
                 // SearchINITIO left.
                 io.isOffline = true;
@@ -274,7 +274,7 @@ namespace LANNOTRA
                         return;
                     }
                 }
-                if (stlFound == false)
+                if (initFound == false)
                 {
                     if (retryCnt == -1)
                     {
@@ -407,33 +407,33 @@ namespace LANNOTRA
                         io.module.moduleType = -1;
                     }
                     int retryCnt = 0;
-					string modStr1 = string.Empty;
-                    bool stlFound = Utility.SearchINITIO(io, ref modStr1, ref retryCnt);
+					string searchedModStr = string.Empty;
+                    bool initFound = Utility.SearchINITIO(io, ref searchedModStr, ref retryCnt);
                     io.isOffline = true;
-					string msg1 = string.Empty;
+					string msg = string.Empty;
                     if (retryCnt == 0)
                     {
                         // The name the module reports is compared with the name in the file, not
                         // with any combo box selection.
-                        if (modStr1 != modStr)
+                        if (searchedModStr != modStr)
                         {
-                            msg1 = "Searched Module found " + modStr1 + " is not the same as Configure ID " + modStr + "\n";
-                            msg1 += "\n";
-                            msg1 += "Please select the correct module ID\n";
-                            msg1 += "And try again.";
-                            MessageBox.Show(msg1);
+                            msg = "Searched Module found " + searchedModStr + " is not the same as Configure ID " + modStr + "\n";
+                            msg += "\n";
+                            msg += "Please select the correct module ID\n";
+                            msg += "And try again.";
+                            MessageBox.Show(msg);
                             return;
                         }
                     }
-                    if (stlFound == false)
+                    if (initFound == false)
                     {
                         if (retryCnt != 0)
                         {
-                            msg1 = "Module INIT* switch is not at Init side,\n";
-                            msg1 += "or INIT* is not connected to GND, \n";
-                            msg1 += "Please set INIT* switch to Init side or connected to GND\n";
-                            msg1 += "And reset the power.";
-                            MessageBox.Show(msg1);
+                            msg = "Module INIT* switch is not at Init side,\n";
+                            msg += "or INIT* is not connected to GND, \n";
+                            msg += "Please set INIT* switch to Init side or connected to GND\n";
+                            msg += "And reset the power.";
+                            MessageBox.Show(msg);
                         }
 
                     }
