@@ -17,9 +17,9 @@ namespace LANNOTRA
 		{
 			// The assembly name and version read here are shown on the About tab by LoadVer.
 			Assembly assem = Assembly.GetExecutingAssembly();
-			AssemblyName assemName1 = assem.GetName();
-			assemName = assemName1.Name;
-			assemVer = assemName1.Version.ToString();
+			AssemblyName fileAssemName = assem.GetName();
+			assemName = fileAssemName.Name;
+			assemVer = fileAssemName.Version.ToString();
 			//
 			// Required for Windows Form Designer support
 			//
@@ -525,10 +525,10 @@ namespace LANNOTRA
                 // selection handler ignores.
                 cboRemoteID.Items.Clear();
                 cboRemoteID.Items.Add("Select I/O");
-                List<string> re = IOList.Load7KList();
-                foreach (string nn in re)
+                List<string> ids = IOList.Load7KList();
+                foreach (string id in ids)
                 {
-                    cboRemoteID.Items.Add(nn);
+                    cboRemoteID.Items.Add(id);
                 }
             }
         }
@@ -539,10 +539,10 @@ namespace LANNOTRA
             {
                 cboRemoteID.Items.Clear();
                 cboRemoteID.Items.Add("Select I/O");
-                List<string> re = IOList.Load87KList();
-                foreach (string nn in re)
+                List<string> ids = IOList.Load87KList();
+                foreach (string id in ids)
                 {
-                    cboRemoteID.Items.Add(nn);
+                    cboRemoteID.Items.Add(id);
                 }
             }
         }
@@ -553,18 +553,18 @@ namespace LANNOTRA
             {
                 cboRemoteID.Items.Clear();
                 cboRemoteID.Items.Add("Select I/O");
-                List<string> rr = IOList.LoadtMList();
-                foreach (string nn in rr)
+                List<string> ids = IOList.LoadtMList();
+                foreach (string id in ids)
                 {
-                    cboRemoteID.Items.Add(nn);
+                    cboRemoteID.Items.Add(id);
                 }
                 // From the second list, entries starting with "Z" or "2" are left out of the
                 // family lists.
-                rr = IOList.LoadOthers();
-                foreach (string nn in rr)
+                ids = IOList.LoadOthers();
+                foreach (string id in ids)
                 {
-                    if (nn.Substring(0, 1) != "Z" && nn.Substring(0, 1) != "2")
-                        cboRemoteID.Items.Add(nn);
+                    if (id.Substring(0, 1) != "Z" && id.Substring(0, 1) != "2")
+                        cboRemoteID.Items.Add(id);
                 }
             }
         }
