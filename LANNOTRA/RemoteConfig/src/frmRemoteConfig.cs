@@ -119,8 +119,6 @@ namespace LANNOTRA
 		private void frmRemoteConfig_Load(object sender, System.EventArgs e)
 		{
             int i;
-            bool Found = false;
-            string Str;
             SearchComportOption Op = Utility.sOption;
             port = Op.portNumber;
             useTimeout = 500;
@@ -139,8 +137,7 @@ namespace LANNOTRA
 			foreach(String name in lPort)
 			{
 				cboComport.Items.Add(name);
-                Found = (name == ConfigCOM);
-                if (Found) index = i;
+                if (name == ConfigCOM) index = i;
 				i++;
 			}
 			if (index == -1 && lPort.Count > 0) cboComport.SelectedIndex = 0;
@@ -157,12 +154,10 @@ namespace LANNOTRA
 			for (i=0; i<4; i++) {
 				cboParity.Items.Add(Var.parityS[i] + "-" + Var.parityString[i]);
 			}
-			Str = string.Empty;
 			// Each item reads as decimal then hex, for example 26 gives "26[1A]". The item index
 			// equals the address, so selecting index 1 matches io.netAddress = 1.
 			for (i=0; i<256; i++) {
-				Str = string.Format("{0}[{1:X2}]", i, i);
-				cboAddress.Items.Add(Str);
+				cboAddress.Items.Add(string.Format("{0}[{1:X2}]", i, i));
 			}
 
 			cboAddress.SelectedIndex = 1;
@@ -192,7 +187,6 @@ namespace LANNOTRA
 
 		private void cboRemoteID_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			bool Found = false;
 			int retryCnt;
 			string modStr;
 			bool initFound = false;
@@ -235,7 +229,7 @@ namespace LANNOTRA
                 {
                     io.useBaudrate = 10;
                 }
-                Found = Document.LoadModuleINI(io.module.ID, ref io);
+                Document.LoadModuleINI(io.module.ID, ref io);
                 // IDs starting with "80" or "81" get moduleType 0, all others -1. This is set
                 // before SearchINITIO, which receives io.
                 if ((io.module.ID.Substring(0, 2) == "80") || (io.module.ID.Substring(0, 2) == "81"))
@@ -397,7 +391,7 @@ namespace LANNOTRA
 					if (Utility.Debug) io.ifDebug = 1;
 					else io.ifDebug = 0;
                     // From here the module ID comes from the file, not from cboRemoteID.
-                    bool Found = Document.LoadModuleINI(io.module.ID, ref io);
+                    Document.LoadModuleINI(io.module.ID, ref io);
                     if ((io.module.ID.Substring(0, 2) == "80") || (io.module.ID.Substring(0, 2) == "81"))
                     {
                         io.module.moduleType = 0;
@@ -463,8 +457,7 @@ namespace LANNOTRA
 				txtComment.Text = "";
                 // INIComment is replaced with an empty list before the file is read again.
                 OffLineIO.INIComment = new List<string>();
-				List<string> tmpLs = new List<string>();
-                tmpLs = OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
+                List<string> tmpLs = OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
 				// The text box stays empty when the file has no comments.
 				if (tmpLs.Count > 0) {
                     foreach (string ss in tmpLs)
