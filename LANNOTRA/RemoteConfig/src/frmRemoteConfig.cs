@@ -457,12 +457,12 @@ namespace LANNOTRA
 				txtComment.Text = "";
                 // INIComment is replaced with an empty list before the file is read again.
                 OffLineIO.INIComment = new List<string>();
-                List<string> tmpLs = OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
+                List<string> comments = OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
 				// The text box stays empty when the file has no comments.
-				if (tmpLs.Count > 0) {
-                    foreach (string ss in tmpLs)
+				if (comments.Count > 0) {
+                    foreach (string comment in comments)
                     {
-                        txtComment.Text += ss + "\r\n";
+                        txtComment.Text += comment + "\r\n";
                     }
 				}
 			}
