@@ -18,8 +18,8 @@ namespace LANNOTRA
 	public class frm_AutoConfig : System.Windows.Forms.Form
     {
         // Register for Windows(R)
-        private RegistryKey programName;    // HKEY_CURRENT_USER
-        private RegistryKey start;
+        private RegistryKey programKey;    // HKEY_CURRENT_USER
+        private RegistryKey userKey;
 
         /// <summary>
         /// Both values are set from Utility.OSPlatform in the constructor. Platforms 2 to 4 use
@@ -193,16 +193,16 @@ namespace LANNOTRA
             #endregion
 
 
-            start = Registry.CurrentUser;
+            userKey = Registry.CurrentUser;
             // OpenSubKey opens the key read-only and returns null when the key is absent.
             // btnLoadConfig_Click reopens it with CreateSubKey to write.
-            programName = start.OpenSubKey(keyPathString);
+            programKey = userKey.OpenSubKey(keyPathString);
 
             #region Self Directory Name
-            if (programName != null)
+            if (programKey != null)
             {
-                statusBar.Text = (string)programName.GetValue("Path");
-                programName.Close();
+                statusBar.Text = (string)programKey.GetValue("Path");
+                programKey.Close();
             }
             else statusBar.Text = "Do not have value";
             #endregion
@@ -519,9 +519,9 @@ namespace LANNOTRA
 
                     // CreateSubKey opens the key for writing and creates it if it is absent. The
                     // key at line 171 was opened read-only.
-                    programName = start.CreateSubKey(keyPathString);
-                    programName.SetValue("Path", Document.autoConfigPath);
-                    programName.Close();
+                    programKey = userKey.CreateSubKey(keyPathString);
+                    programKey.SetValue("Path", Document.autoConfigPath);
+                    programKey.Close();
                 }
             }
             catch (Exception exp)
