@@ -65,8 +65,8 @@ namespace LANNOTRA
 		#endregion
 		#region Private  Variable 
 		private static string configFile       = string.Empty; 
-		private RegistryKey         programName;
-		private RegistryKey         start;
+		private RegistryKey         programKey;
+		private RegistryKey         userKey;
 		private string              pathString = null;
 		private string              keyPathString = "SOFTWARE\\Apps\\Dcon_Utility";
         public string               assemName = string.Empty;
@@ -372,10 +372,10 @@ namespace LANNOTRA
                     Document.remoteConfigPath = dirStr+"\\";
 					// The directory is written under HKCU\SOFTWARE\Apps\Dcon_Utility as "Remote",
 					// so the next file dialog opens there.
-					start = Registry.CurrentUser;				
-					programName = start.CreateSubKey(keyPathString);
-                    programName.SetValue("Remote", Document.remoteConfigPath);
-					programName.Close();
+					userKey = Registry.CurrentUser;				
+					programKey = userKey.CreateSubKey(keyPathString);
+                    programKey.SetValue("Remote", Document.remoteConfigPath);
+					programKey.Close();
 
 					// The port is set on the current io before GetOfflineIOFromFile receives it.
 					// modStr comes back holding the module name from the file.
