@@ -365,10 +365,10 @@ namespace LANNOTRA
 					string cfgPath = opDlg.FileName;
 					// The chosen path is split at '\' and '/'. The last part is the file name; the
 					// rest rebuilds the directory with a trailing backslash.
-					string[] cfgStr = cfgPath.Split('\\', '/');
-                    configFile=cfgStr[cfgStr.Length-1];
+					string[] pathParts = cfgPath.Split('\\', '/');
+                    configFile=pathParts[pathParts.Length-1];
 					dirStr = string.Empty;
-					for (int i=0;i<cfgStr.Length-1;i++) dirStr += cfgStr[i] + "\\";
+					for (int i=0;i<pathParts.Length-1;i++) dirStr += pathParts[i] + "\\";
                     Document.remoteConfigPath = dirStr+"\\";
 					// The directory is written under HKCU\SOFTWARE\Apps\Dcon_Utility as "Remote",
 					// so the next file dialog opens there.
