@@ -17,9 +17,9 @@ namespace LANNOTRA
 		{
 			// The assembly name and version read here are shown on the About tab by LoadVer.
 			Assembly assem = Assembly.GetExecutingAssembly();
-			AssemblyName assemName1 = assem.GetName();
-			assemName = assemName1.Name;
-			assemVer = assemName1.Version.ToString();
+			AssemblyName fileAssemName = assem.GetName();
+			assemName = fileAssemName.Name;
+			assemVer = fileAssemName.Version.ToString();
 			//
 			// Required for Windows Form Designer support
 			//
@@ -65,8 +65,8 @@ namespace LANNOTRA
 		#endregion
 		#region Private  Variable 
 		private static string configFile       = string.Empty; 
-		private RegistryKey         programName;
-		private RegistryKey         start;
+		private RegistryKey         programKey;
+		private RegistryKey         userKey;
 		private string              pathString = null;
 		private string              keyPathString = "SOFTWARE\\Apps\\Dcon_Utility";
         public string               assemName = string.Empty;
@@ -119,8 +119,6 @@ namespace LANNOTRA
 		private void frmRemoteConfig_Load(object sender, System.EventArgs e)
 		{
             int i;
-            bool Found = false;
-            string Str;
             SearchComportOption Op = Utility.sOption;
             port = Op.portNumber;
             useTimeout = 500;
@@ -139,8 +137,7 @@ namespace LANNOTRA
 			foreach(String name in lPort)
 			{
 				cboComport.Items.Add(name);
-                Found = (name == ConfigCOM);
-                if (Found) index = i;
+                if (name == ConfigCOM) index = i;
 				i++;
 			}
 			if (index == -1 && lPort.Count > 0) cboComport.SelectedIndex = 0;
@@ -157,12 +154,10 @@ namespace LANNOTRA
 			for (i=0; i<4; i++) {
 				cboParity.Items.Add(Var.parityS[i] + "-" + Var.parityString[i]);
 			}
-			Str = string.Empty;
 			// Each item reads as decimal then hex, for example 26 gives "26[1A]". The item index
 			// equals the address, so selecting index 1 matches io.netAddress = 1.
 			for (i=0; i<256; i++) {
-				Str = string.Format("{0}[{1:X2}]", i, i);
-				cboAddress.Items.Add(Str);
+				cboAddress.Items.Add(string.Format("{0}[{1:X2}]", i, i));
 			}
 
 			cboAddress.SelectedIndex = 1;
@@ -192,10 +187,9 @@ namespace LANNOTRA
 
 		private void cboRemoteID_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			bool Found = false;
 			int retryCnt;
 			string modStr;
-			bool stlFound = false;
+			bool initFound = false;
 			string msg;
             // Only a real module entry (index above 0) starts the search. The placeholder and the
             // -1 reset below are ignored.
@@ -235,7 +229,7 @@ namespace LANNOTRA
                 {
                     io.useBaudrate = 10;
                 }
-                Found = Document.LoadModuleINI(io.module.ID, ref io);
+                Document.LoadModuleINI(io.module.ID, ref io);
                 // IDs starting with "80" or "81" get moduleType 0, all others -1. This is set
                 // before SearchINITIO, which receives io.
                 if ((io.module.ID.Substring(0, 2) == "80") || (io.module.ID.Substring(0, 2) == "81"))
@@ -250,7 +244,7 @@ namespace LANNOTRA
                 modStr = string.Empty;
                 // SearchINITIO reports through retryCnt. A value of 0 means a module answered and
                 // modStr holds its name; -1 and -2 select the two messages below.
-                stlFound = Utility.SearchINITIO(io, ref modStr, ref retryCnt);
+                initFound = Utility.SearchINITIO(io, ref modStr, ref retryCnt);
                 // The module is again treated as offline after the search, whatever state
                 // SearchINITIO left.
                 io.isOffline = true;
@@ -274,7 +268,7 @@ namespace LANNOTRA
                         return;
                     }
                 }
-                if (stlFound == false)
+                if (initFound == false)
                 {
                     if (retryCnt == -1)
                     {
@@ -371,17 +365,17 @@ namespace LANNOTRA
 					string cfgPath = opDlg.FileName;
 					// The chosen path is split at '\' and '/'. The last part is the file name; the
 					// rest rebuilds the directory with a trailing backslash.
-					string[] cfgStr = cfgPath.Split('\\', '/');
-                    configFile=cfgStr[cfgStr.Length-1];
+					string[] pathParts = cfgPath.Split('\\', '/');
+                    configFile=pathParts[pathParts.Length-1];
 					dirStr = string.Empty;
-					for (int i=0;i<cfgStr.Length-1;i++) dirStr += cfgStr[i] + "\\";
+					for (int i=0;i<pathParts.Length-1;i++) dirStr += pathParts[i] + "\\";
                     Document.remoteConfigPath = dirStr+"\\";
 					// The directory is written under HKCU\SOFTWARE\Apps\Dcon_Utility as "Remote",
 					// so the next file dialog opens there.
-					start = Registry.CurrentUser;				
-					programName = start.CreateSubKey(keyPathString);
-                    programName.SetValue("Remote", Document.remoteConfigPath);
-					programName.Close();
+					userKey = Registry.CurrentUser;				
+					programKey = userKey.CreateSubKey(keyPathString);
+                    programKey.SetValue("Remote", Document.remoteConfigPath);
+					programKey.Close();
 
 					// The port is set on the current io before GetOfflineIOFromFile receives it.
 					// modStr comes back holding the module name from the file.
@@ -397,7 +391,7 @@ namespace LANNOTRA
 					if (Utility.Debug) io.ifDebug = 1;
 					else io.ifDebug = 0;
                     // From here the module ID comes from the file, not from cboRemoteID.
-                    bool Found = Document.LoadModuleINI(io.module.ID, ref io);
+                    Document.LoadModuleINI(io.module.ID, ref io);
                     if ((io.module.ID.Substring(0, 2) == "80") || (io.module.ID.Substring(0, 2) == "81"))
                     {
                         io.module.moduleType = 0;
@@ -407,33 +401,33 @@ namespace LANNOTRA
                         io.module.moduleType = -1;
                     }
                     int retryCnt = 0;
-					string modStr1 = string.Empty;
-                    bool stlFound = Utility.SearchINITIO(io, ref modStr1, ref retryCnt);
+					string searchedModStr = string.Empty;
+                    bool initFound = Utility.SearchINITIO(io, ref searchedModStr, ref retryCnt);
                     io.isOffline = true;
-					string msg1 = string.Empty;
+					string msg = string.Empty;
                     if (retryCnt == 0)
                     {
                         // The name the module reports is compared with the name in the file, not
                         // with any combo box selection.
-                        if (modStr1 != modStr)
+                        if (searchedModStr != modStr)
                         {
-                            msg1 = "Searched Module found " + modStr1 + " is not the same as Configure ID " + modStr + "\n";
-                            msg1 += "\n";
-                            msg1 += "Please select the correct module ID\n";
-                            msg1 += "And try again.";
-                            MessageBox.Show(msg1);
+                            msg = "Searched Module found " + searchedModStr + " is not the same as Configure ID " + modStr + "\n";
+                            msg += "\n";
+                            msg += "Please select the correct module ID\n";
+                            msg += "And try again.";
+                            MessageBox.Show(msg);
                             return;
                         }
                     }
-                    if (stlFound == false)
+                    if (initFound == false)
                     {
                         if (retryCnt != 0)
                         {
-                            msg1 = "Module INIT* switch is not at Init side,\n";
-                            msg1 += "or INIT* is not connected to GND, \n";
-                            msg1 += "Please set INIT* switch to Init side or connected to GND\n";
-                            msg1 += "And reset the power.";
-                            MessageBox.Show(msg1);
+                            msg = "Module INIT* switch is not at Init side,\n";
+                            msg += "or INIT* is not connected to GND, \n";
+                            msg += "Please set INIT* switch to Init side or connected to GND\n";
+                            msg += "And reset the power.";
+                            MessageBox.Show(msg);
                         }
 
                     }
@@ -463,13 +457,12 @@ namespace LANNOTRA
 				txtComment.Text = "";
                 // INIComment is replaced with an empty list before the file is read again.
                 OffLineIO.INIComment = new List<string>();
-				List<string> tmpLs = new List<string>();
-                tmpLs = OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
+                List<string> comments = OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
 				// The text box stays empty when the file has no comments.
-				if (tmpLs.Count > 0) {
-                    foreach (string ss in tmpLs)
+				if (comments.Count > 0) {
+                    foreach (string comment in comments)
                     {
-                        txtComment.Text += ss + "\r\n";
+                        txtComment.Text += comment + "\r\n";
                     }
 				}
 			}
@@ -525,10 +518,10 @@ namespace LANNOTRA
                 // selection handler ignores.
                 cboRemoteID.Items.Clear();
                 cboRemoteID.Items.Add("Select I/O");
-                List<string> re = IOList.Load7KList();
-                foreach (string nn in re)
+                List<string> ids = IOList.Load7KList();
+                foreach (string id in ids)
                 {
-                    cboRemoteID.Items.Add(nn);
+                    cboRemoteID.Items.Add(id);
                 }
             }
         }
@@ -539,10 +532,10 @@ namespace LANNOTRA
             {
                 cboRemoteID.Items.Clear();
                 cboRemoteID.Items.Add("Select I/O");
-                List<string> re = IOList.Load87KList();
-                foreach (string nn in re)
+                List<string> ids = IOList.Load87KList();
+                foreach (string id in ids)
                 {
-                    cboRemoteID.Items.Add(nn);
+                    cboRemoteID.Items.Add(id);
                 }
             }
         }
@@ -553,18 +546,18 @@ namespace LANNOTRA
             {
                 cboRemoteID.Items.Clear();
                 cboRemoteID.Items.Add("Select I/O");
-                List<string> rr = IOList.LoadtMList();
-                foreach (string nn in rr)
+                List<string> ids = IOList.LoadtMList();
+                foreach (string id in ids)
                 {
-                    cboRemoteID.Items.Add(nn);
+                    cboRemoteID.Items.Add(id);
                 }
                 // From the second list, entries starting with "Z" or "2" are left out of the
                 // family lists.
-                rr = IOList.LoadOthers();
-                foreach (string nn in rr)
+                ids = IOList.LoadOthers();
+                foreach (string id in ids)
                 {
-                    if (nn.Substring(0, 1) != "Z" && nn.Substring(0, 1) != "2")
-                        cboRemoteID.Items.Add(nn);
+                    if (id.Substring(0, 1) != "Z" && id.Substring(0, 1) != "2")
+                        cboRemoteID.Items.Add(id);
                 }
             }
         }

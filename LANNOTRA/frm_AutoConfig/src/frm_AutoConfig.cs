@@ -18,8 +18,8 @@ namespace LANNOTRA
 	public class frm_AutoConfig : System.Windows.Forms.Form
     {
         // Register for Windows(R)
-        private RegistryKey programName;    // HKEY_CURRENT_USER
-        private RegistryKey start;
+        private RegistryKey programKey;    // HKEY_CURRENT_USER
+        private RegistryKey userKey;
 
         /// <summary>
         /// Both values are set from Utility.OSPlatform in the constructor. Platforms 2 to 4 use
@@ -193,16 +193,16 @@ namespace LANNOTRA
             #endregion
 
 
-            start = Registry.CurrentUser;
+            userKey = Registry.CurrentUser;
             // OpenSubKey opens the key read-only and returns null when the key is absent.
             // btnLoadConfig_Click reopens it with CreateSubKey to write.
-            programName = start.OpenSubKey(keyPathString);
+            programKey = userKey.OpenSubKey(keyPathString);
 
             #region Self Directory Name
-            if (programName != null)
+            if (programKey != null)
             {
-                statusBar.Text = (string)programName.GetValue("Path");
-                programName.Close();
+                statusBar.Text = (string)programKey.GetValue("Path");
+                programKey.Close();
             }
             else statusBar.Text = "Do not have value";
             #endregion
@@ -438,16 +438,16 @@ namespace LANNOTRA
             {
                 try
                 {
-                    string[] sa1;
+                    string[] pathParts;
                     string configPath;
                     string fileName;
                     // Splits the chosen path at the last backslash. "C:\cfg\a.ini" gives fileName
                     // "a.ini" and configPath "C:\cfg\", which keeps its trailing backslash.
-                    sa1 = openFile.FileName.Split('\\');
-                    fileName = sa1[sa1.Length - 1];
+                    pathParts = openFile.FileName.Split('\\');
+                    fileName = pathParts[pathParts.Length - 1];
                     configPath = string.Empty;
-                    for (int i = 0; i < sa1.Length - 1; i++)
-                        configPath += sa1[i] + "\\";
+                    for (int i = 0; i < pathParts.Length - 1; i++)
+                        configPath += pathParts[i] + "\\";
                     savePath = configPath;
                     Status = OffLineIO.Config(usePort, scanID, configPath, fileName, (byte)Slot, ref iSize, ref iStatus);
                     // Status indexes SlotStatusStr; see the note on that array for codes it does
@@ -473,8 +473,6 @@ namespace LANNOTRA
         {
             try
             {
-                string savePath = string.Empty;
-
                 if (configStruct != null)
                 {
                     lbScanIO[slot].Text = configStruct.ScanedID;
@@ -521,9 +519,9 @@ namespace LANNOTRA
 
                     // CreateSubKey opens the key for writing and creates it if it is absent. The
                     // key at line 171 was opened read-only.
-                    programName = start.CreateSubKey(keyPathString);
-                    programName.SetValue("Path", Document.autoConfigPath);
-                    programName.Close();
+                    programKey = userKey.CreateSubKey(keyPathString);
+                    programKey.SetValue("Path", Document.autoConfigPath);
+                    programKey.Close();
                 }
             }
             catch (Exception exp)
@@ -532,18 +530,18 @@ namespace LANNOTRA
             }
         }
 
-        private void ShowComment(bool s)
+        private void ShowComment(bool show)
         {
             // The comment list is reloaded from configFile even when the panel is being hidden.
             lstComment.DataSource = Document.LoadConfigComments(configFile);
-            btnOK.Visible = s;
-            btnCancel.Visible = s;
-            lstComment.Visible = s;
-            btnLoadConfig.Visible = !s;
-            lbConfigIO.Visible = !s;
-            lbSlot.Visible = !s;
-            lbConfigStatus.Visible = !s;
-            lbScaned.Visible = !s;
+            btnOK.Visible = show;
+            btnCancel.Visible = show;
+            lstComment.Visible = show;
+            btnLoadConfig.Visible = !show;
+            lbConfigIO.Visible = !show;
+            lbSlot.Visible = !show;
+            lbConfigStatus.Visible = !show;
+            lbScaned.Visible = !show;
         }
 
         private void btnExit_Click(object sender, System.EventArgs e)
