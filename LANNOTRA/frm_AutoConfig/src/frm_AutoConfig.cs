@@ -518,7 +518,7 @@ namespace LANNOTRA
                     Document.SetAutoConfigPath(Document.autoConfigPath);
 
                     // CreateSubKey opens the key for writing and creates it if it is absent. The
-                    // key at line 171 was opened read-only.
+                    // key that frm_AutoConfig_Load opened was read-only.
                     programKey = userKey.CreateSubKey(keyPathString);
                     programKey.SetValue("Path", Document.autoConfigPath);
                     programKey.Close();
