@@ -86,7 +86,7 @@ namespace LANNOTRA
         /// <param name="bitStatus"></param>
         public static void toModWriteSingleCoilCmd(CIO io, ref CmdDebug p, ushort refAddr, bool bitStatus)
         {
-            const short fnCode = 0x05;
+            const short fnCode = ModUtil.writeSingleDO;
 
             if (io.useProtocol == _Protocol._RTU)
             {
@@ -121,7 +121,7 @@ namespace LANNOTRA
         /// <param name="IntVal"></param>
         public static void toModWriteInt(CIO io, ref CmdDebug p, ushort refAddr, short IntVal)
         {
-            const short fnCode = 0x06;
+            const short fnCode = ModUtil.writeSingleAO;
             //Convert to unsigned
             ushort unsignedVal = (ushort)IntVal;
 
@@ -144,7 +144,7 @@ namespace LANNOTRA
         public static void toModWriteLong(CIO io, ref CmdDebug p, ushort refAddr, uint Int32Val)
         {
 
-            short fnCode = 0x10;
+            short fnCode = ModUtil.writeRegisters;
             const short regCount = 2;
             uint[] u32Val = new uint[] { Int32Val };
             byte[] byteVal = new byte[4];
@@ -182,7 +182,7 @@ namespace LANNOTRA
         /// <param name="IntArr"></param>
         public static void toModWriteInts(CIO io, ref CmdDebug p, ushort refAddr, short wordCnt, short[] IntArr)
         {
-            short fnCode = 0x10;
+            short fnCode = ModUtil.writeRegisters;
             //Convert to unsigned
             string outputVal = string.Empty;
 
@@ -217,7 +217,7 @@ namespace LANNOTRA
         /// <param name="byteArr"></param>
         public static void toModWriteCoilsCmd(CIO io, ref CmdDebug p, ushort refAddr, short bitCnt, short byteCnt, byte[] byteArr)
         {
-            const short fnCode = 0x0F;
+            const short fnCode = ModUtil.writeCoils;
             string outputVal = string.Empty;
 
             // Every byte of byteArr is sent. byteCnt is written exactly as given and is not
