@@ -282,7 +282,7 @@ namespace LANNOTRA
                         break;
                     case 0x46:
 
-                        retByteCnt = (short) - 1;
+                        retByteCnt = -1;
                         break;
                 }
                 return retByteCnt;
