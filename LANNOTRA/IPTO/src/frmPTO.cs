@@ -64,7 +64,6 @@ namespace LANNOTRA
 
         private void ConfigID()
         {   
-            int Addr = 10;
             
             try
             {
@@ -124,7 +123,6 @@ namespace LANNOTRA
 
                 short exit=0;
 
-                tab =0;
                 exit=ioConfig.UpdateModuleConfig(tab);
                 
                 // A nonzero result from UpdateModuleConfig closes the window.
