@@ -13,13 +13,13 @@ namespace LANNOTRA
         private System.Windows.Forms.ComboBox cboDir0;
         private System.Windows.Forms.ComboBox cboFAN3;
         private System.Windows.Forms.Button btnFAN3;
-        private System.Windows.Forms.Label lbOverflow;
+        private System.Windows.Forms.Label lbSpeed;
         private System.Windows.Forms.ComboBox cboFAN2;
         private System.Windows.Forms.Button btnFAN2;
-        private System.Windows.Forms.Label lbValue;
+        private System.Windows.Forms.Label lbDir;
         private System.Windows.Forms.ComboBox cboFAN1;
         private System.Windows.Forms.Button btnFAN1;
-        private System.Windows.Forms.Label lbCntMode;
+        private System.Windows.Forms.Label lbFanID;
         private System.Windows.Forms.ComboBox cboFAN0;
         private System.Windows.Forms.Button btnFAN0;
         private System.Windows.Forms.TabPage tbEvent;
@@ -82,13 +82,13 @@ namespace LANNOTRA
             this.cboDir0 = new System.Windows.Forms.ComboBox();
             this.cboFAN3 = new System.Windows.Forms.ComboBox();
             this.btnFAN3 = new System.Windows.Forms.Button();
-            this.lbOverflow = new System.Windows.Forms.Label();
+            this.lbSpeed = new System.Windows.Forms.Label();
             this.cboFAN2 = new System.Windows.Forms.ComboBox();
             this.btnFAN2 = new System.Windows.Forms.Button();
-            this.lbValue = new System.Windows.Forms.Label();
+            this.lbDir = new System.Windows.Forms.Label();
             this.cboFAN1 = new System.Windows.Forms.ComboBox();
             this.btnFAN1 = new System.Windows.Forms.Button();
-            this.lbCntMode = new System.Windows.Forms.Label();
+            this.lbFanID = new System.Windows.Forms.Label();
             this.cboFAN0 = new System.Windows.Forms.ComboBox();
             this.btnFAN0 = new System.Windows.Forms.Button();
             this.tbEvent = new System.Windows.Forms.TabPage();
@@ -158,13 +158,13 @@ namespace LANNOTRA
             this.tbCntVal.Controls.Add(this.cboDir0);
             this.tbCntVal.Controls.Add(this.cboFAN3);
             this.tbCntVal.Controls.Add(this.btnFAN3);
-            this.tbCntVal.Controls.Add(this.lbOverflow);
+            this.tbCntVal.Controls.Add(this.lbSpeed);
             this.tbCntVal.Controls.Add(this.cboFAN2);
             this.tbCntVal.Controls.Add(this.btnFAN2);
-            this.tbCntVal.Controls.Add(this.lbValue);
+            this.tbCntVal.Controls.Add(this.lbDir);
             this.tbCntVal.Controls.Add(this.cboFAN1);
             this.tbCntVal.Controls.Add(this.btnFAN1);
-            this.tbCntVal.Controls.Add(this.lbCntMode);
+            this.tbCntVal.Controls.Add(this.lbFanID);
             this.tbCntVal.Controls.Add(this.cboFAN0);
             this.tbCntVal.Controls.Add(this.btnFAN0);
             this.tbCntVal.Location = new System.Drawing.Point(4, 25);
@@ -398,12 +398,12 @@ namespace LANNOTRA
             this.btnFAN3.Text = "Set";
             this.btnFAN3.Click += new System.EventHandler(this.SetFAN);
             // 
-            // lbOverflow
+            // lbSpeed
             // 
-            this.lbOverflow.Location = new System.Drawing.Point(306, 9);
-            this.lbOverflow.Name = "lbOverflow";
-            this.lbOverflow.Size = new System.Drawing.Size(64, 19);
-            this.lbOverflow.Text = "Speed";
+            this.lbSpeed.Location = new System.Drawing.Point(306, 9);
+            this.lbSpeed.Name = "lbSpeed";
+            this.lbSpeed.Size = new System.Drawing.Size(64, 19);
+            this.lbSpeed.Text = "Speed";
             // 
             // cboFAN2
             // 
@@ -440,12 +440,12 @@ namespace LANNOTRA
             this.btnFAN2.Text = "Set";
             this.btnFAN2.Click += new System.EventHandler(this.SetFAN);
             // 
-            // lbValue
+            // lbDir
             // 
-            this.lbValue.Location = new System.Drawing.Point(197, 9);
-            this.lbValue.Name = "lbValue";
-            this.lbValue.Size = new System.Drawing.Size(62, 18);
-            this.lbValue.Text = "Direction";
+            this.lbDir.Location = new System.Drawing.Point(197, 9);
+            this.lbDir.Name = "lbDir";
+            this.lbDir.Size = new System.Drawing.Size(62, 18);
+            this.lbDir.Text = "Direction";
             // 
             // cboFAN1
             // 
@@ -482,12 +482,12 @@ namespace LANNOTRA
             this.btnFAN1.Text = "Set";
             this.btnFAN1.Click += new System.EventHandler(this.SetFAN);
             // 
-            // lbCntMode
+            // lbFanID
             // 
-            this.lbCntMode.Location = new System.Drawing.Point(85, 9);
-            this.lbCntMode.Name = "lbCntMode";
-            this.lbCntMode.Size = new System.Drawing.Size(95, 13);
-            this.lbCntMode.Text = "Fan ID";
+            this.lbFanID.Location = new System.Drawing.Point(85, 9);
+            this.lbFanID.Name = "lbFanID";
+            this.lbFanID.Size = new System.Drawing.Size(95, 13);
+            this.lbFanID.Text = "Fan ID";
             // 
             // cboFAN0
             // 
