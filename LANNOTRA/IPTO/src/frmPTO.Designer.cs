@@ -5,7 +5,7 @@ namespace LANNOTRA
         private System.Windows.Forms.TabControl tab84;
         private System.Windows.Forms.TabPage tbConfiguration;
         private System.Windows.Forms.Button btnSetting;
-        private System.Windows.Forms.TabPage tbCntVal;
+        private System.Windows.Forms.TabPage tbFAN;
         private System.Windows.Forms.ComboBox cboDir3;
         private System.Windows.Forms.ComboBox cboDir2;
         private System.Windows.Forms.ComboBox cboDir1;
@@ -62,7 +62,7 @@ namespace LANNOTRA
             this.tab84 = new System.Windows.Forms.TabControl();
             this.tbConfiguration = new System.Windows.Forms.TabPage();
             this.btnSetting = new System.Windows.Forms.Button();
-            this.tbCntVal = new System.Windows.Forms.TabPage();
+            this.tbFAN = new System.Windows.Forms.TabPage();
             this.cboL3 = new System.Windows.Forms.ComboBox();
             this.cboL2 = new System.Windows.Forms.ComboBox();
             this.cboL1 = new System.Windows.Forms.ComboBox();
@@ -102,7 +102,7 @@ namespace LANNOTRA
             this.btnExit = new System.Windows.Forms.Button();
             this.tab84.SuspendLayout();
             this.tbConfiguration.SuspendLayout();
-            this.tbCntVal.SuspendLayout();
+            this.tbFAN.SuspendLayout();
             this.tbEvent.SuspendLayout();
             this.tbAbout.SuspendLayout();
             this.SuspendLayout();
@@ -110,7 +110,7 @@ namespace LANNOTRA
             // tab84
             // 
             this.tab84.Controls.Add(this.tbConfiguration);
-            this.tab84.Controls.Add(this.tbCntVal);
+            this.tab84.Controls.Add(this.tbFAN);
             this.tab84.Controls.Add(this.tbEvent);
             this.tab84.Controls.Add(this.tbAbout);
             this.tab84.Location = new System.Drawing.Point(3, 3);
@@ -137,40 +137,40 @@ namespace LANNOTRA
             this.btnSetting.Text = "Set Module Configurations";
             this.btnSetting.Click += new System.EventHandler(this.btnSetting_Click);
             // 
-            // tbCntVal
+            // tbFAN
             // 
-            this.tbCntVal.Controls.Add(this.cboL3);
-            this.tbCntVal.Controls.Add(this.cboL2);
-            this.tbCntVal.Controls.Add(this.cboL1);
-            this.tbCntVal.Controls.Add(this.cboL0);
-            this.tbCntVal.Controls.Add(this.cboRate3);
-            this.tbCntVal.Controls.Add(this.cboRate2);
-            this.tbCntVal.Controls.Add(this.cboRate1);
-            this.tbCntVal.Controls.Add(this.cboRate0);
-            this.tbCntVal.Controls.Add(this.label1);
-            this.tbCntVal.Controls.Add(this.label2);
-            this.tbCntVal.Controls.Add(this.label3);
-            this.tbCntVal.Controls.Add(this.label4);
-            this.tbCntVal.Controls.Add(this.cboDir3);
-            this.tbCntVal.Controls.Add(this.cboDir2);
-            this.tbCntVal.Controls.Add(this.cboDir1);
-            this.tbCntVal.Controls.Add(this.label7);
-            this.tbCntVal.Controls.Add(this.cboDir0);
-            this.tbCntVal.Controls.Add(this.cboFAN3);
-            this.tbCntVal.Controls.Add(this.btnFAN3);
-            this.tbCntVal.Controls.Add(this.lbSpeed);
-            this.tbCntVal.Controls.Add(this.cboFAN2);
-            this.tbCntVal.Controls.Add(this.btnFAN2);
-            this.tbCntVal.Controls.Add(this.lbDir);
-            this.tbCntVal.Controls.Add(this.cboFAN1);
-            this.tbCntVal.Controls.Add(this.btnFAN1);
-            this.tbCntVal.Controls.Add(this.lbFanID);
-            this.tbCntVal.Controls.Add(this.cboFAN0);
-            this.tbCntVal.Controls.Add(this.btnFAN0);
-            this.tbCntVal.Location = new System.Drawing.Point(4, 25);
-            this.tbCntVal.Name = "tbCntVal";
-            this.tbCntVal.Size = new System.Drawing.Size(609, 300);
-            this.tbCntVal.Text = "FAN Controller";
+            this.tbFAN.Controls.Add(this.cboL3);
+            this.tbFAN.Controls.Add(this.cboL2);
+            this.tbFAN.Controls.Add(this.cboL1);
+            this.tbFAN.Controls.Add(this.cboL0);
+            this.tbFAN.Controls.Add(this.cboRate3);
+            this.tbFAN.Controls.Add(this.cboRate2);
+            this.tbFAN.Controls.Add(this.cboRate1);
+            this.tbFAN.Controls.Add(this.cboRate0);
+            this.tbFAN.Controls.Add(this.label1);
+            this.tbFAN.Controls.Add(this.label2);
+            this.tbFAN.Controls.Add(this.label3);
+            this.tbFAN.Controls.Add(this.label4);
+            this.tbFAN.Controls.Add(this.cboDir3);
+            this.tbFAN.Controls.Add(this.cboDir2);
+            this.tbFAN.Controls.Add(this.cboDir1);
+            this.tbFAN.Controls.Add(this.label7);
+            this.tbFAN.Controls.Add(this.cboDir0);
+            this.tbFAN.Controls.Add(this.cboFAN3);
+            this.tbFAN.Controls.Add(this.btnFAN3);
+            this.tbFAN.Controls.Add(this.lbSpeed);
+            this.tbFAN.Controls.Add(this.cboFAN2);
+            this.tbFAN.Controls.Add(this.btnFAN2);
+            this.tbFAN.Controls.Add(this.lbDir);
+            this.tbFAN.Controls.Add(this.cboFAN1);
+            this.tbFAN.Controls.Add(this.btnFAN1);
+            this.tbFAN.Controls.Add(this.lbFanID);
+            this.tbFAN.Controls.Add(this.cboFAN0);
+            this.tbFAN.Controls.Add(this.btnFAN0);
+            this.tbFAN.Location = new System.Drawing.Point(4, 25);
+            this.tbFAN.Name = "tbFAN";
+            this.tbFAN.Size = new System.Drawing.Size(609, 300);
+            this.tbFAN.Text = "FAN Controller";
             // 
             // cboL3
             // 
@@ -616,7 +616,7 @@ namespace LANNOTRA
             this.Closing += new System.ComponentModel.CancelEventHandler(this.frmPTO_Closing);
             this.tab84.ResumeLayout(false);
             this.tbConfiguration.ResumeLayout(false);
-            this.tbCntVal.ResumeLayout(false);
+            this.tbFAN.ResumeLayout(false);
             this.tbEvent.ResumeLayout(false);
             this.tbAbout.ResumeLayout(false);
             this.ResumeLayout(false);
