@@ -9,7 +9,7 @@ namespace LANNOTRA
         private System.Windows.Forms.ComboBox cboDir3;
         private System.Windows.Forms.ComboBox cboDir2;
         private System.Windows.Forms.ComboBox cboDir1;
-        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label lbLight;
         private System.Windows.Forms.ComboBox cboDir0;
         private System.Windows.Forms.ComboBox cboFAN3;
         private System.Windows.Forms.Button btnFAN3;
@@ -78,7 +78,7 @@ namespace LANNOTRA
             this.cboDir3 = new System.Windows.Forms.ComboBox();
             this.cboDir2 = new System.Windows.Forms.ComboBox();
             this.cboDir1 = new System.Windows.Forms.ComboBox();
-            this.label7 = new System.Windows.Forms.Label();
+            this.lbLight = new System.Windows.Forms.Label();
             this.cboDir0 = new System.Windows.Forms.ComboBox();
             this.cboFAN3 = new System.Windows.Forms.ComboBox();
             this.btnFAN3 = new System.Windows.Forms.Button();
@@ -154,7 +154,7 @@ namespace LANNOTRA
             this.tbFAN.Controls.Add(this.cboDir3);
             this.tbFAN.Controls.Add(this.cboDir2);
             this.tbFAN.Controls.Add(this.cboDir1);
-            this.tbFAN.Controls.Add(this.label7);
+            this.tbFAN.Controls.Add(this.lbLight);
             this.tbFAN.Controls.Add(this.cboDir0);
             this.tbFAN.Controls.Add(this.cboFAN3);
             this.tbFAN.Controls.Add(this.btnFAN3);
@@ -345,12 +345,12 @@ namespace LANNOTRA
             this.cboDir1.TabIndex = 109;
             this.cboDir1.Tag = "1";
             // 
-            // label7
+            // lbLight
             // 
-            this.label7.Location = new System.Drawing.Point(397, 8);
-            this.label7.Name = "label7";
-            this.label7.Size = new System.Drawing.Size(70, 16);
-            this.label7.Text = "Light";
+            this.lbLight.Location = new System.Drawing.Point(397, 8);
+            this.lbLight.Name = "lbLight";
+            this.lbLight.Size = new System.Drawing.Size(70, 16);
+            this.lbLight.Text = "Light";
             // 
             // cboDir0
             // 
