@@ -5,21 +5,21 @@ namespace LANNOTRA
         private System.Windows.Forms.TabControl tab84;
         private System.Windows.Forms.TabPage tbConfiguration;
         private System.Windows.Forms.Button btnSetting;
-        private System.Windows.Forms.TabPage tbCntVal;
+        private System.Windows.Forms.TabPage tbFAN;
         private System.Windows.Forms.ComboBox cboDir3;
         private System.Windows.Forms.ComboBox cboDir2;
         private System.Windows.Forms.ComboBox cboDir1;
-        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label lbLight;
         private System.Windows.Forms.ComboBox cboDir0;
         private System.Windows.Forms.ComboBox cboFAN3;
         private System.Windows.Forms.Button btnFAN3;
-        private System.Windows.Forms.Label lbOverflow;
+        private System.Windows.Forms.Label lbSpeed;
         private System.Windows.Forms.ComboBox cboFAN2;
         private System.Windows.Forms.Button btnFAN2;
-        private System.Windows.Forms.Label lbValue;
+        private System.Windows.Forms.Label lbDir;
         private System.Windows.Forms.ComboBox cboFAN1;
         private System.Windows.Forms.Button btnFAN1;
-        private System.Windows.Forms.Label lbCntMode;
+        private System.Windows.Forms.Label lbFanID;
         private System.Windows.Forms.ComboBox cboFAN0;
         private System.Windows.Forms.Button btnFAN0;
         private System.Windows.Forms.TabPage tbEvent;
@@ -62,7 +62,7 @@ namespace LANNOTRA
             this.tab84 = new System.Windows.Forms.TabControl();
             this.tbConfiguration = new System.Windows.Forms.TabPage();
             this.btnSetting = new System.Windows.Forms.Button();
-            this.tbCntVal = new System.Windows.Forms.TabPage();
+            this.tbFAN = new System.Windows.Forms.TabPage();
             this.cboL3 = new System.Windows.Forms.ComboBox();
             this.cboL2 = new System.Windows.Forms.ComboBox();
             this.cboL1 = new System.Windows.Forms.ComboBox();
@@ -78,17 +78,17 @@ namespace LANNOTRA
             this.cboDir3 = new System.Windows.Forms.ComboBox();
             this.cboDir2 = new System.Windows.Forms.ComboBox();
             this.cboDir1 = new System.Windows.Forms.ComboBox();
-            this.label7 = new System.Windows.Forms.Label();
+            this.lbLight = new System.Windows.Forms.Label();
             this.cboDir0 = new System.Windows.Forms.ComboBox();
             this.cboFAN3 = new System.Windows.Forms.ComboBox();
             this.btnFAN3 = new System.Windows.Forms.Button();
-            this.lbOverflow = new System.Windows.Forms.Label();
+            this.lbSpeed = new System.Windows.Forms.Label();
             this.cboFAN2 = new System.Windows.Forms.ComboBox();
             this.btnFAN2 = new System.Windows.Forms.Button();
-            this.lbValue = new System.Windows.Forms.Label();
+            this.lbDir = new System.Windows.Forms.Label();
             this.cboFAN1 = new System.Windows.Forms.ComboBox();
             this.btnFAN1 = new System.Windows.Forms.Button();
-            this.lbCntMode = new System.Windows.Forms.Label();
+            this.lbFanID = new System.Windows.Forms.Label();
             this.cboFAN0 = new System.Windows.Forms.ComboBox();
             this.btnFAN0 = new System.Windows.Forms.Button();
             this.tbEvent = new System.Windows.Forms.TabPage();
@@ -102,7 +102,7 @@ namespace LANNOTRA
             this.btnExit = new System.Windows.Forms.Button();
             this.tab84.SuspendLayout();
             this.tbConfiguration.SuspendLayout();
-            this.tbCntVal.SuspendLayout();
+            this.tbFAN.SuspendLayout();
             this.tbEvent.SuspendLayout();
             this.tbAbout.SuspendLayout();
             this.SuspendLayout();
@@ -110,7 +110,7 @@ namespace LANNOTRA
             // tab84
             // 
             this.tab84.Controls.Add(this.tbConfiguration);
-            this.tab84.Controls.Add(this.tbCntVal);
+            this.tab84.Controls.Add(this.tbFAN);
             this.tab84.Controls.Add(this.tbEvent);
             this.tab84.Controls.Add(this.tbAbout);
             this.tab84.Location = new System.Drawing.Point(3, 3);
@@ -137,40 +137,40 @@ namespace LANNOTRA
             this.btnSetting.Text = "Set Module Configurations";
             this.btnSetting.Click += new System.EventHandler(this.btnSetting_Click);
             // 
-            // tbCntVal
+            // tbFAN
             // 
-            this.tbCntVal.Controls.Add(this.cboL3);
-            this.tbCntVal.Controls.Add(this.cboL2);
-            this.tbCntVal.Controls.Add(this.cboL1);
-            this.tbCntVal.Controls.Add(this.cboL0);
-            this.tbCntVal.Controls.Add(this.cboRate3);
-            this.tbCntVal.Controls.Add(this.cboRate2);
-            this.tbCntVal.Controls.Add(this.cboRate1);
-            this.tbCntVal.Controls.Add(this.cboRate0);
-            this.tbCntVal.Controls.Add(this.label1);
-            this.tbCntVal.Controls.Add(this.label2);
-            this.tbCntVal.Controls.Add(this.label3);
-            this.tbCntVal.Controls.Add(this.label4);
-            this.tbCntVal.Controls.Add(this.cboDir3);
-            this.tbCntVal.Controls.Add(this.cboDir2);
-            this.tbCntVal.Controls.Add(this.cboDir1);
-            this.tbCntVal.Controls.Add(this.label7);
-            this.tbCntVal.Controls.Add(this.cboDir0);
-            this.tbCntVal.Controls.Add(this.cboFAN3);
-            this.tbCntVal.Controls.Add(this.btnFAN3);
-            this.tbCntVal.Controls.Add(this.lbOverflow);
-            this.tbCntVal.Controls.Add(this.cboFAN2);
-            this.tbCntVal.Controls.Add(this.btnFAN2);
-            this.tbCntVal.Controls.Add(this.lbValue);
-            this.tbCntVal.Controls.Add(this.cboFAN1);
-            this.tbCntVal.Controls.Add(this.btnFAN1);
-            this.tbCntVal.Controls.Add(this.lbCntMode);
-            this.tbCntVal.Controls.Add(this.cboFAN0);
-            this.tbCntVal.Controls.Add(this.btnFAN0);
-            this.tbCntVal.Location = new System.Drawing.Point(4, 25);
-            this.tbCntVal.Name = "tbCntVal";
-            this.tbCntVal.Size = new System.Drawing.Size(609, 300);
-            this.tbCntVal.Text = "FAN Controller";
+            this.tbFAN.Controls.Add(this.cboL3);
+            this.tbFAN.Controls.Add(this.cboL2);
+            this.tbFAN.Controls.Add(this.cboL1);
+            this.tbFAN.Controls.Add(this.cboL0);
+            this.tbFAN.Controls.Add(this.cboRate3);
+            this.tbFAN.Controls.Add(this.cboRate2);
+            this.tbFAN.Controls.Add(this.cboRate1);
+            this.tbFAN.Controls.Add(this.cboRate0);
+            this.tbFAN.Controls.Add(this.label1);
+            this.tbFAN.Controls.Add(this.label2);
+            this.tbFAN.Controls.Add(this.label3);
+            this.tbFAN.Controls.Add(this.label4);
+            this.tbFAN.Controls.Add(this.cboDir3);
+            this.tbFAN.Controls.Add(this.cboDir2);
+            this.tbFAN.Controls.Add(this.cboDir1);
+            this.tbFAN.Controls.Add(this.lbLight);
+            this.tbFAN.Controls.Add(this.cboDir0);
+            this.tbFAN.Controls.Add(this.cboFAN3);
+            this.tbFAN.Controls.Add(this.btnFAN3);
+            this.tbFAN.Controls.Add(this.lbSpeed);
+            this.tbFAN.Controls.Add(this.cboFAN2);
+            this.tbFAN.Controls.Add(this.btnFAN2);
+            this.tbFAN.Controls.Add(this.lbDir);
+            this.tbFAN.Controls.Add(this.cboFAN1);
+            this.tbFAN.Controls.Add(this.btnFAN1);
+            this.tbFAN.Controls.Add(this.lbFanID);
+            this.tbFAN.Controls.Add(this.cboFAN0);
+            this.tbFAN.Controls.Add(this.btnFAN0);
+            this.tbFAN.Location = new System.Drawing.Point(4, 25);
+            this.tbFAN.Name = "tbFAN";
+            this.tbFAN.Size = new System.Drawing.Size(609, 300);
+            this.tbFAN.Text = "FAN Controller";
             // 
             // cboL3
             // 
@@ -345,12 +345,12 @@ namespace LANNOTRA
             this.cboDir1.TabIndex = 109;
             this.cboDir1.Tag = "1";
             // 
-            // label7
+            // lbLight
             // 
-            this.label7.Location = new System.Drawing.Point(397, 8);
-            this.label7.Name = "label7";
-            this.label7.Size = new System.Drawing.Size(70, 16);
-            this.label7.Text = "Light";
+            this.lbLight.Location = new System.Drawing.Point(397, 8);
+            this.lbLight.Name = "lbLight";
+            this.lbLight.Size = new System.Drawing.Size(70, 16);
+            this.lbLight.Text = "Light";
             // 
             // cboDir0
             // 
@@ -398,12 +398,12 @@ namespace LANNOTRA
             this.btnFAN3.Text = "Set";
             this.btnFAN3.Click += new System.EventHandler(this.SetFAN);
             // 
-            // lbOverflow
+            // lbSpeed
             // 
-            this.lbOverflow.Location = new System.Drawing.Point(306, 9);
-            this.lbOverflow.Name = "lbOverflow";
-            this.lbOverflow.Size = new System.Drawing.Size(64, 19);
-            this.lbOverflow.Text = "Speed";
+            this.lbSpeed.Location = new System.Drawing.Point(306, 9);
+            this.lbSpeed.Name = "lbSpeed";
+            this.lbSpeed.Size = new System.Drawing.Size(64, 19);
+            this.lbSpeed.Text = "Speed";
             // 
             // cboFAN2
             // 
@@ -440,12 +440,12 @@ namespace LANNOTRA
             this.btnFAN2.Text = "Set";
             this.btnFAN2.Click += new System.EventHandler(this.SetFAN);
             // 
-            // lbValue
+            // lbDir
             // 
-            this.lbValue.Location = new System.Drawing.Point(197, 9);
-            this.lbValue.Name = "lbValue";
-            this.lbValue.Size = new System.Drawing.Size(62, 18);
-            this.lbValue.Text = "Direction";
+            this.lbDir.Location = new System.Drawing.Point(197, 9);
+            this.lbDir.Name = "lbDir";
+            this.lbDir.Size = new System.Drawing.Size(62, 18);
+            this.lbDir.Text = "Direction";
             // 
             // cboFAN1
             // 
@@ -482,12 +482,12 @@ namespace LANNOTRA
             this.btnFAN1.Text = "Set";
             this.btnFAN1.Click += new System.EventHandler(this.SetFAN);
             // 
-            // lbCntMode
+            // lbFanID
             // 
-            this.lbCntMode.Location = new System.Drawing.Point(85, 9);
-            this.lbCntMode.Name = "lbCntMode";
-            this.lbCntMode.Size = new System.Drawing.Size(95, 13);
-            this.lbCntMode.Text = "Fan ID";
+            this.lbFanID.Location = new System.Drawing.Point(85, 9);
+            this.lbFanID.Name = "lbFanID";
+            this.lbFanID.Size = new System.Drawing.Size(95, 13);
+            this.lbFanID.Text = "Fan ID";
             // 
             // cboFAN0
             // 
@@ -616,7 +616,7 @@ namespace LANNOTRA
             this.Closing += new System.ComponentModel.CancelEventHandler(this.frmPTO_Closing);
             this.tab84.ResumeLayout(false);
             this.tbConfiguration.ResumeLayout(false);
-            this.tbCntVal.ResumeLayout(false);
+            this.tbFAN.ResumeLayout(false);
             this.tbEvent.ResumeLayout(false);
             this.tbAbout.ResumeLayout(false);
             this.ResumeLayout(false);
