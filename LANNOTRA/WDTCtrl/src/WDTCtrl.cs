@@ -56,9 +56,8 @@ namespace LANNOTRA
 
         private void btnResetWDT_Click(object sender, EventArgs e)
         {
-            short wdt = 0;
             CmdDebug debug = new CmdDebug("ResetWDT");
-            wdt = DIOProtocol.ResetWDT(this.gIO, ref debug);
+            DIOProtocol.ResetWDT(this.gIO, ref debug);
             // A reset also re-arms the watchdog. It ticks Host OK and Enable, then writes the
             // current timeout.
             this.ckHostOK.Checked = true;
@@ -82,10 +81,9 @@ namespace LANNOTRA
 
         private void SetWDT()
         {
-            short num = 0;
             CmdDebug debug = new CmdDebug("ResetWDT");
             // The watchdog is reset before the new timeout and enable state are written.
-            num = DIOProtocol.ResetWDT(this.gIO, ref debug);
+            DIOProtocol.ResetWDT(this.gIO, ref debug);
             if (this.gIO.module.ID == "WDT03")
             {
                 // WDT03 takes the raw count as typed, in 30 ms units per its label. Text that is
@@ -113,7 +111,7 @@ namespace LANNOTRA
                 this.wdtEnable = 0;
             }
             CmdDebug setDebug = new CmdDebug("SetWDTTimeoutStatus");
-            num = DIOProtocol.SetWDTTimer(this.gIO, ref setDebug, this.wdtTimeout, this.wdtEnable);
+            DIOProtocol.SetWDTTimer(this.gIO, ref setDebug, this.wdtTimeout, this.wdtEnable);
         }
 
         private void GetWDTConfig()
@@ -124,7 +122,6 @@ namespace LANNOTRA
             bool[] flagArray = buffer;
             short wdtTimeOut = 0;
             short wdtEn = 0;
-            string result = string.Empty;
             CmdDebug debug = new CmdDebug("GetWDTConfig");
             num = DIOProtocol.GetWDTTimer(this.gIO, ref debug, ref wdtTimeOut, ref wdtEn);
             // The text box and check box are only refreshed when the read returns 0. On failure
@@ -149,13 +146,11 @@ namespace LANNOTRA
 
         private void HostOK()
         {
-            short errorCode = 0;
-            string commandResult = string.Empty;
             CmdDebug debug = new CmdDebug("HostOK");
             // Host OK is only sent when useProtocol is 0.
             if (this.gIO.useProtocol == 0)
             {
-                errorCode = DIOProtocol.HostOK(this.gIO, ref debug);
+                DIOProtocol.HostOK(this.gIO, ref debug);
             }
         }
 
@@ -228,11 +223,9 @@ namespace LANNOTRA
             {
                 this.HostOK();
             }
-            short num = 0;
             bool timeout = false;
-            string commandResult = string.Empty;
             CmdDebug debug = new CmdDebug("GetWDTStatus");
-            num = DIOProtocol.GetWDTStatus(this.gIO, ref debug, ref timeout);
+            DIOProtocol.GetWDTStatus(this.gIO, ref debug, ref timeout);
             if (timeout)
             {
                 // On the first timeout seen while enabled, the shown config is reloaded and
