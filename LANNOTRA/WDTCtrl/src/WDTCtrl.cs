@@ -116,17 +116,16 @@ namespace LANNOTRA
 
         private void GetWDTConfig()
         {
-            short num = 0;
-            bool[] buffer = new bool[2];
-            buffer[1] = true;
-            bool[] flagArray = buffer;
+            short status = 0;
+            bool[] enableByCode = new bool[2];
+            enableByCode[1] = true;
             short wdtTimeOut = 0;
             short wdtEn = 0;
             CmdDebug debug = new CmdDebug("GetWDTConfig");
-            num = DIOProtocol.GetWDTTimer(this.gIO, ref debug, ref wdtTimeOut, ref wdtEn);
+            status = DIOProtocol.GetWDTTimer(this.gIO, ref debug, ref wdtTimeOut, ref wdtEn);
             // The text box and check box are only refreshed when the read returns 0. On failure
             // they keep their earlier values.
-            if (num == 0)
+            if (status == 0)
             {
                 if (this.gIO.module.ID == "WDT03")
                 {
@@ -140,7 +139,7 @@ namespace LANNOTRA
                 }
                 // wdtEn indexes a two-entry table where 0 maps to false and 1 to true; any other
                 // value read from the module falls outside it and throws.
-                this.ckWDTEnable.Checked = flagArray[wdtEn];
+                this.ckWDTEnable.Checked = enableByCode[wdtEn];
             }
         }
 
