@@ -738,14 +738,14 @@ namespace LANNOTRA
 		/// </summary>
 		private void InitCombinatior()
 		{
-			for(int i=30,j=0;j<9;j++)
+			for(int rowTop=30,j=0;j<9;j++)
 			{
 				lbItem[j]=new Label();
 				tbDICode.Controls.Add(lbItem[j]);
 				lbItem[j].Text=j.ToString();
 				lbItem[j].Size=lbItemIndex.Size;					
 				lbItem[j].Left=lbItemIndex.Left;
-				lbItem[j].Top=i;
+				lbItem[j].Top=rowTop;
 				
 				lbCode[j]=new Label();
 				tbDICode.Controls.Add(lbCode[j]);
@@ -813,7 +813,7 @@ namespace LANNOTRA
 				cboEn[j].SelectedIndexChanged+=new EventHandler(UpdateCombinatorialCode);	
 				
 				// The next row starts 10 px below the bottom of the current row's label.
-				i=i+lbItem[j].Height+10;
+				rowTop=rowTop+lbItem[j].Height+10;
 				
 			}	
 		}
@@ -933,15 +933,15 @@ namespace LANNOTRA
 			// earlier tabs may differ.
 			if(gIO.ifDebug==0)
 			{
-				int num=0;
+				int eventTabIndex=0;
 				foreach(TabPage tp in tabDIO.TabPages)
 				{
 					if(tp.Name=="tbEvent")
 						break;
 					else
-						num++;								
+						eventTabIndex++;								
 				}
-				tabDIO.TabPages.RemoveAt(num);
+				tabDIO.TabPages.RemoveAt(eventTabIndex);
 			}
 			// A module that configures itself while online cannot be reconfigured from this form.
 			if((gIO.module.autoConfig==true)&&(!gIO.isOffline))
@@ -1233,7 +1233,7 @@ namespace LANNOTRA
 		private void RunMonitor()
 		{
 			Label[] lbStack=new Label[6]{lbDI0,lbDI1,lbDI2,lbDI3,lbCombStatus,lbCombTime};
-			String[] TextArray=new String[3]{"OFF","ON","Blinking"};
+			String[] stateNames=new String[3]{"OFF","ON","Blinking"};
 
 			short rtn=-1;
 			float value=0;
@@ -1259,7 +1259,7 @@ namespace LANNOTRA
 							case 2:
 							case 3:
 							{
-								lbStack[idx].Text=TextArray[code];
+								lbStack[idx].Text=stateNames[code];
 								break;
 							}
 							case 4:
@@ -1279,16 +1279,16 @@ namespace LANNOTRA
 								break;
 						}						
 					}
-					CmdDebug cmdDebugInfo1=new CmdDebug("ReadDO");
-					UInt32 dword=0;
+					CmdDebug readDODebug=new CmdDebug("ReadDO");
+					UInt32 doValue=0;
 					byte[] data=new byte[1];
-					rtn=DIOProtocol.ReadDO(gIO,ref cmdDebugInfo1,ref dword,data);
+					rtn=DIOProtocol.ReadDO(gIO,ref readDODebug,ref doValue,data);
 					if(rtn==0)
 					{
 						// This mutes ckDO_CheckStateChanged so that mirroring the module's output
 						// does not write it back.
 						activated=false;
-						if(dword==0)
+						if(doValue==0)
 							ckDO.Checked=false;
 						else
 							ckDO.Checked=true;
