@@ -1117,7 +1117,7 @@ namespace LANNOTRA
 				{
 					// An entry whose read fails keeps its previous value, which is 0 on first
 					// load.
-					CombinatorialCode[i]=(int)(value&0xFFFF);									
+					CombinatorialCode[i]=value&0xFFFF;									
 				}
 			}
 		}
@@ -1266,8 +1266,7 @@ namespace LANNOTRA
 							{
 								// The short is shown as its unsigned 16-bit pattern, so -1
 								// displays as 0xFFFF.
-								ushort number1=(ushort)(code&0xFFFF);
-								lbStack[idx].Text="0x"+number1.ToString("X4");
+								lbStack[idx].Text="0x"+((ushort)(code&0xFFFF)).ToString("X4");
 								break;
 							}
 							case 5:
