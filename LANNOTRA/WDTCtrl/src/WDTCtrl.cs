@@ -135,7 +135,7 @@ namespace LANNOTRA
                 {
                     // Non-WDT03 modules store the timeout in tenths of a second, so a raw 25 is
                     // shown as 2.5.
-                    this.txtWDTTime.Text = Utility.Float2Str(((float) wdtTimeOut) / 10f, 1, 2);
+                    this.txtWDTTime.Text = Utility.Float2Str(wdtTimeOut / 10f, 1, 2);
                 }
                 // wdtEn indexes a two-entry table where 0 maps to false and 1 to true; any other
                 // value read from the module falls outside it and throws.
