@@ -94,10 +94,10 @@ namespace pac9017_15Net
 		/// Each ASCII byte becomes two UTF-16 bytes, so a 32-byte input converts to 64 bytes,
 		/// all of which are decoded: 32 characters.
 		/// </summary>
-		static string AscArr2Str(byte[] b) 
+		static string AscArr2Str(byte[] ascii) 
 		{ 
 			return Encoding.Unicode.GetString( 
-				Encoding.Convert(Encoding.ASCII, Encoding.Unicode, b), 0, b.Length * 2); 
+				Encoding.Convert(Encoding.ASCII, Encoding.Unicode, ascii), 0, ascii.Length * 2); 
 		} 
 		/// <summary>
 		/// UnicodeEncoding here is UTF-16 little-endian, two bytes per character. An odd trailing
