@@ -105,8 +105,7 @@ namespace pac9017_15Net
 		/// </summary>
 		public static string Arr2Str(byte[] buffer)
 		{
-			Encoding encoding = new UnicodeEncoding();
-			return encoding.GetString(buffer, 0, buffer.Length);
+			return new UnicodeEncoding().GetString(buffer, 0, buffer.Length);
 		}
 	}
 	
