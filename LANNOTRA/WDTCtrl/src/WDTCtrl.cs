@@ -56,9 +56,8 @@ namespace LANNOTRA
 
         private void btnResetWDT_Click(object sender, EventArgs e)
         {
-            short wdt = 0;
             CmdDebug debug = new CmdDebug("ResetWDT");
-            wdt = DIOProtocol.ResetWDT(this.gIO, ref debug);
+            DIOProtocol.ResetWDT(this.gIO, ref debug);
             // A reset also re-arms the watchdog. It ticks Host OK and Enable, then writes the
             // current timeout.
             this.ckHostOK.Checked = true;
@@ -82,10 +81,9 @@ namespace LANNOTRA
 
         private void SetWDT()
         {
-            short num = 0;
             CmdDebug debug = new CmdDebug("ResetWDT");
             // The watchdog is reset before the new timeout and enable state are written.
-            num = DIOProtocol.ResetWDT(this.gIO, ref debug);
+            DIOProtocol.ResetWDT(this.gIO, ref debug);
             if (this.gIO.module.ID == "WDT03")
             {
                 // WDT03 takes the raw count as typed, in 30 ms units per its label. Text that is
@@ -113,23 +111,21 @@ namespace LANNOTRA
                 this.wdtEnable = 0;
             }
             CmdDebug setDebug = new CmdDebug("SetWDTTimeoutStatus");
-            num = DIOProtocol.SetWDTTimer(this.gIO, ref setDebug, this.wdtTimeout, this.wdtEnable);
+            DIOProtocol.SetWDTTimer(this.gIO, ref setDebug, this.wdtTimeout, this.wdtEnable);
         }
 
         private void GetWDTConfig()
         {
-            short num = 0;
-            bool[] buffer = new bool[2];
-            buffer[1] = true;
-            bool[] flagArray = buffer;
+            short status = 0;
+            bool[] enableByCode = new bool[2];
+            enableByCode[1] = true;
             short wdtTimeOut = 0;
             short wdtEn = 0;
-            string result = string.Empty;
             CmdDebug debug = new CmdDebug("GetWDTConfig");
-            num = DIOProtocol.GetWDTTimer(this.gIO, ref debug, ref wdtTimeOut, ref wdtEn);
+            status = DIOProtocol.GetWDTTimer(this.gIO, ref debug, ref wdtTimeOut, ref wdtEn);
             // The text box and check box are only refreshed when the read returns 0. On failure
             // they keep their earlier values.
-            if (num == 0)
+            if (status == 0)
             {
                 if (this.gIO.module.ID == "WDT03")
                 {
@@ -139,23 +135,21 @@ namespace LANNOTRA
                 {
                     // Non-WDT03 modules store the timeout in tenths of a second, so a raw 25 is
                     // shown as 2.5.
-                    this.txtWDTTime.Text = Utility.Float2Str(((float) wdtTimeOut) / 10f, 1, 2);
+                    this.txtWDTTime.Text = Utility.Float2Str(wdtTimeOut / 10f, 1, 2);
                 }
                 // wdtEn indexes a two-entry table where 0 maps to false and 1 to true; any other
                 // value read from the module falls outside it and throws.
-                this.ckWDTEnable.Checked = flagArray[wdtEn];
+                this.ckWDTEnable.Checked = enableByCode[wdtEn];
             }
         }
 
         private void HostOK()
         {
-            short errorCode = 0;
-            string commandResult = string.Empty;
             CmdDebug debug = new CmdDebug("HostOK");
             // Host OK is only sent when useProtocol is 0.
             if (this.gIO.useProtocol == 0)
             {
-                errorCode = DIOProtocol.HostOK(this.gIO, ref debug);
+                DIOProtocol.HostOK(this.gIO, ref debug);
             }
         }
 
@@ -228,11 +222,9 @@ namespace LANNOTRA
             {
                 this.HostOK();
             }
-            short num = 0;
             bool timeout = false;
-            string commandResult = string.Empty;
             CmdDebug debug = new CmdDebug("GetWDTStatus");
-            num = DIOProtocol.GetWDTStatus(this.gIO, ref debug, ref timeout);
+            DIOProtocol.GetWDTStatus(this.gIO, ref debug, ref timeout);
             if (timeout)
             {
                 // On the first timeout seen while enabled, the shown config is reloaded and
