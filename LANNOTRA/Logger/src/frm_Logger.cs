@@ -601,12 +601,12 @@ namespace LANNOTRA
             short sendCnt = 0;
             short rxByte = 0;
             string headLog = "Time,Command Index,COM,Command,Response Data,Compared Data,Response Time,Compare Mode,Result,Send Count,Compared Error Count,Timeout Count";
-            bool rtnBool = false ;
+            bool passed = false ;
             bool isLogHead = false;
             string logData = String.Empty;
-            string log = String.Empty;
+            string response = String.Empty;
             string logFile = String.Empty;
-            int lvPtr = cboReportList.Items.Count - 1;
+            int reportIndex = cboReportList.Items.Count - 1;
 
             string path = FileUtil.GetAppPath() + "log_report\\";
 
@@ -614,7 +614,7 @@ namespace LANNOTRA
 
                  // The stamp is month_day_hour.csv with no zero padding. For example, 14:20 on 7
                  // March gives 3_7_14.csv, and with the default name the file is Logger3_7_14.csv.
-                 // The loop compares this stamp with ts1 to decide when to rotate files.
+                 // The loop compares this stamp with hourStamp to decide when to rotate files.
                  fPattern.fileStamp = System.DateTime.Now.Month.ToString() + "_" 
                         + System.DateTime.Now.Day.ToString() + "_" 
                         + System.DateTime.Now.Hour.ToString() + ".csv";
@@ -657,8 +657,8 @@ namespace LANNOTRA
                 loggerList[i] = pattern;
             }
 
-            long tmp = 0;
-            long tmp1 = 0;
+            long startTicks = 0;
+            long spanTicks = 0;
             while (runFlag == true)
             {
                 if (ckPause.Checked == false)
@@ -670,7 +670,7 @@ namespace LANNOTRA
 
                         #region get time stamp
                         logData = String.Empty;
-                        string ts1 = System.DateTime.Now.Month.ToString() + "_"
+                        string hourStamp = System.DateTime.Now.Month.ToString() + "_"
                                    + System.DateTime.Now.Day.ToString() + "_"
                                    + System.DateTime.Now.Hour.ToString() + ".csv";
                         
@@ -699,15 +699,15 @@ namespace LANNOTRA
                         #endregion
 
                         #region transfer to next loop
-                        tmp = hiResTimer.Value;
+                        startTicks = hiResTimer.Value;
                         pattern.preTicks = hiResTimer.Value;
                         pattern.finished = false;
-                        tmp1 = pattern.nextCmdTicks;
+                        spanTicks = pattern.nextCmdTicks;
 
                         
                         // Each command is sent once, at the first turn of this loop, because
                         // finished becomes true after the send. The loop then busy-waits until
-                        // nextCmdTicks has passed since tmp, so the gap from one command's start
+                        // nextCmdTicks has passed since startTicks, so the gap from one command's start
                         // to the next command's start is at least the span. With a span of -1 the
                         // condition is false at once and the next command follows with no wait.
                         do
@@ -754,7 +754,7 @@ namespace LANNOTRA
 
                                 #region issue comamnd
                                 if (pattern.io.useProtocol == 0)
-                                    result = IOAPI.doDCONCmd(pattern.io, pattern.cmdPtn, ref rxByte, pattern.cmdPtn.originalCmd, ref log, ref sendCnt);
+                                    result = IOAPI.doDCONCmd(pattern.io, pattern.cmdPtn, ref rxByte, pattern.cmdPtn.originalCmd, ref response, ref sendCnt);
                                 else
                                 {
                                     byte[] buf;
@@ -776,7 +776,7 @@ namespace LANNOTRA
                                     result = IOAPI.doModbusCmd(pattern.io, pattern.cmdPtn, (Int16)buf.Length, buf, ref rxByte, rxBuf, ref sendCnt);
                                     // The Modbus path sets rec to the decoded reply bytes on
                                     // success or on a Modbus exception, and to the error-code text
-                                    // otherwise. log takes rec, so the compare below sees one or
+                                    // otherwise. response takes rec, so the compare below sees one or
                                     // the other.
                                     pattern.cmdPtn.cmd = pattern.cmdPtn.originalCmd;
                                     if (result == ERR_NO_ERROR || result == ERR_MODBUS_EXCEPTION)
@@ -784,7 +784,7 @@ namespace LANNOTRA
                                     else
                                         pattern.cmdPtn.rec = Var.ErrorCodeStr[(Int16)result];
 
-                                    log = pattern.cmdPtn.rec;
+                                    response = pattern.cmdPtn.rec;
                                 }
                                 #endregion
 
@@ -797,19 +797,19 @@ namespace LANNOTRA
                                 // and it then normally counts as a compare error.
                                 if (result != ERR_TIMEOUT) //Success
                                 {
-                                    logoutStr[2] = log;
+                                    logoutStr[2] = response;
                                     logData += logoutStr[2] + ",";
                                     logData += logoutStr[3] + ",";
                                     if (pattern.compareMode == 0)
                                     {
-                                        if (log == pattern.comparedStr)
-                                            rtnBool = true;
+                                        if (response == pattern.comparedStr)
+                                            passed = true;
 
                                         else
                                         {
                                             pattern.errType = 1; //compare error
                                             pattern.errorCnt = pattern.errorCnt + 1;
-                                            rtnBool = false;
+                                            passed = false;
                                         }
                                     }
                                     else if (pattern.compareMode == 1)
@@ -817,28 +817,28 @@ namespace LANNOTRA
                                         // comparedStr must hold a decimal integer here, or
                                         // Convert.ToInt32 throws a FormatException. For example,
                                         // "6" passes a response of length 6.
-                                        if (log.Length == Convert.ToInt32(pattern.comparedStr))
-                                           rtnBool = true;
+                                        if (response.Length == Convert.ToInt32(pattern.comparedStr))
+                                           passed = true;
 
                                         else
                                         {
                                             pattern.errType = 1;//compare error
                                             pattern.errorCnt = pattern.errorCnt + 1;
-                                            rtnBool = false;
+                                            passed = false;
                                         }
                                     }
                                     else if (pattern.compareMode == 2)
                                     {
                                         // An empty comparedStr always matches, because IndexOf of
                                         // an empty string returns 0.
-                                        if (log.IndexOf(pattern.comparedStr) >= 0)
-                                            rtnBool = true;
+                                        if (response.IndexOf(pattern.comparedStr) >= 0)
+                                            passed = true;
 
                                         else
                                         {
                                             pattern.errType = 1;//compare error
                                             pattern.errorCnt = pattern.errorCnt + 1;
-                                            rtnBool = false;
+                                            passed = false;
                                         }
 
                                     }
@@ -846,7 +846,7 @@ namespace LANNOTRA
                                     {
                                         // With compare mode 3 ("None") every reply that is not a
                                         // timeout passes, and errorCnt is left unchanged.
-                                        rtnBool = true;
+                                        passed = true;
                                     }
                                 }
 
@@ -857,7 +857,7 @@ namespace LANNOTRA
                                     logoutStr[2] = "Timeout Error";
                                     logData += "Timeout Error,";
                                     logData += logoutStr[3] + ",";
-                                    rtnBool = false;
+                                    passed = false;
                                 }
 
                                 #endregion
@@ -874,7 +874,7 @@ namespace LANNOTRA
                                 else logData += "No Compared,";
                                 #endregion
 
-                                logoutStr[5] = rtnBool.ToString();
+                                logoutStr[5] = passed.ToString();
                                 logData += logoutStr[5] + ",";
 
 
@@ -970,14 +970,14 @@ namespace LANNOTRA
                                     // The closed file's name is added to cboReportList before
                                     // fileStamp moves on, and the header is written again in both
                                     // modes.
-                                    if (fPattern.fileStamp != ts1 && fPattern.saveInterval != -1 && System.DateTime.Now >= fileHour.AddHours(fPattern.saveInterval))
+                                    if (fPattern.fileStamp != hourStamp && fPattern.saveInterval != -1 && System.DateTime.Now >= fileHour.AddHours(fPattern.saveInterval))
                                     {
 
 
                                         cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);
-                                        lvPtr++;
-                                        cboReportList.SelectedIndex = lvPtr;
-                                        fPattern.fileStamp = ts1;
+                                        reportIndex++;
+                                        cboReportList.SelectedIndex = reportIndex;
+                                        fPattern.fileStamp = hourStamp;
                                         fileHour = System.DateTime.Today.AddHours(System.DateTime.Now.Hour);
 
                                         fPattern.useLog.Flush();
@@ -1018,7 +1018,7 @@ namespace LANNOTRA
                             }
                                 
                         }
-                        while ((int)(hiResTimer.Value - tmp) < tmp1);
+                        while ((int)(hiResTimer.Value - startTicks) < spanTicks);
                         
                         #endregion
                     }
@@ -1040,8 +1040,8 @@ namespace LANNOTRA
             if (fileClosed == false && cboReportList.Text != fPattern.fileName + fPattern.fileStamp)
             {
                 cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);
-                lvPtr++;
-                cboReportList.SelectedIndex = lvPtr;
+                reportIndex++;
+                cboReportList.SelectedIndex = reportIndex;
             }
             if (fileClosed == false)
             {
