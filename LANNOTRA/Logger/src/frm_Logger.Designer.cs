@@ -28,7 +28,7 @@ namespace LANNOTRA
             this.cboSlotList = new System.Windows.Forms.ComboBox();
             this.btnModify = new System.Windows.Forms.Button();
             this.lbAA = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.lbCmpMode = new System.Windows.Forms.Label();
             this.cboCmpMode = new System.Windows.Forms.ComboBox();
             this.lbCmp = new System.Windows.Forms.Label();
             this.lbSendCmd = new System.Windows.Forms.Label();
@@ -112,7 +112,7 @@ namespace LANNOTRA
             this.tbEditPage.Controls.Add(this.cboSlotList);
             this.tbEditPage.Controls.Add(this.btnModify);
             this.tbEditPage.Controls.Add(this.lbAA);
-            this.tbEditPage.Controls.Add(this.label3);
+            this.tbEditPage.Controls.Add(this.lbCmpMode);
             this.tbEditPage.Controls.Add(this.cboCmpMode);
             this.tbEditPage.Controls.Add(this.lbCmp);
             this.tbEditPage.Controls.Add(this.lbSendCmd);
@@ -231,12 +231,12 @@ namespace LANNOTRA
             this.lbAA.Size = new System.Drawing.Size(90, 23);
             this.lbAA.Text = "Slot Index";
             // 
-            // label3
+            // lbCmpMode
             // 
-            this.label3.Location = new System.Drawing.Point(119, 295);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(117, 20);
-            this.label3.Text = "Compare Mode";
+            this.lbCmpMode.Location = new System.Drawing.Point(119, 295);
+            this.lbCmpMode.Name = "lbCmpMode";
+            this.lbCmpMode.Size = new System.Drawing.Size(117, 20);
+            this.lbCmpMode.Text = "Compare Mode";
             // 
             // cboCmpMode
             // 
@@ -732,7 +732,7 @@ namespace LANNOTRA
         private System.Windows.Forms.Button btnLoad;
         private System.Windows.Forms.OpenFileDialog opDlg;
         private System.Windows.Forms.SaveFileDialog svDlg;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label lbCmpMode;
         private System.Windows.Forms.ComboBox cboCmpMode;
         private System.Windows.Forms.Label lbCmp;
         private System.Windows.Forms.Label lbSendCmd;

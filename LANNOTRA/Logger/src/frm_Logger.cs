@@ -113,14 +113,14 @@ namespace LANNOTRA
             }
 
             SearchComportOption opt = Utility.sOption;
-            int i = opt.portNumber;
+            int searchPort = opt.portNumber;
 
             #region get Client COM Port 
-            string s1 = String.Empty;
+            string portName = String.Empty;
             foreach (string s in IOAPI.GetPortList())
             {
-                s1 = s ;
-                this.cboClientPort.Items.Add(s1);
+                portName = s ;
+                this.cboClientPort.Items.Add(portName);
             }
             int index = 0;
             int cnt = 0;
@@ -133,12 +133,12 @@ namespace LANNOTRA
                 foreach (ClientInterface client in IOAPI.InterfaceContainer)
                 {
                     int j= 0;
-                    if (i == client.portIndex)
+                    if (searchPort == client.portIndex)
                     {
                         foreach (string s in cboClientPort.Items)
                         {
-                            s1 = (string)s;
-                            if (s1 == "COM" + i.ToString())
+                            portName = (string)s;
+                            if (portName == "COM" + searchPort.ToString())
                             {
                                 this.cboClientPort.SelectedIndex = j;
                                 break; 
@@ -157,11 +157,11 @@ namespace LANNOTRA
             cnt = 0;
             foreach (string s in IOAPI.GetPortList())
             {
-                s1 = s ;
-                this.cboComport.Items.Add(s1);
+                portName = s ;
+                this.cboComport.Items.Add(portName);
                 // cboComport is filled in the same order as cboClientPort, so the position of the
                 // client port's text selects the same port here.
-                if (s1 == this.cboClientPort.Text) index = cnt;
+                if (portName == this.cboClientPort.Text) index = cnt;
                 cnt++;
             }
 
@@ -436,12 +436,12 @@ namespace LANNOTRA
                 for (int j = 0; j < loggerList.Count; j++)
                 {
                     LogPattern pattern = loggerList[j ];
-                    CmdDebug tmp = pattern.cmdPtn;
+                    CmdDebug oldCmd = pattern.cmdPtn;
                     // Renumbers the commands after a removal, so each name "Cmd"+j and each "[j]"
                     // prefix stays equal to its list position.
                     pattern.cmdPtn = new CmdDebug("Cmd" + j.ToString());
-                    pattern.cmdPtn.cmd = tmp.cmd;
-                    pattern.cmdPtn.originalCmd = tmp.originalCmd;
+                    pattern.cmdPtn.cmd = oldCmd.cmd;
+                    pattern.cmdPtn.originalCmd = oldCmd.originalCmd;
                     this.lstCmd.Items.Add("[" + j.ToString() + "]" + pattern.cmdPtn.cmd + "==>"+ pattern.comparedStr);
                 }
             }
@@ -453,11 +453,11 @@ namespace LANNOTRA
             if (index != -1)
             {
                 LogPattern pattern = loggerList[index];
-                int i2 = -1;
+                int comIndex = -1;
                 foreach (string s in this.cboComport.Items)
                 {
-                    i2++;
-                    if ("COM" + (pattern.io.usePort).ToString() == s) this.cboComport.SelectedIndex = i2;
+                    comIndex++;
+                    if ("COM" + (pattern.io.usePort).ToString() == s) this.cboComport.SelectedIndex = comIndex;
                 }
                 if (this.cboComport.Text != "COM" + pattern.io.usePort.ToString()) MessageBox.Show("Can not find COM" + pattern.io.usePort.ToString(), "Error");
 
@@ -1831,14 +1831,14 @@ namespace LANNOTRA
         {
             if (searchFlag)
             {
-                int boardIndex = 0;
+                int formatIndex = 0;
                 // The first true format flag wins, and its index selects the label from
                 // Var.parityS.
-                if (Utility.sOption.useN81) boardIndex = 0;
-                else if (Utility.sOption.useN82) boardIndex = 1;
-                else if (Utility.sOption.useEven) boardIndex = 2;
-                else if (Utility.sOption.useOdd) boardIndex = 3;
-                string s = "COM:" + Utility.sOption.portNumber.ToString() + "[" +  Var.parityS[boardIndex] + "]";
+                if (Utility.sOption.useN81) formatIndex = 0;
+                else if (Utility.sOption.useN82) formatIndex = 1;
+                else if (Utility.sOption.useEven) formatIndex = 2;
+                else if (Utility.sOption.useOdd) formatIndex = 3;
+                string s = "COM:" + Utility.sOption.portNumber.ToString() + "[" +  Var.parityS[formatIndex] + "]";
 
                 if (io.slotLocate >= 0) s += " || Slot:" + io.slotLocate.ToString() + string.Format( "[{0:X2}h]", io.slotLocate );
                 else s += " || Address:" + io.netAddress.ToString() + string.Format("[{0:X2}h]", io.netAddress);
