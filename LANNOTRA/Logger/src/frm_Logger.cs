@@ -112,8 +112,7 @@ namespace LANNOTRA
             {
             }
 
-            SearchComportOption opt = Utility.sOption;
-            int searchPort = opt.portNumber;
+            int searchPort = Utility.sOption.portNumber;
 
             #region get Client COM Port 
             string portName = String.Empty;
@@ -137,7 +136,7 @@ namespace LANNOTRA
                     {
                         foreach (string s in cboClientPort.Items)
                         {
-                            portName = (string)s;
+                            portName = s;
                             if (portName == "COM" + searchPort.ToString())
                             {
                                 this.cboClientPort.SelectedIndex = j;
@@ -429,7 +428,7 @@ namespace LANNOTRA
 
             if (index != -1)
             {
-                loggerList.RemoveAt((int)index);
+                loggerList.RemoveAt(index);
 
                 this.lstCmd.Items.Clear();
 
@@ -602,7 +601,6 @@ namespace LANNOTRA
             short rxByte = 0;
             string headLog = "Time,Command Index,COM,Command,Response Data,Compared Data,Response Time,Compare Mode,Result,Send Count,Compared Error Count,Timeout Count";
             bool passed = false ;
-            bool isLogHead = false;
             string logData = String.Empty;
             string response = String.Empty;
             string logFile = String.Empty;
@@ -688,7 +686,6 @@ namespace LANNOTRA
                         LogPattern pattern = loggerList[i];
                         #endregion
 
-                        if (isLogHead == false) { isLogHead = true ; }
 
                         #region set log data 
                         // The fields of logData must follow headLog's order: time, index, COM,
@@ -782,7 +779,7 @@ namespace LANNOTRA
                                     if (result == ERR_NO_ERROR || result == ERR_MODBUS_EXCEPTION)
                                         pattern.cmdPtn.rec = Modbus.ModbusByteToStr(rxBuf, rxByte);
                                     else
-                                        pattern.cmdPtn.rec = Var.ErrorCodeStr[(Int16)result];
+                                        pattern.cmdPtn.rec = Var.ErrorCodeStr[result];
 
                                     response = pattern.cmdPtn.rec;
                                 }
@@ -1118,7 +1115,6 @@ namespace LANNOTRA
         {
 
 
-            string headLog = string.Empty;
             string path = FileUtil.GetAppPath() + "cmd_config\\";
             FileUtil.MKDir(path);
 
@@ -1146,12 +1142,10 @@ namespace LANNOTRA
 
         private void SaveCmdConfig(string path, string fileName)
         {
-            string[] strDataFormat = { "DCON", "RTU", "", "ASCII" };
             // The column order here is the one btnLoad_Click reads by position (values1[0] to
             // values1[11]).
             string headLog = "COM,Protocol,Baudrate,DataFormat,Checksum,Address,Slot,Timeout(ms),Timespan(ms),SendCmd,ComparedStr,ComparedMode"; ;
             List<string> configCmd = new List<string>();
-            List<string> logList = new List<string>();
 
             for (int i = 0; i < loggerList.Count; i++)
             {
@@ -1361,7 +1355,6 @@ namespace LANNOTRA
             {
                 foreach (ClientInterface client in IOAPI.InterfaceContainer)
                 {
-                    int j = 0 ;
                     if (portNo == client.portIndex)
                     {
                         result = index;
@@ -1854,7 +1847,6 @@ namespace LANNOTRA
         {
             if (searchFlag)
             {
-                int cnt = (int)lstID.Items.Count;
 
                 if (io.useProtocol < 1 && io.module.ID.Substring(0, 2) != "80" && io.module.ID.Substring(0, 2) != "81")
                 {
