@@ -1123,15 +1123,15 @@ namespace LANNOTRA
             if (svDlg.ShowDialog() == DialogResult.OK)
             {
                 String s = svDlg.FileName;
-                String[] c = s.Split('\\');
-                String fName = c[c.Length - 1].Split('.')[0];
+                String[] pathParts = s.Split('\\');
+                String fName = pathParts[pathParts.Length - 1].Split('.')[0];
 
                 // The chosen path is split on '\' and rebuilt with a trailing '\'. For example,
                 // \a\b\x gives path \a\b\ and name x. The name is cut at its first '.' as
                 // btnLoad_Click cuts it, so \a\b\x.csv also gives name x.
                 path = String.Empty;
-                for (int i = 0; i < c.Length - 1; i++)
-                    path += c[i] + "\\";
+                for (int i = 0; i < pathParts.Length - 1; i++)
+                    path += pathParts[i] + "\\";
 
                 configFile = fName;
                 configPath = path;
@@ -1142,8 +1142,8 @@ namespace LANNOTRA
 
         private void SaveCmdConfig(string path, string fileName)
         {
-            // The column order here is the one btnLoad_Click reads by position (values1[0] to
-            // values1[11]).
+            // The column order here is the one btnLoad_Click reads by position (fields[0] to
+            // fields[11]).
             string headLog = "COM,Protocol,Baudrate,DataFormat,Checksum,Address,Slot,Timeout(ms),Timespan(ms),SendCmd,ComparedStr,ComparedMode"; ;
             List<string> configCmd = new List<string>();
 
@@ -1205,8 +1205,8 @@ namespace LANNOTRA
             if (opDlg.ShowDialog() == DialogResult.OK)
             {
                 String s = opDlg.FileName;
-                String[] c = s.Split('\\');
-                configFile = c[c.Length - 1];
+                String[] pathParts = s.Split('\\');
+                configFile = pathParts[pathParts.Length - 1];
                 // The name is cut at its first '.', and ".csv" is added when the file is read. For
                 // example, "cmd.v2.txt" is read as "cmd.csv".
                 string[] values = configFile.Split('.');
@@ -1214,8 +1214,8 @@ namespace LANNOTRA
                 
                 path = String.Empty;
 
-                for (int i = 0; i < c.Length - 1; i++)
-                    path += c[i] + "\\";
+                for (int i = 0; i < pathParts.Length - 1; i++)
+                    path += pathParts[i] + "\\";
                 Log log = new Log(path, configFile + ".csv");
                 List<string> list = log.ReadAll( -1, ',', 0,true);
                 int j = 0;
@@ -1228,47 +1228,47 @@ namespace LANNOTRA
                     {
                         if (j > 0)
                         {
-                            string[] values1 = line.Split(',');
+                            string[] fields = line.Split(',');
                             LogPattern pattern = new LogPattern();
                             pattern.io = new CIO();
                             // "COMn" loses its first three characters, so "COM3" gives 3. The same
                             // parse is used on combo text in btnAdd_Click, btnModify_Click and
                             // UpdateFunction.
-                            pattern.io.usePort = Convert.ToInt16(values1[0].Substring(3));
-                            if (values1[1] == "DCON") pattern.io.useProtocol = 0;
-                            else if (values1[1] == "RTU") pattern.io.useProtocol = 1;
-                            else if (values1[1] == "ASCII") pattern.io.useProtocol = 3;
+                            pattern.io.usePort = Convert.ToInt16(fields[0].Substring(3));
+                            if (fields[1] == "DCON") pattern.io.useProtocol = 0;
+                            else if (fields[1] == "RTU") pattern.io.useProtocol = 1;
+                            else if (fields[1] == "ASCII") pattern.io.useProtocol = 3;
 
                             // Baud text maps to baud[] indexes 3..10, and any other text falls
                             // back to 6 (9600).
-                            if (values1[2] == "115200") pattern.io.useBaudrate = 10;
-                            else if (values1[2] == "57600") pattern.io.useBaudrate = 9;
-                            else if (values1[2] == "38400") pattern.io.useBaudrate = 8;
-                            else if (values1[2] == "19200") pattern.io.useBaudrate = 7;
-                            else if (values1[2] == "9600") pattern.io.useBaudrate = 6;
-                            else if (values1[2] == "4800") pattern.io.useBaudrate = 5;
-                            else if (values1[2] == "2400") pattern.io.useBaudrate = 4;
-                            else if (values1[2] == "1200") pattern.io.useBaudrate = 3;
+                            if (fields[2] == "115200") pattern.io.useBaudrate = 10;
+                            else if (fields[2] == "57600") pattern.io.useBaudrate = 9;
+                            else if (fields[2] == "38400") pattern.io.useBaudrate = 8;
+                            else if (fields[2] == "19200") pattern.io.useBaudrate = 7;
+                            else if (fields[2] == "9600") pattern.io.useBaudrate = 6;
+                            else if (fields[2] == "4800") pattern.io.useBaudrate = 5;
+                            else if (fields[2] == "2400") pattern.io.useBaudrate = 4;
+                            else if (fields[2] == "1200") pattern.io.useBaudrate = 3;
                             else pattern.io.useBaudrate = 6;
 
                             pattern.io.useDataBit = 8;
-                            if (values1[3] == "N81")
+                            if (fields[3] == "N81")
                             {
                                 pattern.io.useParity = 0;
                                 pattern.io.useStopBit = 1;
                             }
-                            else if (values1[3] == "N82")
+                            else if (fields[3] == "N82")
                             {
                                 pattern.io.useParity = 0;
                                 pattern.io.useStopBit = 2;
                             }
 
-                            else if (values1[3] == "E81")
+                            else if (fields[3] == "E81")
                             {
                                 pattern.io.useParity = 2;
                                 pattern.io.useStopBit = 1;
                             }
-                            else if (values1[3] == "O81")
+                            else if (fields[3] == "O81")
                             {
                                 pattern.io.useParity = 1;
                                 pattern.io.useStopBit = 1;
@@ -1279,29 +1279,29 @@ namespace LANNOTRA
                                 pattern.io.useStopBit = 1;
                             }
 
-                            pattern.io.useChecksum = Convert.ToInt16(values1[4]);
+                            pattern.io.useChecksum = Convert.ToInt16(fields[4]);
 
-                            pattern.io.netAddress = Convert.ToInt16(values1[5], 16);
+                            pattern.io.netAddress = Convert.ToInt16(fields[5], 16);
 
-                            pattern.io.slotLocate = Convert.ToInt16(values1[6]);
+                            pattern.io.slotLocate = Convert.ToInt16(fields[6]);
 
-                            pattern.io.useTimeout = Convert.ToInt16(values1[7]);
+                            pattern.io.useTimeout = Convert.ToInt16(fields[7]);
 
 
-                            pattern.nextCmdTicks = Convert.ToInt32(values1[8]);
+                            pattern.nextCmdTicks = Convert.ToInt32(fields[8]);
 
 
                             pattern.cmdPtn = new CmdDebug("Cmd" + (j - 1).ToString());
-                            pattern.cmdPtn.cmd = values1[9];
-                            pattern.cmdPtn.originalCmd = values1[9];
-                            pattern.comparedStr = values1[10];
+                            pattern.cmdPtn.cmd = fields[9];
+                            pattern.cmdPtn.originalCmd = fields[9];
+                            pattern.comparedStr = fields[10];
 
                             this.lstCmd.Items.Add("[" + (j - 1).ToString() + "]" + pattern.cmdPtn.originalCmd + "==>" + pattern.comparedStr);
 
                             // Any compare-mode text other than the two exact names loads as mode 2
                             // (Partial Match).
-                            if (values1[11] == "Full Match") pattern.compareMode = 0;
-                            else if (values1[11] == "Length Match") pattern.compareMode = 1;
+                            if (fields[11] == "Full Match") pattern.compareMode = 0;
+                            else if (fields[11] == "Length Match") pattern.compareMode = 1;
                             else pattern.compareMode = 2;
 
                             loggerList.Add(pattern);
