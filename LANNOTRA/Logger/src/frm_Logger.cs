@@ -545,7 +545,7 @@ namespace LANNOTRA
         private void btnStart_Click(object sender, EventArgs e)
         {
             short result = 0;
-            bool openOK = false;
+            bool openFailed = false;
 
             // fPattern is rebuilt here from the file controls, so runMonitor uses the current name
             // and mode.
@@ -567,11 +567,11 @@ namespace LANNOTRA
                     catch (IOException ex)
                     {
                         MessageBox.Show("Open COM Port error code =" + result.ToString() + " ;" + ex.Message, "Error");
-                        openOK = true;
+                        openFailed = true;
                     }
                 }
 
-                if (openOK)
+                if (openFailed)
                 {
                     foreach (LogPattern pattern in loggerList)
                     {
