@@ -1868,8 +1868,7 @@ namespace LANNOTRA
                 CmdDebug cmdPtn = new CmdDebug("");
                 if (this.cboCmdSelector.SelectedIndex != -1)
                 {
-                    string s = this.cboCmdSelector.Items[this.cboCmdSelector.SelectedIndex].ToString();
-                    cmdPtn.cmdName = s;
+                    cmdPtn.cmdName = this.cboCmdSelector.Items[this.cboCmdSelector.SelectedIndex].ToString();
                     CmdParser.GetCmdByName(io, ref cmdPtn);
 
                 }
@@ -1954,8 +1953,7 @@ namespace LANNOTRA
                 CmdDebug cmdPtn = new CmdDebug("");
                 if (this.cboCmdSelector.SelectedIndex != -1)
                 {
-                    string s = this.cboCmdSelector.Items[this.cboCmdSelector.SelectedIndex].ToString();
-                    cmdPtn.cmdName = s;
+                    cmdPtn.cmdName = this.cboCmdSelector.Items[this.cboCmdSelector.SelectedIndex].ToString();
                     CmdParser.GetCmdByName(io, ref cmdPtn);
 
                 }
