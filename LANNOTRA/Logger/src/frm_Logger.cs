@@ -112,15 +112,14 @@ namespace LANNOTRA
             {
             }
 
-            SearchComportOption opt = Utility.sOption;
-            int i = opt.portNumber;
+            int searchPort = Utility.sOption.portNumber;
 
             #region get Client COM Port 
-            string s1 = String.Empty;
+            string portName = String.Empty;
             foreach (string s in IOAPI.GetPortList())
             {
-                s1 = s ;
-                this.cboClientPort.Items.Add(s1);
+                portName = s ;
+                this.cboClientPort.Items.Add(portName);
             }
             int index = 0;
             int cnt = 0;
@@ -133,12 +132,12 @@ namespace LANNOTRA
                 foreach (ClientInterface client in IOAPI.InterfaceContainer)
                 {
                     int j= 0;
-                    if (i == client.portIndex)
+                    if (searchPort == client.portIndex)
                     {
                         foreach (string s in cboClientPort.Items)
                         {
-                            s1 = (string)s;
-                            if (s1 == "COM" + i.ToString())
+                            portName = s;
+                            if (portName == "COM" + searchPort.ToString())
                             {
                                 this.cboClientPort.SelectedIndex = j;
                                 break; 
@@ -157,11 +156,11 @@ namespace LANNOTRA
             cnt = 0;
             foreach (string s in IOAPI.GetPortList())
             {
-                s1 = s ;
-                this.cboComport.Items.Add(s1);
+                portName = s ;
+                this.cboComport.Items.Add(portName);
                 // cboComport is filled in the same order as cboClientPort, so the position of the
                 // client port's text selects the same port here.
-                if (s1 == this.cboClientPort.Text) index = cnt;
+                if (portName == this.cboClientPort.Text) index = cnt;
                 cnt++;
             }
 
@@ -429,19 +428,19 @@ namespace LANNOTRA
 
             if (index != -1)
             {
-                loggerList.RemoveAt((int)index);
+                loggerList.RemoveAt(index);
 
                 this.lstCmd.Items.Clear();
 
                 for (int j = 0; j < loggerList.Count; j++)
                 {
                     LogPattern pattern = loggerList[j ];
-                    CmdDebug tmp = pattern.cmdPtn;
+                    CmdDebug oldCmd = pattern.cmdPtn;
                     // Renumbers the commands after a removal, so each name "Cmd"+j and each "[j]"
                     // prefix stays equal to its list position.
                     pattern.cmdPtn = new CmdDebug("Cmd" + j.ToString());
-                    pattern.cmdPtn.cmd = tmp.cmd;
-                    pattern.cmdPtn.originalCmd = tmp.originalCmd;
+                    pattern.cmdPtn.cmd = oldCmd.cmd;
+                    pattern.cmdPtn.originalCmd = oldCmd.originalCmd;
                     this.lstCmd.Items.Add("[" + j.ToString() + "]" + pattern.cmdPtn.cmd + "==>"+ pattern.comparedStr);
                 }
             }
@@ -453,11 +452,11 @@ namespace LANNOTRA
             if (index != -1)
             {
                 LogPattern pattern = loggerList[index];
-                int i2 = -1;
+                int comIndex = -1;
                 foreach (string s in this.cboComport.Items)
                 {
-                    i2++;
-                    if ("COM" + (pattern.io.usePort).ToString() == s) this.cboComport.SelectedIndex = i2;
+                    comIndex++;
+                    if ("COM" + (pattern.io.usePort).ToString() == s) this.cboComport.SelectedIndex = comIndex;
                 }
                 if (this.cboComport.Text != "COM" + pattern.io.usePort.ToString()) MessageBox.Show("Can not find COM" + pattern.io.usePort.ToString(), "Error");
 
@@ -546,7 +545,7 @@ namespace LANNOTRA
         private void btnStart_Click(object sender, EventArgs e)
         {
             short result = 0;
-            bool openOK = false;
+            bool openFailed = false;
 
             // fPattern is rebuilt here from the file controls, so runMonitor uses the current name
             // and mode.
@@ -568,11 +567,11 @@ namespace LANNOTRA
                     catch (IOException ex)
                     {
                         MessageBox.Show("Open COM Port error code =" + result.ToString() + " ;" + ex.Message, "Error");
-                        openOK = true;
+                        openFailed = true;
                     }
                 }
 
-                if (openOK)
+                if (openFailed)
                 {
                     foreach (LogPattern pattern in loggerList)
                     {
@@ -601,12 +600,11 @@ namespace LANNOTRA
             short sendCnt = 0;
             short rxByte = 0;
             string headLog = "Time,Command Index,COM,Command,Response Data,Compared Data,Response Time,Compare Mode,Result,Send Count,Compared Error Count,Timeout Count";
-            bool rtnBool = false ;
-            bool isLogHead = false;
+            bool passed = false ;
             string logData = String.Empty;
-            string log = String.Empty;
+            string response = String.Empty;
             string logFile = String.Empty;
-            int lvPtr = cboReportList.Items.Count - 1;
+            int reportIndex = cboReportList.Items.Count - 1;
 
             string path = FileUtil.GetAppPath() + "log_report\\";
 
@@ -614,7 +612,7 @@ namespace LANNOTRA
 
                  // The stamp is month_day_hour.csv with no zero padding. For example, 14:20 on 7
                  // March gives 3_7_14.csv, and with the default name the file is Logger3_7_14.csv.
-                 // The loop compares this stamp with ts1 to decide when to rotate files.
+                 // The loop compares this stamp with hourStamp to decide when to rotate files.
                  fPattern.fileStamp = System.DateTime.Now.Month.ToString() + "_" 
                         + System.DateTime.Now.Day.ToString() + "_" 
                         + System.DateTime.Now.Hour.ToString() + ".csv";
@@ -657,8 +655,8 @@ namespace LANNOTRA
                 loggerList[i] = pattern;
             }
 
-            long tmp = 0;
-            long tmp1 = 0;
+            long startTicks = 0;
+            long spanTicks = 0;
             while (runFlag == true)
             {
                 if (ckPause.Checked == false)
@@ -670,7 +668,7 @@ namespace LANNOTRA
 
                         #region get time stamp
                         logData = String.Empty;
-                        string ts1 = System.DateTime.Now.Month.ToString() + "_"
+                        string hourStamp = System.DateTime.Now.Month.ToString() + "_"
                                    + System.DateTime.Now.Day.ToString() + "_"
                                    + System.DateTime.Now.Hour.ToString() + ".csv";
                         
@@ -688,7 +686,6 @@ namespace LANNOTRA
                         LogPattern pattern = loggerList[i];
                         #endregion
 
-                        if (isLogHead == false) { isLogHead = true ; }
 
                         #region set log data 
                         // The fields of logData must follow headLog's order: time, index, COM,
@@ -699,15 +696,15 @@ namespace LANNOTRA
                         #endregion
 
                         #region transfer to next loop
-                        tmp = hiResTimer.Value;
+                        startTicks = hiResTimer.Value;
                         pattern.preTicks = hiResTimer.Value;
                         pattern.finished = false;
-                        tmp1 = pattern.nextCmdTicks;
+                        spanTicks = pattern.nextCmdTicks;
 
                         
                         // Each command is sent once, at the first turn of this loop, because
                         // finished becomes true after the send. The loop then busy-waits until
-                        // nextCmdTicks has passed since tmp, so the gap from one command's start
+                        // nextCmdTicks has passed since startTicks, so the gap from one command's start
                         // to the next command's start is at least the span. With a span of -1 the
                         // condition is false at once and the next command follows with no wait.
                         do
@@ -754,7 +751,7 @@ namespace LANNOTRA
 
                                 #region issue comamnd
                                 if (pattern.io.useProtocol == 0)
-                                    result = IOAPI.doDCONCmd(pattern.io, pattern.cmdPtn, ref rxByte, pattern.cmdPtn.originalCmd, ref log, ref sendCnt);
+                                    result = IOAPI.doDCONCmd(pattern.io, pattern.cmdPtn, ref rxByte, pattern.cmdPtn.originalCmd, ref response, ref sendCnt);
                                 else
                                 {
                                     byte[] buf;
@@ -776,15 +773,15 @@ namespace LANNOTRA
                                     result = IOAPI.doModbusCmd(pattern.io, pattern.cmdPtn, (Int16)buf.Length, buf, ref rxByte, rxBuf, ref sendCnt);
                                     // The Modbus path sets rec to the decoded reply bytes on
                                     // success or on a Modbus exception, and to the error-code text
-                                    // otherwise. log takes rec, so the compare below sees one or
+                                    // otherwise. response takes rec, so the compare below sees one or
                                     // the other.
                                     pattern.cmdPtn.cmd = pattern.cmdPtn.originalCmd;
                                     if (result == ERR_NO_ERROR || result == ERR_MODBUS_EXCEPTION)
                                         pattern.cmdPtn.rec = Modbus.ModbusByteToStr(rxBuf, rxByte);
                                     else
-                                        pattern.cmdPtn.rec = Var.ErrorCodeStr[(Int16)result];
+                                        pattern.cmdPtn.rec = Var.ErrorCodeStr[result];
 
-                                    log = pattern.cmdPtn.rec;
+                                    response = pattern.cmdPtn.rec;
                                 }
                                 #endregion
 
@@ -797,19 +794,19 @@ namespace LANNOTRA
                                 // and it then normally counts as a compare error.
                                 if (result != ERR_TIMEOUT) //Success
                                 {
-                                    logoutStr[2] = log;
+                                    logoutStr[2] = response;
                                     logData += logoutStr[2] + ",";
                                     logData += logoutStr[3] + ",";
                                     if (pattern.compareMode == 0)
                                     {
-                                        if (log == pattern.comparedStr)
-                                            rtnBool = true;
+                                        if (response == pattern.comparedStr)
+                                            passed = true;
 
                                         else
                                         {
                                             pattern.errType = 1; //compare error
                                             pattern.errorCnt = pattern.errorCnt + 1;
-                                            rtnBool = false;
+                                            passed = false;
                                         }
                                     }
                                     else if (pattern.compareMode == 1)
@@ -817,28 +814,28 @@ namespace LANNOTRA
                                         // comparedStr must hold a decimal integer here, or
                                         // Convert.ToInt32 throws a FormatException. For example,
                                         // "6" passes a response of length 6.
-                                        if (log.Length == Convert.ToInt32(pattern.comparedStr))
-                                           rtnBool = true;
+                                        if (response.Length == Convert.ToInt32(pattern.comparedStr))
+                                           passed = true;
 
                                         else
                                         {
                                             pattern.errType = 1;//compare error
                                             pattern.errorCnt = pattern.errorCnt + 1;
-                                            rtnBool = false;
+                                            passed = false;
                                         }
                                     }
                                     else if (pattern.compareMode == 2)
                                     {
                                         // An empty comparedStr always matches, because IndexOf of
                                         // an empty string returns 0.
-                                        if (log.IndexOf(pattern.comparedStr) >= 0)
-                                            rtnBool = true;
+                                        if (response.IndexOf(pattern.comparedStr) >= 0)
+                                            passed = true;
 
                                         else
                                         {
                                             pattern.errType = 1;//compare error
                                             pattern.errorCnt = pattern.errorCnt + 1;
-                                            rtnBool = false;
+                                            passed = false;
                                         }
 
                                     }
@@ -846,7 +843,7 @@ namespace LANNOTRA
                                     {
                                         // With compare mode 3 ("None") every reply that is not a
                                         // timeout passes, and errorCnt is left unchanged.
-                                        rtnBool = true;
+                                        passed = true;
                                     }
                                 }
 
@@ -857,7 +854,7 @@ namespace LANNOTRA
                                     logoutStr[2] = "Timeout Error";
                                     logData += "Timeout Error,";
                                     logData += logoutStr[3] + ",";
-                                    rtnBool = false;
+                                    passed = false;
                                 }
 
                                 #endregion
@@ -874,7 +871,7 @@ namespace LANNOTRA
                                 else logData += "No Compared,";
                                 #endregion
 
-                                logoutStr[5] = rtnBool.ToString();
+                                logoutStr[5] = passed.ToString();
                                 logData += logoutStr[5] + ",";
 
 
@@ -970,14 +967,14 @@ namespace LANNOTRA
                                     // The closed file's name is added to cboReportList before
                                     // fileStamp moves on, and the header is written again in both
                                     // modes.
-                                    if (fPattern.fileStamp != ts1 && fPattern.saveInterval != -1 && System.DateTime.Now >= fileHour.AddHours(fPattern.saveInterval))
+                                    if (fPattern.fileStamp != hourStamp && fPattern.saveInterval != -1 && System.DateTime.Now >= fileHour.AddHours(fPattern.saveInterval))
                                     {
 
 
                                         cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);
-                                        lvPtr++;
-                                        cboReportList.SelectedIndex = lvPtr;
-                                        fPattern.fileStamp = ts1;
+                                        reportIndex++;
+                                        cboReportList.SelectedIndex = reportIndex;
+                                        fPattern.fileStamp = hourStamp;
                                         fileHour = System.DateTime.Today.AddHours(System.DateTime.Now.Hour);
 
                                         fPattern.useLog.Flush();
@@ -1018,7 +1015,7 @@ namespace LANNOTRA
                             }
                                 
                         }
-                        while ((int)(hiResTimer.Value - tmp) < tmp1);
+                        while ((int)(hiResTimer.Value - startTicks) < spanTicks);
                         
                         #endregion
                     }
@@ -1040,8 +1037,8 @@ namespace LANNOTRA
             if (fileClosed == false && cboReportList.Text != fPattern.fileName + fPattern.fileStamp)
             {
                 cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);
-                lvPtr++;
-                cboReportList.SelectedIndex = lvPtr;
+                reportIndex++;
+                cboReportList.SelectedIndex = reportIndex;
             }
             if (fileClosed == false)
             {
@@ -1118,7 +1115,6 @@ namespace LANNOTRA
         {
 
 
-            string headLog = string.Empty;
             string path = FileUtil.GetAppPath() + "cmd_config\\";
             FileUtil.MKDir(path);
 
@@ -1127,15 +1123,15 @@ namespace LANNOTRA
             if (svDlg.ShowDialog() == DialogResult.OK)
             {
                 String s = svDlg.FileName;
-                String[] c = s.Split('\\');
-                String fName = c[c.Length - 1].Split('.')[0];
+                String[] pathParts = s.Split('\\');
+                String fName = pathParts[pathParts.Length - 1].Split('.')[0];
 
                 // The chosen path is split on '\' and rebuilt with a trailing '\'. For example,
                 // \a\b\x gives path \a\b\ and name x. The name is cut at its first '.' as
                 // btnLoad_Click cuts it, so \a\b\x.csv also gives name x.
                 path = String.Empty;
-                for (int i = 0; i < c.Length - 1; i++)
-                    path += c[i] + "\\";
+                for (int i = 0; i < pathParts.Length - 1; i++)
+                    path += pathParts[i] + "\\";
 
                 configFile = fName;
                 configPath = path;
@@ -1146,12 +1142,10 @@ namespace LANNOTRA
 
         private void SaveCmdConfig(string path, string fileName)
         {
-            string[] strDataFormat = { "DCON", "RTU", "", "ASCII" };
-            // The column order here is the one btnLoad_Click reads by position (values1[0] to
-            // values1[11]).
+            // The column order here is the one btnLoad_Click reads by position (fields[0] to
+            // fields[11]).
             string headLog = "COM,Protocol,Baudrate,DataFormat,Checksum,Address,Slot,Timeout(ms),Timespan(ms),SendCmd,ComparedStr,ComparedMode"; ;
             List<string> configCmd = new List<string>();
-            List<string> logList = new List<string>();
 
             for (int i = 0; i < loggerList.Count; i++)
             {
@@ -1211,8 +1205,8 @@ namespace LANNOTRA
             if (opDlg.ShowDialog() == DialogResult.OK)
             {
                 String s = opDlg.FileName;
-                String[] c = s.Split('\\');
-                configFile = c[c.Length - 1];
+                String[] pathParts = s.Split('\\');
+                configFile = pathParts[pathParts.Length - 1];
                 // The name is cut at its first '.', and ".csv" is added when the file is read. For
                 // example, "cmd.v2.txt" is read as "cmd.csv".
                 string[] values = configFile.Split('.');
@@ -1220,8 +1214,8 @@ namespace LANNOTRA
                 
                 path = String.Empty;
 
-                for (int i = 0; i < c.Length - 1; i++)
-                    path += c[i] + "\\";
+                for (int i = 0; i < pathParts.Length - 1; i++)
+                    path += pathParts[i] + "\\";
                 Log log = new Log(path, configFile + ".csv");
                 List<string> list = log.ReadAll( -1, ',', 0,true);
                 int j = 0;
@@ -1234,47 +1228,47 @@ namespace LANNOTRA
                     {
                         if (j > 0)
                         {
-                            string[] values1 = line.Split(',');
+                            string[] fields = line.Split(',');
                             LogPattern pattern = new LogPattern();
                             pattern.io = new CIO();
                             // "COMn" loses its first three characters, so "COM3" gives 3. The same
                             // parse is used on combo text in btnAdd_Click, btnModify_Click and
                             // UpdateFunction.
-                            pattern.io.usePort = Convert.ToInt16(values1[0].Substring(3));
-                            if (values1[1] == "DCON") pattern.io.useProtocol = 0;
-                            else if (values1[1] == "RTU") pattern.io.useProtocol = 1;
-                            else if (values1[1] == "ASCII") pattern.io.useProtocol = 3;
+                            pattern.io.usePort = Convert.ToInt16(fields[0].Substring(3));
+                            if (fields[1] == "DCON") pattern.io.useProtocol = 0;
+                            else if (fields[1] == "RTU") pattern.io.useProtocol = 1;
+                            else if (fields[1] == "ASCII") pattern.io.useProtocol = 3;
 
                             // Baud text maps to baud[] indexes 3..10, and any other text falls
                             // back to 6 (9600).
-                            if (values1[2] == "115200") pattern.io.useBaudrate = 10;
-                            else if (values1[2] == "57600") pattern.io.useBaudrate = 9;
-                            else if (values1[2] == "38400") pattern.io.useBaudrate = 8;
-                            else if (values1[2] == "19200") pattern.io.useBaudrate = 7;
-                            else if (values1[2] == "9600") pattern.io.useBaudrate = 6;
-                            else if (values1[2] == "4800") pattern.io.useBaudrate = 5;
-                            else if (values1[2] == "2400") pattern.io.useBaudrate = 4;
-                            else if (values1[2] == "1200") pattern.io.useBaudrate = 3;
+                            if (fields[2] == "115200") pattern.io.useBaudrate = 10;
+                            else if (fields[2] == "57600") pattern.io.useBaudrate = 9;
+                            else if (fields[2] == "38400") pattern.io.useBaudrate = 8;
+                            else if (fields[2] == "19200") pattern.io.useBaudrate = 7;
+                            else if (fields[2] == "9600") pattern.io.useBaudrate = 6;
+                            else if (fields[2] == "4800") pattern.io.useBaudrate = 5;
+                            else if (fields[2] == "2400") pattern.io.useBaudrate = 4;
+                            else if (fields[2] == "1200") pattern.io.useBaudrate = 3;
                             else pattern.io.useBaudrate = 6;
 
                             pattern.io.useDataBit = 8;
-                            if (values1[3] == "N81")
+                            if (fields[3] == "N81")
                             {
                                 pattern.io.useParity = 0;
                                 pattern.io.useStopBit = 1;
                             }
-                            else if (values1[3] == "N82")
+                            else if (fields[3] == "N82")
                             {
                                 pattern.io.useParity = 0;
                                 pattern.io.useStopBit = 2;
                             }
 
-                            else if (values1[3] == "E81")
+                            else if (fields[3] == "E81")
                             {
                                 pattern.io.useParity = 2;
                                 pattern.io.useStopBit = 1;
                             }
-                            else if (values1[3] == "O81")
+                            else if (fields[3] == "O81")
                             {
                                 pattern.io.useParity = 1;
                                 pattern.io.useStopBit = 1;
@@ -1285,29 +1279,29 @@ namespace LANNOTRA
                                 pattern.io.useStopBit = 1;
                             }
 
-                            pattern.io.useChecksum = Convert.ToInt16(values1[4]);
+                            pattern.io.useChecksum = Convert.ToInt16(fields[4]);
 
-                            pattern.io.netAddress = Convert.ToInt16(values1[5], 16);
+                            pattern.io.netAddress = Convert.ToInt16(fields[5], 16);
 
-                            pattern.io.slotLocate = Convert.ToInt16(values1[6]);
+                            pattern.io.slotLocate = Convert.ToInt16(fields[6]);
 
-                            pattern.io.useTimeout = Convert.ToInt16(values1[7]);
+                            pattern.io.useTimeout = Convert.ToInt16(fields[7]);
 
 
-                            pattern.nextCmdTicks = Convert.ToInt32(values1[8]);
+                            pattern.nextCmdTicks = Convert.ToInt32(fields[8]);
 
 
                             pattern.cmdPtn = new CmdDebug("Cmd" + (j - 1).ToString());
-                            pattern.cmdPtn.cmd = values1[9];
-                            pattern.cmdPtn.originalCmd = values1[9];
-                            pattern.comparedStr = values1[10];
+                            pattern.cmdPtn.cmd = fields[9];
+                            pattern.cmdPtn.originalCmd = fields[9];
+                            pattern.comparedStr = fields[10];
 
                             this.lstCmd.Items.Add("[" + (j - 1).ToString() + "]" + pattern.cmdPtn.originalCmd + "==>" + pattern.comparedStr);
 
                             // Any compare-mode text other than the two exact names loads as mode 2
                             // (Partial Match).
-                            if (values1[11] == "Full Match") pattern.compareMode = 0;
-                            else if (values1[11] == "Length Match") pattern.compareMode = 1;
+                            if (fields[11] == "Full Match") pattern.compareMode = 0;
+                            else if (fields[11] == "Length Match") pattern.compareMode = 1;
                             else pattern.compareMode = 2;
 
                             loggerList.Add(pattern);
@@ -1361,7 +1355,6 @@ namespace LANNOTRA
             {
                 foreach (ClientInterface client in IOAPI.InterfaceContainer)
                 {
-                    int j = 0 ;
                     if (portNo == client.portIndex)
                     {
                         result = index;
@@ -1831,14 +1824,14 @@ namespace LANNOTRA
         {
             if (searchFlag)
             {
-                int boardIndex = 0;
+                int formatIndex = 0;
                 // The first true format flag wins, and its index selects the label from
                 // Var.parityS.
-                if (Utility.sOption.useN81) boardIndex = 0;
-                else if (Utility.sOption.useN82) boardIndex = 1;
-                else if (Utility.sOption.useEven) boardIndex = 2;
-                else if (Utility.sOption.useOdd) boardIndex = 3;
-                string s = "COM:" + Utility.sOption.portNumber.ToString() + "[" +  Var.parityS[boardIndex] + "]";
+                if (Utility.sOption.useN81) formatIndex = 0;
+                else if (Utility.sOption.useN82) formatIndex = 1;
+                else if (Utility.sOption.useEven) formatIndex = 2;
+                else if (Utility.sOption.useOdd) formatIndex = 3;
+                string s = "COM:" + Utility.sOption.portNumber.ToString() + "[" +  Var.parityS[formatIndex] + "]";
 
                 if (io.slotLocate >= 0) s += " || Slot:" + io.slotLocate.ToString() + string.Format( "[{0:X2}h]", io.slotLocate );
                 else s += " || Address:" + io.netAddress.ToString() + string.Format("[{0:X2}h]", io.netAddress);
@@ -1854,7 +1847,6 @@ namespace LANNOTRA
         {
             if (searchFlag)
             {
-                int cnt = (int)lstID.Items.Count;
 
                 if (io.useProtocol < 1 && io.module.ID.Substring(0, 2) != "80" && io.module.ID.Substring(0, 2) != "81")
                 {
@@ -1876,8 +1868,7 @@ namespace LANNOTRA
                 CmdDebug cmdPtn = new CmdDebug("");
                 if (this.cboCmdSelector.SelectedIndex != -1)
                 {
-                    string s = this.cboCmdSelector.Items[this.cboCmdSelector.SelectedIndex].ToString();
-                    cmdPtn.cmdName = s;
+                    cmdPtn.cmdName = this.cboCmdSelector.Items[this.cboCmdSelector.SelectedIndex].ToString();
                     CmdParser.GetCmdByName(io, ref cmdPtn);
 
                 }
@@ -1962,8 +1953,7 @@ namespace LANNOTRA
                 CmdDebug cmdPtn = new CmdDebug("");
                 if (this.cboCmdSelector.SelectedIndex != -1)
                 {
-                    string s = this.cboCmdSelector.Items[this.cboCmdSelector.SelectedIndex].ToString();
-                    cmdPtn.cmdName = s;
+                    cmdPtn.cmdName = this.cboCmdSelector.Items[this.cboCmdSelector.SelectedIndex].ToString();
                     CmdParser.GetCmdByName(io, ref cmdPtn);
 
                 }
